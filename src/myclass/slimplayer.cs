@@ -1,0 +1,313 @@
+using System;
+using objActiveSolutions;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace partydj.myclass
+{
+    /// <summary>
+    /// Player that drives a SlimServer over its telnet command interface. Every call opens a fresh
+    /// connection, sends line commands and disconnects.
+    /// </summary>
+    class slimplayer : player
+    {
+        public override void cleanAudioVideo()
+        {
+            fillStatusVariables();
+            base.cleanAudioVideo();
+        }
+
+        public override bool play(media m)
+        {
+            // Videos are not sent to the server. Returning true while m_bPlaying is false lets the
+            // looper move past this item on its next pass.
+            if (m.m_bIsVideo == true)
+            {
+                m_bPlaying = false;
+                m_bPaused = false;
+                return true;
+            }
+
+            ScriptingTelnet topNav;
+
+            // connect to SlimServer
+            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+
+            // Returning false makes the looper stop.
+            if (topNav.Connect() == false)
+            {
+                MessageBox.Show("Failed to connect to Slimserver at " + settings.m_strSlimServer + ":" +settings.m_strSlimPort, "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            // clear the playlist
+            string w = "playlist clear\n";
+            topNav.SendMessageAndGetResponse(w);
+
+            // play song
+            w = "playlist play " + Uri.EscapeDataString(m.m_strPath) + "\n";
+            // The path is percent-encoded so that spaces and other reserved characters stay inside
+            // one command argument.
+            topNav.SendMessageAndGetResponse(w);
+
+            topNav.Disconnect();
+
+            m_bPlaying = true;
+            // Polls up to five times, one second apart, and stops once isPlaying() is true. Each
+            // poll may replace the preset m_bPlaying with the mode the server reports.
+            for (int i = 0; i < 5; i++)
+            {
+                fillStatusVariables();
+                if (isPlaying() == true)
+                    break;
+                Thread.Sleep(1000);
+            }
+
+            m_LastPlayedMedia = m;
+            // Collect, run pending finalizers, then collect what those finalizers released.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            return true;
+        }
+
+        DateTime m_dtmLastFillStatusVariables = DateTime.Now;
+        #region Timer proc
+        /// <summary>
+        /// Reads position, duration, mode and volume from the server. Calls less than 400 ms apart
+        /// return at once, which limits how often the worker loop and play() query the server. Any
+        /// exception leaves the fields at their last values.
+        /// </summary>
+        public override void fillStatusVariables()
+        {
+            try
+            {
+                DateTime dtmNow = DateTime.Now;
+                TimeSpan span = dtmNow - m_dtmLastFillStatusVariables;
+                if (span.TotalMilliseconds < 400)
+                    return;
+                m_dtmLastFillStatusVariables = dtmNow;
+
+                ScriptingTelnet topNav;
+
+                // connect to SlimServer
+                topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 1);
+                if (topNav.Connect() == false)
+                {
+                    Thread.Sleep(100);
+                    return;
+                }
+
+                // #get the time
+                string w = "time ?\n";
+                string r = topNav.SendMessageAndGetResponse(w);
+                // An empty answer to the time query counts as stopped.
+                if (r == "")
+                {
+                    m_bPlaying = false;
+                    m_bPaused = false;
+                    return;
+                }
+                r = r.Substring(r.IndexOf("time ") + 5);
+                m_lPosition = Convert.ToDouble(r);
+
+                // #get the duration
+                w = "duration ?\n";
+                r = topNav.SendMessageAndGetResponse(w);
+                r = r.Substring(r.IndexOf("duration ") + 9);
+                // A duration that does not parse is shown as 0.
+                try
+                {
+                    m_lDuration = Convert.ToDouble(r);
+                }
+                catch
+                {
+                    m_lDuration = 0;
+                }
+
+                w = "mode ?\n";
+                r = topNav.SendMessageAndGetResponse(w);
+                r = r.Substring(r.IndexOf("mode ") + 5);
+                r = r.Replace("\n\r", "");
+                // Pause keeps m_bPlaying true, so the looper does not advance while paused. An
+                // unknown mode counts as stopped and skips the volume read.
+                if (r.ToLower() == "play")
+                {
+                    m_bPlaying = true;
+                    m_bPaused = false;
+                }
+                else
+                    if (r.ToLower() == "pause")
+                    {
+                        m_bPlaying = true;
+                        m_bPaused = true;
+                    }
+                    else
+                        if (r.ToLower() == "stop")
+                        {
+                            m_bPlaying = false;
+                            m_bPaused = false;
+                        }
+                        else
+                        {
+                            m_bPlaying = false;
+                            m_bPaused = false;
+                            return;
+                        }
+
+                // #get volume
+                w = "mixer volume ?\n";
+                r = topNav.SendMessageAndGetResponse(w);
+                r = r.Substring(r.IndexOf("mixer volume ") + 13);
+                m_nVolumePercent = Convert.ToInt32(r);
+                // The server's volume is copied into staticplayer.
+                staticplayer.setVolume(m_nVolumePercent);
+                topNav.Disconnect();
+                base.fillStatusVariables();
+                topNav = null;
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                GC.Collect();
+            }
+            catch
+            {
+            }
+        }
+        #endregion
+
+        #region Implementations of base class
+        public override bool setVolume(int nPercent)
+        {
+            ScriptingTelnet topNav;
+
+            // connect to SlimServer
+            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+
+            if (topNav.Connect() == false)
+            {
+                return false;
+            }
+
+            // set the volume
+            string w = "mixer volume " + nPercent + "\n";
+            topNav.SendMessageAndGetResponse(w);
+            topNav.Disconnect();
+
+            base.setVolume(nPercent);
+            return true;
+        }
+
+        /// <summary>
+        /// 99 + 2 is capped at 100. m_nVolumePercent is not changed here; the next status poll
+        /// reads it back from the server.
+        /// </summary>
+        public override bool upVolume()
+        {
+            int u = m_nVolumePercent + m_nVolumeStepPercent;
+            if (u > 100)
+                u = 100;
+            ScriptingTelnet topNav;
+            // connect to SlimServer
+            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+
+            if (topNav.Connect() == false)
+            {
+                return false;
+            }
+            string w = "mixer volume " + u + "\n";
+            topNav.SendMessageAndGetResponse(w);
+            topNav.Disconnect();
+            return true;
+         }
+
+        public override bool downVolume()
+        {
+            // 1 - 2 is clamped to 0.
+            int d = m_nVolumePercent - m_nVolumeStepPercent;
+            if (d < 0)
+                d = 0;
+            ScriptingTelnet topNav;
+            // connect to SlimServer
+            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+
+            if (topNav.Connect() == false)
+            {
+                return false;
+            }
+            string w = "mixer volume " + d + "\n";
+            topNav.SendMessageAndGetResponse(w);
+            topNav.Disconnect();
+
+            return true;
+        }
+
+        public override void next()
+        {
+            // Clearing the server playlist makes the looper see playback stopped and step to the
+            // next item.
+            stop();
+            base.next();
+        }
+
+        public override void stop()
+        {
+            ScriptingTelnet topNav;
+
+            // connect to SlimServer
+            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+            // If the connection fails, the local state is left unchanged.
+            if (topNav.Connect() == false)
+                return;
+
+            // clear the playlist
+            string w = "playlist clear\n";
+            topNav.SendMessageAndGetResponse(w);
+            topNav.Disconnect();
+
+            m_bPlaying = false;
+            m_bPaused = false;
+            m_lDuration = 0;
+            m_lPosition = 0;
+            base.stop();
+        }
+
+        public override void pause()
+        {
+            ScriptingTelnet topNav;
+
+            // connect to SlimServer
+            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+
+            if (topNav.Connect() == false)
+                return;
+
+            // toggle pause
+            string w = "pause\n";
+            topNav.SendMessageAndGetResponse(w);
+
+            // The local paused flag follows from the next status poll.
+            topNav.Disconnect();
+            base.pause();
+        }
+
+        public override void setPosition(double lPosition)
+        {
+            ScriptingTelnet topNav;
+
+            // connect to SlimServer
+            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+
+            if (topNav.Connect() == false)
+                return;
+
+            // seek to the position
+            string w = "time " + lPosition + "\n";
+            // The position is in seconds, as read back from the time query.
+            topNav.SendMessageAndGetResponse(w);
+
+            topNav.Disconnect();
+            base.setPosition(lPosition);
+        }
+        #endregion
+    }
+}
