@@ -8,16 +8,13 @@ using System.Drawing.Drawing2D;
 using System.Web;
 using partydj.mycontrol;
 using partydj.myclass;
+using syvovio.myclass;
 using partydj.forms;
 using ShellDll;
 using System.Security.Principal;
 using System.Data;
-using com.shadowplay.comm;
 using ThreadState = System.Threading.ThreadState;
 using Thread = System.Threading.Thread;
-using wma2mp3wrapper;
-using Bass.Net;
-using MCatalogLib;
 using System.Collections;
 
 namespace partydj

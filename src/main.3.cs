@@ -3,11 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Web;
 
-using partydjlibrary;
 using AxWMPLib;
 using partydj.myclass;
-using MusicLibrary.Database;
-using MusicLibrary;
+using syvovio.myclass;
 using TagLib;
 using partydj.mycontrol;
 using partydj.forms;

@@ -1241,8 +1241,8 @@ namespace partydj
         {
             // The `as` cast yields null for any other player type, so the test below is true only
             // for the internal bass player.
-            myclass.player p = staticplayer.getCurrentPlayer() as myclass.bassplayer;
-            if (p is myclass.bassplayer)
+            myclass.player p = staticplayer.getCurrentPlayer() as syvovio.myclass.bassplayer;
+            if (p is syvovio.myclass.bassplayer)
             {
                 m_Broadcasting.ShowDialog();
             }

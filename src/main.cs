@@ -12,7 +12,6 @@ using Microsoft.Samples.MediaCatalog;
 
 using ComponentFactory.Krypton.Toolkit;
 
-using MagicLibrary;
 
 namespace partydj
 {
@@ -158,7 +157,7 @@ namespace partydj
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem7;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem11;
         private System.Windows.Forms.ToolStripMenuItem bigIconsInPlaylistToolStripMenuItem;
-        public partydj.mycontrol.statusbar StatusBarControl;
+        public syvovio.mycontrol.statusbar StatusBarControl;
         public System.Windows.Forms.ToolStrip FindToolStrip;
         private System.Windows.Forms.ToolStripLabel toolStripLabel1;
         public System.Windows.Forms.ToolStripTextBox txtFindText;
@@ -497,7 +496,7 @@ namespace partydj
 
             // Static, so one DSP form is shared through the statusbar type rather than held per
             // instance.
-            partydj.mycontrol.statusbar.m_dsp = new partydj.forms.dsp();
+            syvovio.mycontrol.statusbar.m_dsp = new partydj.forms.dsp();
 
             BackgroundWorker chatWorker = new BackgroundWorker();
             chatWorker.DoWork += new DoWorkEventHandler( chatWorker_DoWork );

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 
 using partydj.myclass;
+using syvovio.myclass;
 
 namespace partydj
 {

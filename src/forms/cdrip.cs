@@ -11,7 +11,6 @@ namespace partydj.forms
     using Un4seen.Bass;
     using Un4seen.Bass.AddOn.Cd;
     using Un4seen.Bass.Misc;
-    using Vista_Api;
 
     /// <summary>
     /// Dialog that lists the tracks of an audio CD with titles from a CDDB lookup, rips the checked

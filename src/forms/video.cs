@@ -662,8 +662,6 @@ namespace partydj.forms
                     partydj.myclass.staticplayer.pause();
                 if (e.nKeyCode == 120)
                     partydj.myclass.staticplayer.stop();
-                if (e.nKeyCode == 120)
-                    partydj.myclass.staticplayer.stop();
                 if (e.nKeyCode == 122)
                     partydj.myclass.staticplayer.stopLoop();
             }

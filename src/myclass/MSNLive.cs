@@ -16,7 +16,26 @@ namespace partydj.myclass
         [DllImport("user32", EntryPoint = "FindWindowA")]
         private static extern int FindWindow(string lpClassName, string lpWindowName);
         [DllImport("user32", EntryPoint = "FindWindowExA")]
-        private static extern int FindWindowEx(int hWnd1, int hWnd2, string lpsz1, string lpsz2);
+        private static extern int FindWindowExA(int hWnd1, int hWnd2, string lpsz1, string lpsz2);
+
+        /// <summary>
+        /// Where user32 has no FindWindowExA (not on Windows), no messenger window is found.
+        /// </summary>
+        private static int FindWindowEx(int hWnd1, int hWnd2, string lpsz1, string lpsz2)
+        {
+            try
+            {
+                return FindWindowExA(hWnd1, hWnd2, lpsz1, lpsz2);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                return 0;
+            }
+            catch (DllNotFoundException)
+            {
+                return 0;
+            }
+        }
         private const short WM_COPYDATA = 0X4A;
 
         public struct COPYDATASTRUCT

@@ -6,6 +6,7 @@ using System.IO;
 using QuartzTypeLib;
 
 using System.Threading;
+using syvovio.myclass;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 

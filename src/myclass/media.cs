@@ -279,9 +279,9 @@ namespace partydj.myclass
             {
                 m_strGenre = mp3.Tag.Genres[0];
             }
-            if (mp3.AudioProperties != null)
+            if (mp3.Properties != null)
             {
-                this.m_strQuality = mp3.AudioProperties.Bitrate.ToString() + " Kbps";
+                this.m_strQuality = mp3.Properties.AudioBitrate.ToString() + " Kbps";
             }
             // Path names are used when there is no title, or when both artist and album are
             // missing.
@@ -560,6 +560,25 @@ namespace partydj.myclass
             }
             m_strDisplay = this.getDisplayString();
             return true;
+        }
+
+        /// <summary>
+        /// Reads the media's information once, when it has not been read yet.
+        /// </summary>
+        public void normalize()
+        {
+            if (!this.m_bProcessed)
+            {
+                populate();
+            }
+        }
+
+        /// <summary>
+        /// Two entries are the same media when they carry the same id (a clone keeps it).
+        /// </summary>
+        public bool compareTo(media MatchMedia)
+        {
+            return this.m_uid == MatchMedia.m_uid;
         }
 
         /// <summary>

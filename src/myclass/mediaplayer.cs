@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using myfileutility;
 
 namespace partydj.myclass
 {

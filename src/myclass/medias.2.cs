@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections;
-using MagicLibrary;
 using partydj;
 
 
@@ -13,7 +12,7 @@ namespace partydj.myclass
 	/// Playlist held twice: as this list of media items and as m_DataTable rows used for filtering.
 	/// Add, Insert and RemoveAt also keep the duration, byte and processed totals.
 	/// </summary>
-	public class medias: ArrayList
+	public partial class medias: ArrayList
 	{
 		public string m_strPath;
 		public double m_lDuration;

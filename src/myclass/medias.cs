@@ -5,10 +5,8 @@ namespace partydj.myclass
     /// <summary>
     /// Playlist with a cached total duration. m_lDuration is only correct after normalize has run.
     /// </summary>
-    public class medias : List<media>
+    public partial class medias
     {
-        public long m_lDuration = 0;
-
         public void normalize()
         {
             //Reset duration
@@ -29,7 +27,7 @@ namespace partydj.myclass
         {
             for (int alpha = 0; alpha < Count; alpha++)
             {
-                if (this[alpha].compareTo(mediaNode)) return alpha;
+                if (((media)this[alpha]).compareTo(mediaNode)) return alpha;
             }
 
             return -1;

@@ -163,17 +163,17 @@ namespace partydj.myclass
             {
                 // Each interface is released until its count reaches zero, so the graph and the
                 // file it opened are freed now rather than when the garbage collector runs.
-                if (mp != null)
+                if (mp != null && Marshal.IsComObject(mp))
                 {
                     while (Marshal.ReleaseComObject(mp) > 0) ;
                     mp = null;
                 }
-                if (bv != null)
+                if (bv != null && Marshal.IsComObject(bv))
                 {
                     while (Marshal.ReleaseComObject(bv) > 0) ;
                     bv = null;
                 }
-                if (fm != null)
+                if (fm != null && Marshal.IsComObject(fm))
                 {
                     while (Marshal.ReleaseComObject(fm) > 0) ;
                     fm = null;

@@ -1,6 +1,7 @@
 namespace partydj.myclass
 {
     using System;
+    using syvovio.myclass;
     using System.Collections;
     using System.ComponentModel;
     using System.Drawing;

@@ -43,8 +43,15 @@ namespace partydj.mycontrol
 
             this.listView.m_Medias = new partydj.myclass.medias();
             // Applies the explorer visual style to the list view's native window, which needs the
-            // handle already created.
-            SetWindowTheme(this.listView.Handle, "explorer", null);
+            // handle already created. uxtheme exists only on Windows; elsewhere the list keeps its
+            // plain style.
+            try
+            {
+                SetWindowTheme(this.listView.Handle, "explorer", null);
+            }
+            catch (DllNotFoundException)
+            {
+            }
         }
 
         protected override void OnLoad(EventArgs e)
@@ -616,6 +623,7 @@ namespace partydj.mycontrol
 
         public void setPlayList(partydj.myclass.medias list)
         {
+            m_Medias = list;
             listView.m_Medias = list;
         }
 
@@ -835,7 +843,7 @@ namespace partydj.mycontrol
 
         public void findNext()
         {
-            forms.main c = this.Parent.TopLevelControl as forms.main;
+            partydj.main c = this.Parent.TopLevelControl as partydj.main;
             find(c.txtFindText.Text);
         }
 
@@ -864,7 +872,7 @@ namespace partydj.mycontrol
                 return;
             }
 
-            partydj.myclass.options op = new options();
+            partydj.myclass.options op = new partydj.myclass.options();
             op.restore();
 
             int nWantedIndex = getFocusedIndex();
@@ -982,7 +990,7 @@ namespace partydj.mycontrol
             partydj.myclass.staticplayer.play(getFocusedMedia());
             try
             {
-                forms.main mainform = Program.m_MainForm as forms.main;
+                partydj.main mainform = Program.m_MainForm as partydj.main;
                 mainform.setTabPlayingControlIcon(this);
 
             }
@@ -1097,7 +1105,7 @@ namespace partydj.mycontrol
                 return;
             }
 
-            forms.main mainform = this.Parent.TopLevelControl as forms.main;
+            partydj.main mainform = this.Parent.TopLevelControl as partydj.main;
             if (mainform == null)
             {
                 MessageBox.Show(this, "Option not available in MediaWalker", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -1703,7 +1711,7 @@ namespace partydj.mycontrol
 
         public void find()
         {
-            forms.main mainform = this.Parent.TopLevelControl as forms.main;
+            partydj.main mainform = this.Parent.TopLevelControl as partydj.main;
             mainform.focusFind();
         }
         
@@ -2300,7 +2308,7 @@ namespace partydj.mycontrol
         {
             try
             {
-                forms.main mainform = Program.m_MainForm as forms.main;
+                partydj.main mainform = Program.m_MainForm as partydj.main;
                 mainform.setPlaylistGroupIcon(this.Parent.Parent as ComponentFactory.Krypton.Toolkit.KryptonHeaderGroup);
             }
             catch { }
@@ -3534,6 +3542,8 @@ namespace partydj.mycontrol
             this.listView.UseCompatibleStateImageBehavior = false;
             this.listView.View = System.Windows.Forms.View.Details;
             this.listView.VirtualMode = true;
+            // A virtual list shows no groups on Windows; Mono would lay them out and fail.
+            this.listView.ShowGroups = false;
             this.listView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.listView_MouseDoubleClick);
             this.listView.ClientSizeChanged += new System.EventHandler(this.listView_ClientSizeChanged);
             this.listView.DoubleClick += new System.EventHandler(this.listView_DoubleClick);

@@ -225,7 +225,7 @@ namespace partydj.myclass.filetransfer
                                     continue;
                                 // Each accepted peer gets its own receive thread and the list
                                 // shared at that moment.
-                                connection connectionIn = new connection(Program.m_UID.ToString(), m, m_SharedMedias, "...", "...");
+                                connection connectionIn = new connection("", m, m_SharedMedias, "...", "...");
                                 m_arrConnectionByClient.Add(connectionIn);
                                 Thread receiveThread = new Thread(connectionIn.processReceivedCommands);
                                 receiveThread.Start();

@@ -27,6 +27,8 @@ using System.Net;
 using System.Threading;
 using System.Media;
 using WMPLib;
+using partydj;
+using partydj.myclass;
 
 
 

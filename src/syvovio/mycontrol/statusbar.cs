@@ -1,11 +1,14 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using syvovio.forms;
+using partydj.forms;
 using System.Timers;
 using System.Diagnostics;
 
 using syvovio.myclass;
+using partydj.myclass;
+using partydj.mycontrol;
+using partydj;
 
 namespace syvovio.mycontrol
 {
@@ -61,6 +64,7 @@ namespace syvovio.mycontrol
 			m_MyProgressBar.ToolTipText = "Click to seek";
 			m_MyProgressBar.MouseHover += new EventHandler(m_MyProgressBar_MouseHover);
 			m_MyProgressBar.MouseLeave += new EventHandler(m_MyProgressBar_MouseLeave);
+			m_MyProgressBar.MouseUp += new MouseEventHandler(m_MyProgressBar_MouseUp);
 			// Index 2 puts the seek bar after lblStatus and toolStripStatusLabel3, ahead of
 			// toolStripStatusLabel1 and the buttons.
 			this.statusStrip.Items.Insert(2, m_MyProgressBar);

@@ -1,0 +1,93 @@
+// Stand-in for KeyboardHook (a system-wide low-level keyboard hook): a system-wide hook needs
+// Windows, so this replacement only sees the keys the program's own windows receive. It watches
+// WM_KEYDOWN/WM_SYSKEYDOWN through an IMessageFilter added with Application.AddMessageFilter on the
+// thread that creates it, and raises KeyIntercepted with the key code.
+using System;
+using System.Windows.Forms;
+
+/// <summary>
+/// Raises KeyIntercepted for every key pressed in the program's windows. A handler that sets
+/// PassThrough to false consumes the key.
+/// </summary>
+public class KeyboardHook : IMessageFilter, IDisposable
+{
+    private const int WM_KEYDOWN = 0x0100;
+    private const int WM_SYSKEYDOWN = 0x0104;
+
+    private bool m_bFiltering = false;
+
+    /// <summary>
+    /// Handler of KeyIntercepted.
+    /// </summary>
+    public delegate void KeyboardHookEventHandler(KeyboardHookEventArgs e);
+
+    /// <summary>
+    /// Raised when a key goes down in one of the program's windows.
+    /// </summary>
+    public event KeyboardHookEventHandler KeyIntercepted;
+
+    /// <summary>
+    /// The key pressed, and whether it goes on to the window it was meant for.
+    /// </summary>
+    public class KeyboardHookEventArgs : EventArgs
+    {
+        private int m_nKeyCode;
+        private bool m_bPassThrough = true;
+
+        public KeyboardHookEventArgs(int nKeyCode)
+        {
+            m_nKeyCode = nKeyCode;
+        }
+
+        /// <summary>
+        /// Virtual key code, e.g. 176 next track, 177 previous track, 178 stop, 179 play/pause.
+        /// </summary>
+        public int KeyCode
+        {
+            get { return m_nKeyCode; }
+        }
+
+        /// <summary>
+        /// True (the default) lets the key reach its window; false consumes it.
+        /// </summary>
+        public bool PassThrough
+        {
+            get { return m_bPassThrough; }
+            set { m_bPassThrough = value; }
+        }
+    }
+
+    public KeyboardHook()
+    {
+        Application.AddMessageFilter(this);
+        m_bFiltering = true;
+    }
+
+    /// <summary>
+    /// Returns true (message consumed) when a handler cleared PassThrough.
+    /// </summary>
+    public bool PreFilterMessage(ref Message m)
+    {
+        if (m.Msg != WM_KEYDOWN && m.Msg != WM_SYSKEYDOWN)
+        {
+            return false;
+        }
+        KeyboardHookEventHandler handler = KeyIntercepted;
+        if (handler == null)
+        {
+            return false;
+        }
+        KeyboardHookEventArgs e = new KeyboardHookEventArgs((int)((long)m.WParam & 0xFFFF));
+        handler(e);
+        return !e.PassThrough;
+    }
+
+    public void Dispose()
+    {
+        if (m_bFiltering)
+        {
+            Application.RemoveMessageFilter(this);
+            m_bFiltering = false;
+        }
+    }
+}
