@@ -3,7 +3,6 @@ using Xunit;
 
 namespace partydj.tests
 {
-    [Collection("settings")]
     public class SettingsTests
     {
         [Fact]
