@@ -128,7 +128,7 @@ namespace partydj.myclass
                 w = "mode ?\n";
                 r = topNav.SendMessageAndGetResponse(w);
                 r = r.Substring(r.IndexOf("mode ") + 5);
-                r = r.Replace("\n\r", "");
+                r = r.Replace("\r", "").Replace("\n", "");
                 // Pause keeps m_bPlaying true, so the looper does not advance while paused. An
                 // unknown mode counts as stopped and skips the volume read.
                 if (r.ToLower() == "play")
@@ -159,9 +159,14 @@ namespace partydj.myclass
                 w = "mixer volume ?\n";
                 r = topNav.SendMessageAndGetResponse(w);
                 r = r.Substring(r.IndexOf("mixer volume ") + 13);
-                m_nVolumePercent = Convert.ToInt32(r);
-                // The server's volume is copied into staticplayer.
-                staticplayer.setVolume(m_nVolumePercent);
+                int nVolume = Convert.ToInt32(r);
+                // The server's volume is copied into staticplayer (which stores the settings) only
+                // when it changed.
+                if (nVolume != m_nVolumePercent)
+                {
+                    m_nVolumePercent = nVolume;
+                    staticplayer.setVolume(m_nVolumePercent);
+                }
                 topNav.Disconnect();
                 base.fillStatusVariables();
                 topNav = null;
