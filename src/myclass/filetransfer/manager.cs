@@ -166,7 +166,8 @@ namespace partydj.myclass.filetransfer
         }
 
         /// <summary>
-        /// Binds the browse port on the first IPv4 address of the local host and accepts peers
+        /// Binds the browse port on every local address, loopback too (so peers on this machine
+        /// reach it), once the host has an IPv4 address, and accepts peers
         /// until m_bShouldDie is set. m_bIsAlive is true only from a successful bind until exit;
         /// the exit clears it even after an error.
         /// </summary>
@@ -184,7 +185,7 @@ namespace partydj.myclass.filetransfer
                 {
                     if (tmpaddr.AddressFamily == AddressFamily.InterNetwork)
                     {
-                        ep = new IPEndPoint(tmpaddr, Convert.ToInt32(main.m_Options.TheBrowsePort));
+                        ep = new IPEndPoint(IPAddress.Any, Convert.ToInt32(main.m_Options.TheBrowsePort));
                         break;
                     }
                 }
