@@ -780,6 +780,11 @@ namespace partydj
                 if (staticplayer.getLoopMedias() == lst.listView.m_Medias)
                     staticplayer.stopLoop();
 
+                // As in closePlaylist: the list leaves m_arrMedias, and a library is saved first.
+                m_arrMedias.Remove(lst.listView.m_Medias);
+                if (lst.listView.m_Medias.m_bIsLibrary)
+                    lst.save(false);
+
                 lst.Dispose();
             }
 

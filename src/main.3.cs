@@ -188,13 +188,13 @@ namespace partydj
 
         private void txtFindText_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Enter)
+            if (e.KeyData == Keys.Enter)
             {
                 this.find();
                 // Enter is consumed so the text box does not handle the key itself.
                 e.SuppressKeyPress = true;
             }
-            if (e.KeyCode == (Keys.Control | Keys.Enter))
+            if (e.KeyData == (Keys.Control | Keys.Enter))
             {
                 this.filter();
                 e.SuppressKeyPress = true;
@@ -428,11 +428,11 @@ namespace partydj
 
         private void txtFindText_KeyDown_1(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Enter)
+            if (e.KeyData == Keys.Enter)
             {
                 this.find();
             }
-            if (e.KeyCode == (Keys.Shift | Keys.Enter))
+            if (e.KeyData == (Keys.Shift | Keys.Enter))
             {
                 this.filter(); ;
             }

@@ -2369,6 +2369,10 @@ namespace partydj.mycontrol
                     string l = sr.ReadLine();
                     partydj.myclass.media m = new partydj.myclass.media();
 
+                    // A .pls names each media as FileN=path.
+                    if (l.ToLower().StartsWith("file") && l.IndexOf("=") > 0)
+                        l = l.Substring(l.IndexOf("=") + 1);
+
                     if (l.ToLower().IndexOf("http:") >= 0)
                     {
                         string strPath2 = l.Substring(l.ToLower().IndexOf("http://"));
