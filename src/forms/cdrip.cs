@@ -647,14 +647,14 @@ namespace partydj.forms
             if (BassCd.BASS_CD_GetInfo(index, info))
             {
                 // A speed factor of -1 leaves the "X" multiplier out of the drive info.
-                if (((int) BassCd.BASS_CD_GetSpeedFactor(0)) == -1)
+                if (((int) BassCd.BASS_CD_GetSpeedFactor(index)) == -1)
                 {
                     this.lblCDInfo.Text = "Drive speed: " + info.maxspeed + " KB/s";
                     this.lblCDInfo.Text = this.lblCDInfo.Text + (info.cdtext ? " Has CDTEXT" : "");
                 }
                 else
                 {
-                    this.lblCDInfo.Text = "Drive speed: " + info.maxspeed + " KB/s (" + ((int) BassCd.BASS_CD_GetSpeedFactor(0)) + "X) ";
+                    this.lblCDInfo.Text = "Drive speed: " + info.maxspeed + " KB/s (" + ((int) BassCd.BASS_CD_GetSpeedFactor(index)) + "X) ";
                     this.lblCDInfo.Text = this.lblCDInfo.Text + (info.cdtext ? "Has CDTEXT" : "");
                 }
             }
@@ -733,20 +733,15 @@ namespace partydj.forms
 
         private void populateTracks(string path, Freedb.CDEntry cdEntry)
         {
-            if (Directory.Exists(path))
+            // One row per track of the disc in the selected drive, in disc order (the drive root
+            // is not a folder on every system, and may hold more than the audio tracks).
+            int count = BassCd.BASS_CD_GetTracks(this.comboBoxCDDrive.SelectedIndex);
+            if (count > 0)
             {
-                string[] fileSystemEntries = Directory.GetFileSystemEntries(path);
-                // Rows are added only when the root has more than one entry, one row per entry,
-                // numbered in enumeration order.
-                if (fileSystemEntries.GetLength(0) > 1)
+                for (int trackNumber = 0; trackNumber < count; trackNumber++)
                 {
-                    int trackNumber = 0;
-                    foreach (string str in fileSystemEntries)
-                    {
-                        ListViewItem item = this.createListViewItem(str, trackNumber, cdEntry);
-                        this.listView.Items.Add(item);
-                        trackNumber++;
-                    }
+                    ListViewItem item = this.createListViewItem(path + "Track" + (trackNumber + 1).ToString("00") + ".cda", trackNumber, cdEntry);
+                    this.listView.Items.Add(item);
                 }
             }
         }
@@ -775,7 +770,7 @@ namespace partydj.forms
                     {
                         this.listView.Items.Clear();
                     }
-                    string str = BassCd.BASS_CD_GetID(0, BASSCDId.BASS_CDID_CDDB);
+                    string str = BassCd.BASS_CD_GetID(this.comboBoxCDDrive.SelectedIndex, BASSCDId.BASS_CDID_CDDB);
                     // A changed ID, including a change to or from null, triggers a full reload and
                     // a new online lookup.
                     if (this.m_strLastID != str)
