@@ -20,6 +20,7 @@ namespace partydj.tests
     {
         private string m_strDir;
         private freedbserver m_Server;
+        private static int m_nMessages;
 
         public CdRipTests()
         {
@@ -122,6 +123,7 @@ namespace partydj.tests
                     }
                     if (f.GetType().Name.Contains("MessageBox"))
                     {
+                        m_nMessages++;
                         f.Close();
                         return;
                     }
@@ -181,6 +183,41 @@ namespace partydj.tests
             mycontrol.playlist p = Program.m_MainForm.getActivePlaylist();
             Assert.Equal("Some Band", p.listView.m_Medias.m_strTitle);
             Assert.Equal(2, p.listView.m_Medias.Count);
+        }
+
+        /// <summary>
+        /// Lets the dialog's status timer (1 s) run for a while.
+        /// </summary>
+        static void wait(int nMilliseconds)
+        {
+            DateTime dtmEnd = DateTime.Now.AddMilliseconds(nMilliseconds);
+            while (DateTime.Now < dtmEnd)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void ejectAsksForADiscOnceAndClosingTheDoorReloads()
+        {
+            writeTrack("01.wav", 75);
+            writeEntry("rock", "02000101", "Solo / Single", "Only");
+            open(0, delegate(forms.cdrip form)
+            {
+                Button eject = field<Button>(form, "btnEject");
+                m_nMessages = 0;
+                eject.PerformClick();
+                wait(3500);
+                Assert.True(BassCd.BASS_CD_DoorIsOpen(0));
+                Assert.Equal(1, m_nMessages);
+
+                field<ListView>(form, "listView").Items.Clear();
+                eject.PerformClick();
+                wait(2500);
+                Assert.False(BassCd.BASS_CD_DoorIsOpen(0));
+                Assert.Single(field<ListView>(form, "listView").Items);
+            });
         }
 
         [Fact]

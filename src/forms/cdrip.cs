@@ -661,6 +661,8 @@ namespace partydj.forms
             // The user is prompted only when the drive is not ready and the door is open.
             if (!BassCd.BASS_CD_IsReady(index) && BassCd.BASS_CD_DoorIsOpen(index))
             {
+                // The empty drive's ID is kept too, so the status timer asks only once.
+                this.m_strLastID = null;
                 MessageBox.Show(this, "Please put an audio CD in the drive", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else
