@@ -389,6 +389,12 @@ namespace partydj
 
                     media m = staticplayer.getLastPlayedMedia();
 
+                    if (m != m_LastPaintedMedia)
+                    {
+                        m_LastPaintedMedia = m;
+                        populateInfoPanel(m);
+                    }
+
                     if (m == null)
                     {
                         lblArtist.Text = "No Artist";
