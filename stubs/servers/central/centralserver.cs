@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -194,21 +193,11 @@ namespace stubs.servers.central
         }
 
         /// <summary>
-        /// The address a peer is reached at. A peer calling from this machine over loopback is
-        /// given this machine's first IPv4 address, the one the program's listener binds to.
+        /// The address a peer is reached at: the one it called from (the program's listener takes
+        /// connections on every local address, loopback included).
         /// </summary>
         static string peerAddress(IPAddress a)
         {
-            if (IPAddress.IsLoopback(a))
-            {
-                foreach (IPAddress tmp in Dns.GetHostEntry("").AddressList)
-                {
-                    if (tmp.AddressFamily == AddressFamily.InterNetwork)
-                    {
-                        return tmp.ToString();
-                    }
-                }
-            }
             return a.ToString();
         }
 
