@@ -897,7 +897,7 @@ namespace partydj
                 if (m.Msg == ShellDll.Win32.WM_ADDSONG)
                 {
                     BringToFront();
-                    string strPath = Clipboard.GetText().ToString();
+                    string strPath = Clipboard.GetData("stringbajo") as string;
 
                     if (strPath != null && strPath.Trim().Length > 0)
                     {
@@ -909,6 +909,70 @@ namespace partydj
 
             }
             catch { }
+        }
+
+        /// <summary>
+        /// Pipe on which a running instance takes the path a second start hands it where WM_ADDSONG
+        /// cannot be sent (under Mono there is no user32, and the running instance is not found by
+        /// its process name).
+        /// </summary>
+        private const string m_strAddSongPipe = "partydj.addsong";
+        private System.IO.Pipes.NamedPipeServerStream m_AddSongPipe = null;
+        private delegate void addSongDelegate(string strPath);
+
+        /// <summary>
+        /// Hands strPath to the running instance over the pipe; false when none is listening.
+        /// </summary>
+        public static bool sendAddSong(string strPath)
+        {
+            try
+            {
+                using (System.IO.Pipes.NamedPipeClientStream c = new System.IO.Pipes.NamedPipeClientStream(".", m_strAddSongPipe, System.IO.Pipes.PipeDirection.Out))
+                {
+                    c.Connect(300);
+                    StreamWriter w = new StreamWriter(c);
+                    w.WriteLine(strPath);
+                    w.Flush();
+                }
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Worker thread: reads each handed path from the pipe until the form closes it.
+        /// </summary>
+        private void addSongWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            try
+            {
+                while (!IsDisposed)
+                {
+                    m_AddSongPipe = new System.IO.Pipes.NamedPipeServerStream(m_strAddSongPipe, System.IO.Pipes.PipeDirection.In);
+                    m_AddSongPipe.WaitForConnection();
+                    string strPath = new StreamReader(m_AddSongPipe).ReadLine();
+                    m_AddSongPipe.Dispose();
+                    if (strPath != null)
+                    {
+                        BeginInvoke(new addSongDelegate(addSong), strPath);
+                    }
+                }
+            }
+            catch { }
+        }
+
+        /// <summary>
+        /// Does on the UI thread what a second start does on Windows: the path on the clipboard and
+        /// WM_ADDSONG to this window.
+        /// </summary>
+        private void addSong(string strPath)
+        {
+            Clipboard.SetData("stringbajo", strPath);
+            Message m = Message.Create(Handle, ShellDll.Win32.WM_ADDSONG, IntPtr.Zero, IntPtr.Zero);
+            WndProc(ref m);
         }
 
         private void TabControl_ControlRemoved(object sender, ControlEventArgs e)

@@ -318,6 +318,10 @@ namespace partydj
                 m_kh.Dispose();
                 m_kh = null;
             }
+            if (m_AddSongPipe != null)
+            {
+                m_AddSongPipe.Dispose();
+            }
             // The window state at close becomes the start-minimized setting for the next launch.
             if (this.WindowState == FormWindowState.Minimized)
             {

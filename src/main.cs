@@ -521,6 +521,9 @@ namespace partydj
             if( m_Args != null && m_Args.Length > 0 ) {
                 addAndPlayFile( m_Args[ 0 ] );
             }
+            BackgroundWorker addSongWorker = new BackgroundWorker();
+            addSongWorker.DoWork += new DoWorkEventHandler( addSongWorker_DoWork );
+            addSongWorker.RunWorkerAsync();
             if( myclass.settings.m_bShowBigIconsInPlaylist ) {
                 bigIconsInPlaylistToolStripMenuItem.Checked = true;
             } else {

@@ -61,6 +61,12 @@ namespace partydj
                     SendMessage((int)p.MainWindowHandle, 111, 0, 0);
                     return;
                 }
+                // Under Mono the running instance is not found by name and there is no user32: the
+                // path goes over the pipe that instance reads.
+                if (main.sendAddSong(Args[0]))
+                {
+                    return;
+                }
 
             }
 
