@@ -142,6 +142,9 @@ namespace partydj
             switch (e.KeyCode)
             {
                 case 176:
+                    // next() moves a running loop on, as the Next button does; forceNext alone only
+                    // ends a loop's wait for a media it did not start.
+                    staticplayer.next();
                     staticplayer.forceNext();
                     // Setting PassThrough to false consumes the key, so other programs do not also
                     // react to it. Case 177 leaves it unset and lets the key pass through.

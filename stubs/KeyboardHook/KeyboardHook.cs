@@ -1,7 +1,8 @@
 // Stand-in for KeyboardHook (a system-wide low-level keyboard hook): a system-wide hook needs
 // Windows, so this replacement only sees the keys the program's own windows receive. It watches
 // WM_KEYDOWN/WM_SYSKEYDOWN through an IMessageFilter added with Application.AddMessageFilter on the
-// thread that creates it, and raises KeyIntercepted with the key code.
+// thread that creates it, and raises KeyIntercepted with the key code (under Mono's X11 driver the
+// media keys come with no virtual key, and are known by their X keycode).
 using System;
 using System.Windows.Forms;
 
@@ -77,9 +78,30 @@ public class KeyboardHook : IMessageFilter, IDisposable
         {
             return false;
         }
-        KeyboardHookEventArgs e = new KeyboardHookEventArgs((int)((long)m.WParam & 0xFFFF));
+        int nKeyCode = (int)((long)m.WParam & 0xFFFF);
+        if (nKeyCode == 0)
+        {
+            nKeyCode = fromX11KeyCode((int)(((long)m.LParam >> 16) & 0xFF));
+        }
+        KeyboardHookEventArgs e = new KeyboardHookEventArgs(nKeyCode);
         handler(e);
         return !e.PassThrough;
+    }
+
+    /// <summary>
+    /// Mono's X11 driver gives the media keys virtual key 0 and puts their X keycode in bits 16-23
+    /// of lParam; the keycodes of the standard (evdev) keymap are turned into the virtual keys.
+    /// </summary>
+    private static int fromX11KeyCode(int nX11KeyCode)
+    {
+        switch (nX11KeyCode)
+        {
+            case 171: return 176; // XF86AudioNext: next track
+            case 173: return 177; // XF86AudioPrev: previous track
+            case 174: return 178; // XF86AudioStop: stop
+            case 172: return 179; // XF86AudioPlay: play/pause
+        }
+        return 0;
     }
 
     public void Dispose()
