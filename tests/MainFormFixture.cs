@@ -37,7 +37,8 @@ namespace partydj.tests
         }
 
         /// <summary>
-        /// Runs the UI thread's messages for about nMilliseconds.
+        /// Runs the UI thread's messages for about nMilliseconds, raising Idle as a message loop
+        /// does when its queue is empty.
         /// </summary>
         public static void pump(int nMilliseconds)
         {
@@ -45,6 +46,7 @@ namespace partydj.tests
             while (sw.ElapsedMilliseconds < nMilliseconds)
             {
                 Application.DoEvents();
+                Application.RaiseIdle(EventArgs.Empty);
                 System.Threading.Thread.Sleep(10);
             }
         }
@@ -58,6 +60,7 @@ namespace partydj.tests
             while (!bCondition() && sw.ElapsedMilliseconds < nMilliseconds)
             {
                 Application.DoEvents();
+                Application.RaiseIdle(EventArgs.Empty);
                 System.Threading.Thread.Sleep(10);
             }
             return bCondition();
