@@ -227,6 +227,9 @@ namespace partydj
         {
             Cursor.Current = Cursors.WaitCursor;
             m_VideoForm = new forms.video();
+            // The window's handle is made here, on the UI thread, so calls from the player's
+            // threads are invoked onto this thread's message loop.
+            IntPtr hVideo = m_VideoForm.Handle;
             staticplayer.setVideoOwner(m_VideoForm);
 
             // The list of paths is cloned before clearPlaylistPaths() empties the stored list.

@@ -190,8 +190,8 @@ namespace partydj.myclass
             {
                 // Makes Windows return critical errors, such as an unreachable drive, to the
                 // process instead of showing a message box. This replaces the whole process error
-                // mode.
-                SetErrorMode(ErrorModes.SEM_FAILCRITICALERRORS);
+                // mode. Without kernel32 (Mono off Windows) the call throws and is skipped.
+                try { SetErrorMode(ErrorModes.SEM_FAILCRITICALERRORS); } catch { }
 
                 bLocked = m_PlayerMutex.WaitOne(1500, true);
                 if (bLocked)
