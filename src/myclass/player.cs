@@ -55,12 +55,13 @@ namespace partydj.myclass
         #endregion
 
         /// <summary>
-        /// Volume starts from the saved settings. The equalizer starts with ten bands, all 0.
+        /// Volume starts from the saved settings. The equalizer starts with eleven bands, all 0.
         /// </summary>
         public player()
         {
             m_nVolumePercent = settings.getVolume();
             BackgroundWorker worker = new BackgroundWorker();
+            m_arrEq.Add(0);
             m_arrEq.Add(0);
             m_arrEq.Add(0);
             m_arrEq.Add(0);
