@@ -621,7 +621,7 @@ namespace Un4seen.Bass.Misc
     }
 
     /// <summary>
-    /// A WMA network server: listens on NetworkPort on this machine, lets at most
+    /// A WMA network server: listens on NetworkPort on this machine (loopback only), lets at most
     /// NetworkClients listeners in and sends each the encoder's data.
     /// </summary>
     public class WMAcast : IStreamingServer
@@ -671,7 +671,7 @@ namespace Un4seen.Bass.Misc
                 return true;
             try
             {
-                TcpListener listener = new TcpListener(IPAddress.Any, NetworkPort);
+                TcpListener listener = new TcpListener(IPAddress.Loopback, NetworkPort);
                 listener.Start();
                 m_Listener = listener;
             }
@@ -776,7 +776,9 @@ namespace Un4seen.Bass.Misc
                 bool bGone;
                 try
                 {
-                    bGone = !c.Connected || (c.Client.Poll(0, SelectMode.SelectRead) && c.Client.Available == 0);
+                    // what a listener sends (its request) is read and dropped; readable with
+                    // nothing to read means it hung up
+                    bGone = !c.Connected || (c.Client.Poll(0, SelectMode.SelectRead) && (c.Client.Available == 0 || c.Client.Receive(new byte[c.Client.Available]) == 0));
                 }
                 catch
                 {
