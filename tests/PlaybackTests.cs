@@ -1,0 +1,223 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using partydj.myclass;
+using partydj.mycontrol;
+using syvovio.myclass;
+using Un4seen.Bass.AddOn.Fx;
+using Xunit;
+
+namespace partydj.tests
+{
+    /// <summary>
+    /// The program started as Program.Main starts it (once per test run), with helpers to act on
+    /// its UI thread.
+    /// </summary>
+    internal static class runningprogram
+    {
+        public static main start()
+        {
+            lock (typeof(runningprogram))
+            {
+                if (Program.m_MainForm == null)
+                {
+                    // started as a fresh install: no equalizer stored yet
+                    File.Delete(Path.Combine(Application.StartupPath, "partydj.eq"));
+                    Thread t = new Thread(delegate ()
+                    {
+                        typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] });
+                    });
+                    t.SetApartmentState(ApartmentState.STA);
+                    t.IsBackground = true;
+                    t.Start();
+                }
+                Assert.True(waitFor(() => Program.m_MainForm != null && Program.m_MainForm.IsHandleCreated && Program.m_MainForm.Visible, 60000));
+                return Program.m_MainForm;
+            }
+        }
+
+        public static T ui<T>(Func<T> f)
+        {
+            return (T)Program.m_MainForm.Invoke(f);
+        }
+
+        public static void ui(Action a)
+        {
+            Program.m_MainForm.Invoke(a);
+        }
+
+        public static bool waitFor(Func<bool> condition, int nMs)
+        {
+            DateTime dtmEnd = DateTime.Now.AddMilliseconds(nMs);
+            while (!condition())
+            {
+                if (DateTime.Now > dtmEnd)
+                    return false;
+                Thread.Sleep(50);
+            }
+            return true;
+        }
+
+        public static object field(object o, string strName)
+        {
+            return o.GetType().GetField(strName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        /// <summary>
+        /// Clicks a menu item or button held in a field of o, on the UI thread.
+        /// </summary>
+        public static void click(object o, string strField)
+        {
+            IAsyncResult r = Program.m_MainForm.BeginInvoke((MethodInvoker)delegate { ((ToolStripItem)field(o, strField)).PerformClick(); });
+            Assert.True(r.AsyncWaitHandle.WaitOne(10000));
+        }
+
+        /// <summary>
+        /// File>New, then the files added to the new playlist and read as the program reads them.
+        /// </summary>
+        public static playlist newPlaylist(params string[] arrPaths)
+        {
+            click(Program.m_MainForm, "newToolStripMenuItem");
+            return ui(() =>
+            {
+                playlist pl = Program.m_MainForm.getActivePlaylist();
+                foreach (string s in arrPaths)
+                {
+                    media m = new media();
+                    m.m_strPath = s;
+                    pl.add(m, false, false, false);
+                    if (File.Exists(s))
+                        m.populate();
+                }
+                return pl;
+            });
+        }
+
+        /// <summary>
+        /// A silent 16-bit stereo 44.1 kHz WAV file of the given length in the temp folder.
+        /// </summary>
+        public static string wav(string strName, int nSeconds)
+        {
+            string strPath = Path.Combine(Path.GetTempPath(), strName);
+            int nData = 44100 * 4 * nSeconds;
+            using (BinaryWriter w = new BinaryWriter(File.Create(strPath)))
+            {
+                w.Write("RIFF".ToCharArray()); w.Write(36 + nData); w.Write("WAVE".ToCharArray());
+                w.Write("fmt ".ToCharArray()); w.Write(16); w.Write((short)1); w.Write((short)2);
+                w.Write(44100); w.Write(44100 * 4); w.Write((short)4); w.Write((short)16);
+                w.Write("data".ToCharArray()); w.Write(nData); w.Write(new byte[nData]);
+            }
+            return strPath;
+        }
+
+        /// <summary>
+        /// Stops a running loop and playback, and turns crossfading off so a media plays to its end.
+        /// </summary>
+        public static void quiet()
+        {
+            staticplayer.stopLoop();
+            staticplayer.stop();
+            settings.m_bUseCrossfade = false;
+            Assert.True(waitFor(() => !staticplayer.isPlaying(), 3000));
+        }
+    }
+
+    public class PlaybackTests
+    {
+        [Fact]
+        public void loopPlaysFirstThenSecondAndStopsWhenLoopingIsStopped()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            playlist pl = runningprogram.newPlaylist(runningprogram.wav("pb_first.wav", 2), runningprogram.wav("pb_second.wav", 3));
+            media first = (media)pl.listView.m_Medias[0];
+            media second = (media)pl.listView.m_Medias[1];
+            Assert.Equal("00:02", first.m_strDuration);
+            Assert.Equal("00:03", second.m_strDuration);
+
+            runningprogram.click(Program.m_MainForm, "loopToolStripMenuItem");
+            Assert.True(runningprogram.waitFor(() => staticplayer.getLastPlayedMedia() == first && staticplayer.isPlaying(), 3000));
+            Assert.True(runningprogram.waitFor(() => staticplayer.getLastPlayedMedia() == second && staticplayer.isPlaying(), 5000));
+            Assert.True(staticplayer.getPosition() < 3);
+
+            staticplayer.stopLoop();
+            Assert.True(runningprogram.waitFor(() => !staticplayer.isPlaying(), 5000));
+            Thread.Sleep(1000);
+            Assert.Same(second, staticplayer.getLastPlayedMedia());
+            Assert.False(staticplayer.isPlaying());
+            Assert.False(staticplayer.isLooping());
+        }
+
+        [Fact]
+        public void volumePresetsAndStepsAreKeptAndStored()
+        {
+            main f = runningprogram.start();
+            runningprogram.click(f, "menu50");
+            Assert.Equal(50, staticplayer.getVolume());
+            runningprogram.click(f, "menuMute");
+            Assert.Equal(0, staticplayer.getVolume());
+            staticplayer.upVolume();
+            int nVolume = staticplayer.getVolume();
+            Assert.True(nVolume > 0);
+
+            settings.restore();
+            Assert.Equal(nVolume, settings.getVolume());
+            runningprogram.click(f, "menu100");
+        }
+
+        [Fact]
+        public void equalizerSliderReachesThePlayingStreamAndIsStored()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            playlist pl = runningprogram.newPlaylist(runningprogram.wav("pb_eq.wav", 3));
+            runningprogram.ui(() => pl.loop());
+            Assert.True(runningprogram.waitFor(() => staticplayer.isPlaying(), 3000));
+
+            runningprogram.ui(() =>
+            {
+                partydj.forms.eq e = new partydj.forms.eq();
+                ((TrackBar[])runningprogram.field(e, "m_TrackBars"))[3].Value = 6;
+                e.Dispose();
+            });
+            BASS_FX_DSPPEAKEQ par = new BASS_FX_DSPPEAKEQ();
+            par.lBand = 3;
+            Assert.True(BassFx.BASS_FX_DSP_GetParameters(((bassplayer)staticplayer.m_Player).getCurrentStream().nHandle, par));
+            Assert.Equal(6f, par.fGain);
+
+            ArrayList arrStored = new ArrayList();
+            settings.restoreEqualizerValues(ref arrStored);
+            Assert.Equal(11, arrStored.Count);
+            Assert.Equal(6, arrStored[3]);
+            staticplayer.setEqualizer(new ArrayList(new int[11]));
+            settings.storeEqualizerValues(new ArrayList(new int[11]));
+            runningprogram.quiet();
+        }
+
+        [Fact]
+        public void missingFileEndsTheLoopAndANewLoopPlaysAgain()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            string strMissing = Path.Combine(Path.GetTempPath(), "pb_missing.wav");
+            File.Delete(strMissing);
+            playlist pl = runningprogram.newPlaylist(strMissing, runningprogram.wav("pb_present.wav", 2));
+
+            runningprogram.ui(() => pl.loop());
+            Assert.True(runningprogram.waitFor(() => staticplayer.isLooping(), 2000));
+            Assert.True(runningprogram.waitFor(() => !staticplayer.isLooping(), 3000));
+            Assert.False(staticplayer.isPlaying());
+
+            runningprogram.ui(() =>
+            {
+                pl.listView.Items[1].Focused = true;
+                pl.loop();
+            });
+            Assert.True(runningprogram.waitFor(() => staticplayer.isPlaying() && staticplayer.getLastPlayedMedia() == pl.listView.m_Medias[1], 3000));
+            runningprogram.quiet();
+        }
+    }
+}
