@@ -35,7 +35,7 @@ namespace partydj.tests
             {
                 // the panel as Playback>Broadcasting shows it (modal)
                 f.BeginInvoke((MethodInvoker)delegate { ((ToolStripItem)runningprogram.field(f, "broadcastingPanelToolStripMenuItem")).PerformClick(); });
-                Assert.True(runningprogram.waitFor(() => runningprogram.ui(() => main.m_Broadcasting.Visible), 5000));
+                Assert.True(runningprogram.waitFor(() => runningprogram.ui(() => main.m_Broadcasting.Visible), 5000), "panel shown");
                 runningprogram.ui(() =>
                 {
                     main.m_Broadcasting.textBoxPort.Text = nPort.ToString();
@@ -52,9 +52,9 @@ namespace partydj.tests
                     c.GetStream().Read(arr, 0, arr.Length);
                     Assert.Equal("HTTP/1.0 200 OK", Encoding.ASCII.GetString(arr));
                     ToolStripItem btnRadioDJ = (ToolStripItem)runningprogram.field(f.StatusBarControl, "btnRadioDJ");
-                    Assert.True(runningprogram.waitFor(() => runningprogram.ui(() => btnRadioDJ.Text) == "1 listeners", 5000));
+                    Assert.True(runningprogram.waitFor(() => runningprogram.ui(() => btnRadioDJ.Text) == "1 listeners", 5000), "one listener shown");
                     c.Close();
-                    Assert.True(runningprogram.waitFor(() => runningprogram.ui(() => btnRadioDJ.Text) == "0 listeners", 5000));
+                    Assert.True(runningprogram.waitFor(() => runningprogram.ui(() => btnRadioDJ.Text) == "0 listeners", 5000), "none shown after hanging up");
                 }
 
                 runningprogram.ui(() =>

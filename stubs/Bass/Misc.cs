@@ -629,6 +629,8 @@ namespace Un4seen.Bass.Misc
         private IBaseEncoder m_Encoder;
         private TcpListener m_Listener;
         private List<TcpClient> m_arrClients = new List<TcpClient>();
+        /// <summary>The send still running to each listener.</summary>
+        private Dictionary<TcpClient, IAsyncResult> m_Sending = new Dictionary<TcpClient, IAsyncResult>();
         private string m_strSongTitle = string.Empty;
 
         public string StreamAuthor = string.Empty;
@@ -711,8 +713,6 @@ namespace Un4seen.Bass.Misc
                         {
                             byte[] arrHead = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: audio/x-ms-wma\r\nServer: WMAcast\r\n\r\n");
                             client.GetStream().Write(arrHead, 0, arrHead.Length);
-                            // sending never waits for a slow listener: what it can't take is skipped
-                            client.Client.Blocking = false;
                             m_arrClients.Add(client);
                         }
                         catch
@@ -743,6 +743,7 @@ namespace Un4seen.Bass.Misc
                 foreach (TcpClient c in m_arrClients)
                     c.Close();
                 m_arrClients.Clear();
+                m_Sending.Clear();
             }
             return true;
         }
@@ -788,6 +789,7 @@ namespace Un4seen.Bass.Misc
                 {
                     c.Close();
                     m_arrClients.RemoveAt(i);
+                    m_Sending.Remove(c);
                 }
             }
         }
@@ -796,19 +798,29 @@ namespace Un4seen.Bass.Misc
         {
             lock (m_arrClients)
             {
+                byte[] arrCopy = new byte[length];
+                Buffer.BlockCopy(data, 0, arrCopy, 0, length);
                 for (int i = m_arrClients.Count - 1; i >= 0; i--)
                 {
+                    TcpClient c = m_arrClients[i];
                     try
                     {
-                        m_arrClients[i].Client.Send(data, 0, length, SocketFlags.None);
-                    }
-                    catch (SocketException e) when (e.SocketErrorCode == SocketError.WouldBlock)
-                    {
+                        // sending never waits for a slow listener: while its last send runs, what
+                        // comes now is skipped
+                        IAsyncResult r;
+                        if (m_Sending.TryGetValue(c, out r))
+                        {
+                            if (!r.IsCompleted)
+                                continue;
+                            c.Client.EndSend(r);
+                        }
+                        m_Sending[c] = c.Client.BeginSend(arrCopy, 0, length, SocketFlags.None, null, null);
                     }
                     catch
                     {
-                        m_arrClients[i].Close();
+                        c.Close();
                         m_arrClients.RemoveAt(i);
+                        m_Sending.Remove(c);
                     }
                 }
             }
