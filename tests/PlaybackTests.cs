@@ -18,6 +18,8 @@ namespace partydj.tests
     /// </summary>
     internal static class runningprogram
     {
+        static Exception m_StartError;
+
         public static main start()
         {
             lock (typeof(runningprogram))
@@ -28,13 +30,21 @@ namespace partydj.tests
                     File.Delete(Path.Combine(Application.StartupPath, "partydj.eq"));
                     Thread t = new Thread(delegate ()
                     {
-                        typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] });
+                        try
+                        {
+                            typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] });
+                        }
+                        catch (Exception e)
+                        {
+                            m_StartError = e;
+                        }
                     });
                     t.SetApartmentState(ApartmentState.STA);
                     t.IsBackground = true;
                     t.Start();
                 }
-                Assert.True(waitFor(() => Program.m_MainForm != null && Program.m_MainForm.IsHandleCreated && Program.m_MainForm.Visible, 60000));
+                Assert.True(waitFor(() => m_StartError != null || (Program.m_MainForm != null && Program.m_MainForm.IsHandleCreated && Program.m_MainForm.Visible), 60000), "main window not shown");
+                Assert.Null(m_StartError);
                 return Program.m_MainForm;
             }
         }

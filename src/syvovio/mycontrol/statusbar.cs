@@ -189,8 +189,8 @@ namespace syvovio.mycontrol
 							m_bLastRadioDJRunning = b.isBroadcasting();
 							if (m_bLastRadioDJRunning)
 							{
-								btnRadioDJ.Text = b._broadCast.Server.GetListeners(null) + " listeners";
 								m_nLastRadioDJCount = b._broadCast.Server.GetListeners(null);
+								btnRadioDJ.Text = m_nLastRadioDJCount + " listeners";
 							}
 							else
 							{
