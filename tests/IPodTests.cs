@@ -28,25 +28,11 @@ namespace partydj.tests
         }
 
         /// <summary>
-        /// A mono 8 kHz 8-bit WAV of the given length.
+        /// A silent WAV of the given length in strFolder.
         /// </summary>
         static string wav(string strFolder, string strName, int nSeconds)
         {
-            string strPath = Path.Combine(strFolder, strName);
-            int nBytes = 8000 * nSeconds;
-            using (BinaryWriter w = new BinaryWriter(File.Create(strPath)))
-            {
-                w.Write(new[] { 'R', 'I', 'F', 'F' }); w.Write(36 + nBytes);
-                w.Write(new[] { 'W', 'A', 'V', 'E', 'f', 'm', 't', ' ' }); w.Write(16);
-                w.Write((short)1); w.Write((short)1); w.Write(8000); w.Write(8000);
-                w.Write((short)1); w.Write((short)8);
-                w.Write(new[] { 'd', 'a', 't', 'a' }); w.Write(nBytes);
-                for (int i = 0; i < nBytes; i++)
-                {
-                    w.Write((byte)(128 + (i % 40)));
-                }
-            }
-            return strPath;
+            return MainFormFixture.makeWav(Path.Combine(strFolder, strName), nSeconds);
         }
 
         static string folder(string strName)

@@ -107,20 +107,11 @@ namespace partydj.tests
         }
 
         /// <summary>
-        /// A silent 16-bit stereo 44.1 kHz WAV file of the given length in the temp folder.
+        /// A silent WAV file of the given length in the temp folder.
         /// </summary>
         public static string wav(string strName, int nSeconds)
         {
-            string strPath = Path.Combine(Path.GetTempPath(), strName);
-            int nData = 44100 * 4 * nSeconds;
-            using (BinaryWriter w = new BinaryWriter(File.Create(strPath)))
-            {
-                w.Write("RIFF".ToCharArray()); w.Write(36 + nData); w.Write("WAVE".ToCharArray());
-                w.Write("fmt ".ToCharArray()); w.Write(16); w.Write((short)1); w.Write((short)2);
-                w.Write(44100); w.Write(44100 * 4); w.Write((short)4); w.Write((short)16);
-                w.Write("data".ToCharArray()); w.Write(nData); w.Write(new byte[nData]);
-            }
-            return strPath;
+            return MainFormFixture.makeWav(Path.Combine(Path.GetTempPath(), strName), nSeconds);
         }
 
         /// <summary>

@@ -9,29 +9,11 @@ namespace partydj.tests
     public class StartupTests
     {
         /// <summary>
-        /// A silent 16-bit stereo WAV of nSeconds in the temp folder; returns its path.
+        /// A silent WAV of nSeconds in the temp folder; returns its path.
         /// </summary>
         public static string makeWav(string strName, int nSeconds)
         {
-            string strPath = Path.Combine(Path.GetTempPath(), "partydj_" + strName);
-            int nData = nSeconds * 44100 * 4;
-            using (BinaryWriter w = new BinaryWriter(File.Create(strPath)))
-            {
-                w.Write(System.Text.Encoding.ASCII.GetBytes("RIFF"));
-                w.Write(36 + nData);
-                w.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
-                w.Write(16);
-                w.Write((short)1);
-                w.Write((short)2);
-                w.Write(44100);
-                w.Write(44100 * 4);
-                w.Write((short)4);
-                w.Write((short)16);
-                w.Write(System.Text.Encoding.ASCII.GetBytes("data"));
-                w.Write(nData);
-                w.Write(new byte[nData]);
-            }
-            return strPath;
+            return MainFormFixture.makeWav(Path.Combine(Path.GetTempPath(), "partydj_" + strName), nSeconds);
         }
 
         [Fact]

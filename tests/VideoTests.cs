@@ -89,19 +89,10 @@ namespace partydj.tests
             return true;
         }
 
-        /// <summary>A mono 16-bit 8 kHz WAV of silence.</summary>
+        /// <summary>A silent WAV in the test's folder.</summary>
         private string makeWav(string strName, int nSeconds)
         {
-            string strPath = Path.Combine(m_strFolder, strName);
-            int nData = 8000 * 2 * nSeconds;
-            using (BinaryWriter w = new BinaryWriter(File.Create(strPath)))
-            {
-                w.Write("RIFF".ToCharArray()); w.Write(36 + nData); w.Write("WAVE".ToCharArray());
-                w.Write("fmt ".ToCharArray()); w.Write(16); w.Write((short)1); w.Write((short)1);
-                w.Write(8000); w.Write(16000); w.Write((short)2); w.Write((short)16);
-                w.Write("data".ToCharArray()); w.Write(nData); w.Write(new byte[nData]);
-            }
-            return strPath;
+            return MainFormFixture.makeWav(Path.Combine(m_strFolder, strName), nSeconds);
         }
 
         /// <summary>An AVI holding only its headers: a 320x240 picture, 10 frames a second.</summary>
