@@ -10,17 +10,13 @@ namespace Un4seen.Bass.AddOn.Wma
 {
     public static class BassWma
     {
-        internal static bool m_bLoaded;
-
         public static bool LoadMe()
         {
-            m_bLoaded = true;
             return true;
         }
 
         public static bool FreeMe()
         {
-            m_bLoaded = false;
             return true;
         }
 
@@ -35,17 +31,13 @@ namespace Un4seen.Bass.AddOn.Flac
 {
     public static class BassFlac
     {
-        internal static bool m_bLoaded;
-
         public static bool LoadMe()
         {
-            m_bLoaded = true;
             return true;
         }
 
         public static bool FreeMe()
         {
-            m_bLoaded = false;
             return true;
         }
 
@@ -60,17 +52,13 @@ namespace Un4seen.Bass.AddOn.Ape
 {
     public static class BassApe
     {
-        internal static bool m_bLoaded;
-
         public static bool LoadMe()
         {
-            m_bLoaded = true;
             return true;
         }
 
         public static bool FreeMe()
         {
-            m_bLoaded = false;
             return true;
         }
 
@@ -85,17 +73,13 @@ namespace Un4seen.Bass.AddOn.Mpc
 {
     public static class BassMpc
     {
-        internal static bool m_bLoaded;
-
         public static bool LoadMe()
         {
-            m_bLoaded = true;
             return true;
         }
 
         public static bool FreeMe()
         {
-            m_bLoaded = false;
             return true;
         }
 
@@ -110,17 +94,13 @@ namespace Un4seen.Bass.AddOn.Wv
 {
     public static class BassWv
     {
-        internal static bool m_bLoaded;
-
         public static bool LoadMe()
         {
-            m_bLoaded = true;
             return true;
         }
 
         public static bool FreeMe()
         {
-            m_bLoaded = false;
             return true;
         }
 
@@ -135,17 +115,13 @@ namespace Un4seen.Bass.AddOn.Alac
 {
     public static class BassAlac
     {
-        internal static bool m_bLoaded;
-
         public static bool LoadMe()
         {
-            m_bLoaded = true;
             return true;
         }
 
         public static bool FreeMe()
         {
-            m_bLoaded = false;
             return true;
         }
     }
@@ -155,17 +131,13 @@ namespace Un4seen.Bass.AddOn.Enc
 {
     public static class BassEnc
     {
-        internal static bool m_bLoaded;
-
         public static bool LoadMe()
         {
-            m_bLoaded = true;
             return true;
         }
 
         public static bool FreeMe()
         {
-            m_bLoaded = false;
             return true;
         }
     }
@@ -179,17 +151,13 @@ namespace Un4seen.Bass.AddOn.Mix
     /// </summary>
     public static class BassMix
     {
-        internal static bool m_bLoaded;
-
         public static bool LoadMe()
         {
-            m_bLoaded = true;
             return true;
         }
 
         public static bool FreeMe()
         {
-            m_bLoaded = false;
             return true;
         }
 
@@ -298,7 +266,6 @@ namespace Un4seen.Bass.AddOn.Fx
     /// </summary>
     public static class BassFx
     {
-        internal static bool m_bLoaded;
         private static Dictionary<int, List<BASSFXDsp>> m_Set = new Dictionary<int, List<BASSFXDsp>>();
         private static Dictionary<int, Dictionary<int, BASS_FX_DSPPEAKEQ>> m_PeakEQ = new Dictionary<int, Dictionary<int, BASS_FX_DSPPEAKEQ>>();
         private static Dictionary<int, BASS_FX_DSPDAMP> m_Damp = new Dictionary<int, BASS_FX_DSPDAMP>();
@@ -306,13 +273,11 @@ namespace Un4seen.Bass.AddOn.Fx
 
         public static bool LoadMe()
         {
-            m_bLoaded = true;
             return true;
         }
 
         public static bool FreeMe()
         {
-            m_bLoaded = false;
             return true;
         }
 

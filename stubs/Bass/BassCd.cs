@@ -54,18 +54,15 @@ namespace Un4seen.Bass.AddOn.Cd
         /// <summary>Reading speed of the stand-in drive in KB/s (1x is 176.4 KB/s).</summary>
         private const int MAX_SPEED = 7056;
 
-        internal static bool m_bLoaded;
         private static bool m_bDoorOpen;
 
         public static bool LoadMe()
         {
-            m_bLoaded = true;
             return true;
         }
 
         public static bool FreeMe()
         {
-            m_bLoaded = false;
             return true;
         }
 
