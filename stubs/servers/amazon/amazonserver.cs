@@ -13,13 +13,12 @@ using System.Xml;
 
 namespace stubs.servers.amazon
 {
-    public class amazonserver
+    public class amazonserver : httpserver
     {
         const string NS = "http://webservices.amazon.com/AWSECommerceService";
         const string SOAPNS = "http://schemas.xmlsoap.org/soap/envelope/";
         static readonly string[] EXTENSIONS = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
 
-        HttpListener m_Listener;
         string m_strFolder;
         string m_strBase;
 
@@ -43,39 +42,12 @@ namespace stubs.servers.amazon
             m_strFolder = strFolder;
             m_strBase = "http://127.0.0.1:" + nPort + "/";
             Url = m_strBase + "onca/soap?Service=AWSECommerceService";
-            m_Listener = new HttpListener();
-            m_Listener.Prefixes.Add(m_strBase);
-            m_Listener.Start();
-            Thread t = new Thread(run);
-            t.IsBackground = true;
-            t.Start();
+            start(nPort);
         }
 
         public string Url;
 
-        public void stop()
-        {
-            m_Listener.Close();
-        }
-
-        void run()
-        {
-            while (m_Listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try
-                {
-                    ctx = m_Listener.GetContext();
-                }
-                catch
-                {
-                    return;
-                }
-                ThreadPool.QueueUserWorkItem(delegate { answer(ctx); });
-            }
-        }
-
-        void answer(HttpListenerContext ctx)
+        protected override void answer(HttpListenerContext ctx)
         {
             byte[] data;
             try

@@ -40,12 +40,11 @@ namespace stubs.servers.central
         public string m_strText;
     }
 
-    public class centralserver
+    public class centralserver : httpserver
     {
         const string NS = "http://tempuri.org/";
         const string SOAPNS = "http://schemas.xmlsoap.org/soap/envelope/";
 
-        HttpListener m_Listener;
         string m_strVersion;
         object m_Lock = new object();
         List<user> m_arrUsers = new List<user>();
@@ -70,39 +69,12 @@ namespace stubs.servers.central
         {
             m_strVersion = strVersion;
             Url = "http://127.0.0.1:" + nPort + "/partydj_central.asmx";
-            m_Listener = new HttpListener();
-            m_Listener.Prefixes.Add("http://127.0.0.1:" + nPort + "/");
-            m_Listener.Start();
-            Thread t = new Thread(run);
-            t.IsBackground = true;
-            t.Start();
+            start(nPort);
         }
 
         public string Url;
 
-        public void stop()
-        {
-            m_Listener.Close();
-        }
-
-        void run()
-        {
-            while (m_Listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try
-                {
-                    ctx = m_Listener.GetContext();
-                }
-                catch
-                {
-                    return;
-                }
-                ThreadPool.QueueUserWorkItem(delegate { answer(ctx); });
-            }
-        }
-
-        void answer(HttpListenerContext ctx)
+        protected override void answer(HttpListenerContext ctx)
         {
             string strReply;
             int nStatus = 200;
