@@ -141,6 +141,7 @@ namespace partydj.tests
 
             runningprogram.click(Program.m_MainForm, "loopToolStripMenuItem");
             Assert.True(runningprogram.waitFor(() => staticplayer.getLastPlayedMedia() == first && staticplayer.isPlaying(), 3000));
+            Assert.StartsWith("Looping ", staticplayer.getStatus());
             Assert.True(runningprogram.waitFor(() => staticplayer.getLastPlayedMedia() == second && staticplayer.isPlaying(), 5000));
             Assert.True(staticplayer.getPosition() < 3);
 

@@ -26,6 +26,7 @@ namespace partydj.tests
             string strTitle = null;
             int nTabs = 0, nTabsAfterNew = 0, nMenus = 0;
             object tag = null;
+            partydj.mycontrol.playlist newPlaylist = null;
             Timer t = new Timer();
             t.Interval = 250;
             System.DateTime start = System.DateTime.Now;
@@ -45,6 +46,7 @@ namespace partydj.tests
                     System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(m);
                 newMenu.PerformClick();
                 nTabsAfterNew = m.TabControl.TabPages.Count;
+                newPlaylist = (partydj.mycontrol.playlist)m.TabControl.SelectedTab.Tag;
                 m.Close();
             };
             t.Start();
@@ -57,6 +59,8 @@ namespace partydj.tests
             Assert.Equal(8, nMenus);
             Assert.Equal(nTabs + 1, nTabsAfterNew);
             Assert.True(File.Exists(strConfig), "config");
+            // the new list's tag scanner ends with the window, so the process can end
+            Assert.True(newPlaylist.m_bInfoScannerShouldDie, "tag scanner stopped");
         }
     }
 }

@@ -463,11 +463,11 @@ namespace partydj.myclass
         }
 
         /// <summary>
-        /// True from the looper's start until it has finished its cleanup.
+        /// True while the program's loop (staticplayer's looper) runs.
         /// </summary>
         public bool isLooping()
         {
-            return m_bLooperDead == false;
+            return staticplayer.isLooping();
         }
 
         public virtual void setWindowPosition(int X, int Y, int Width, int Height)

@@ -2770,6 +2770,7 @@ namespace partydj.mycontrol
 
         protected override void Dispose(bool disposing)
         {
+            killProcessThread();
             if (disposing && (components != null))
             {
                 components.Dispose();
