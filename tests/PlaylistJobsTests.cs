@@ -71,6 +71,14 @@ namespace partydj.tests
 
                 click(fx.m_Main, "turnSplitOffToolStripMenuItem");
                 Assert.Same(MainFormFixture.field<Control>(fx.m_Main, "kryptonHeaderGroup1"), p.Parent.Parent);
+
+                // one panel after either two-panel layout shows the lists (and their menus)
+                foreach (string strLayout in new string[] { "splitVerticallyToolStripMenuItem", "splitHorizontalyToolStripMenuItem" })
+                {
+                    click(fx.m_Main, strLayout);
+                    click(fx.m_Main, "turnSplitOffToolStripMenuItem");
+                    Assert.NotNull(fx.m_Main.getActivePlaylist());
+                }
             }
         }
 
@@ -221,6 +229,18 @@ namespace partydj.tests
                 addWav(p, Path.Combine(strDir, "Jazz", "Trio", "Night", "2 - Calm.wav"));
                 addWav(p, Path.Combine(strDir, "Rock", "Band", "Album", "3 - Thunder.wav"));
                 MethodInfo keyDown = typeof(main).GetMethod("txtFindText_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                // Filter by genre matches the focused media's genre, which the display does not hold.
+                Assert.True(MainFormFixture.waitFor(() => p.listView.m_Medias.m_lProcessed == p.listView.m_Medias.Count, 5000));
+                for (int i = 0; i < 3; i++)
+                {
+                    ((media)p.listView.m_Medias[i]).m_strGenre = i == 1 ? "Jazz" : "Rock";
+                }
+                p.listView.Items[0].Focused = true;
+                click(fx.m_Main, "genreToolStripMenuItem");
+                Assert.Equal("$ Rock", fx.m_Main.getActivePlaylist().listView.m_Medias.m_strTitle);
+                Assert.Equal(2, fx.m_Main.getActivePlaylist().listView.m_Medias.Count);
+                fx.m_Main.focusPlaylist(p);
 
                 fx.m_Main.txtFindText.Text = "calm";
                 keyDown.Invoke(fx.m_Main, new object[] { fx.m_Main.txtFindText, new KeyEventArgs(Keys.Enter) });

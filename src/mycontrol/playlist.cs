@@ -1086,13 +1086,21 @@ namespace partydj.mycontrol
         /// </summary>
         public void filter(string strDisplay)
         {
+            filter(strDisplay, false);
+        }
+
+        /// <summary>
+        /// With bGenre the text is matched against each media's genre instead of its display.
+        /// </summary>
+        public void filter(string strDisplay, bool bGenre)
+        {
             Cursor.Current = Cursors.WaitCursor;
 
             partydj.myclass.medias filtered = new medias();
             for (int i = 0; i < listView.m_Medias.Count; i++)
             {
                 partydj.myclass.media m = listView.m_Medias[i] as partydj.myclass.media;
-                if (m.m_strDisplay.ToLower().IndexOf(strDisplay.ToLower()) >= 0)
+                if ((bGenre ? m.m_strGenre : m.m_strDisplay).ToLower().IndexOf(strDisplay.ToLower()) >= 0)
                 {
                     filtered.Add(m.clone());
                 }
@@ -1150,7 +1158,7 @@ namespace partydj.mycontrol
             {
                 return ;
             }
-            filter(m.m_strGenre);
+            filter(m.m_strGenre, true);
         }
 
         public void ensureVisible(partydj.myclass.media m)
