@@ -36,6 +36,15 @@ namespace partydj.Properties {
             }
         }
         
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://webservices.lyrdb.com")]
+        public string LyricsServer {
+            get {
+                return ((string)(this["LyricsServer"]));
+            }
+        }
+        
         private void SettingChangingEventHandler(object sender, global::System.Configuration.SettingChangingEventArgs e) {
         }
         

@@ -231,7 +231,7 @@ namespace partydj.myclass
 
             try
             {
-                url = "http://webservices.lyrdb.com/lookup.php?q=" + Uri.EscapeDataString(m.m_strArtist.Trim()) + "|" + Uri.EscapeDataString(m.m_strTitle.Trim()) + "&for=match&agent=partydj";
+                url = Properties.Settings.Default.LyricsServer + "/lookup.php?q=" + Uri.EscapeDataString(m.m_strArtist.Trim()) + "|" + Uri.EscapeDataString(m.m_strTitle.Trim()) + "&for=match&agent=partydj";
                 strLyricsXml = client.DownloadString(url);
 
 
@@ -253,7 +253,7 @@ namespace partydj.myclass
                     catch
                     {
                     }
-                    url = "http://webservices.lyrdb.com/lookup.php?q=" + Uri.EscapeDataString(m.m_strArtist.Trim()) + "-" + Uri.EscapeDataString(newTitle.Trim()) + "&for=fullt&agent=partydj";
+                    url = Properties.Settings.Default.LyricsServer + "/lookup.php?q=" + Uri.EscapeDataString(m.m_strArtist.Trim()) + "-" + Uri.EscapeDataString(newTitle.Trim()) + "&for=fullt&agent=partydj";
                     strLyricsXml = client.DownloadString(url);
 
                     if (strLyricsXml == "")
@@ -273,7 +273,7 @@ namespace partydj.myclass
 
 
 
-                url = "http://webservices.lyrdb.com/getlyr.php?q=" + lyricid;
+                url = Properties.Settings.Default.LyricsServer + "/getlyr.php?q=" + lyricid;
                 strLyricsXml = client.DownloadString(url);
 
                 if (bPlainText)
