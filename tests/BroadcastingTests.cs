@@ -53,6 +53,13 @@ namespace partydj.tests
                     Assert.Equal("HTTP/1.0 200 OK", Encoding.ASCII.GetString(arr));
                     ToolStripItem btnRadioDJ = (ToolStripItem)runningprogram.field(f.StatusBarControl, "btnRadioDJ");
                     Assert.True(runningprogram.waitFor(() => runningprogram.ui(() => btnRadioDJ.Text) == "1 listeners", 5000), "one listener shown");
+                    // a listener that keeps reading stays counted
+                    DateTime dtmEnd = DateTime.Now.AddSeconds(3);
+                    while (DateTime.Now < dtmEnd)
+                    {
+                        Assert.True(c.GetStream().Read(new byte[4096], 0, 4096) > 0, "audio read");
+                        Assert.Equal("1 listeners", runningprogram.ui(() => btnRadioDJ.Text));
+                    }
                     c.Close();
                     Assert.True(runningprogram.waitFor(() => runningprogram.ui(() => btnRadioDJ.Text) == "0 listeners", 5000), "none shown after hanging up");
                 }
