@@ -421,20 +421,24 @@ namespace partydj
                     m_strLastStatus = strStatus;
                 }
 
-                if (m_strLastLyrics != m_strLyrics)
+                // The lookup worker may change the lyrics and art while they are shown, so each is
+                // read once: what is shown is what is remembered as shown.
+                string strLyrics = m_strLyrics;
+                if (m_strLastLyrics != strLyrics)
                 {
-                    richTextBoxLyrics.Text = m_strLyrics;
+                    richTextBoxLyrics.Text = strLyrics;
                     richTextBoxLyrics.SelectionStart = 0;
                     richTextBoxLyrics.ScrollToCaret();
 
-                    m_strLastLyrics = m_strLyrics;
+                    m_strLastLyrics = strLyrics;
                 }
 
-                if (m_strLastAlbumArtUrl != m_strAlbumArtUrl)
+                string strAlbumArtUrl = m_strAlbumArtUrl;
+                if (m_strLastAlbumArtUrl != strAlbumArtUrl)
                 {
-                    pictureBoxAlbum.ImageLocation = m_strAlbumArtUrl;
+                    pictureBoxAlbum.ImageLocation = strAlbumArtUrl;
                     // An empty URL hides the cover picture instead of showing an empty box.
-                    if (m_strAlbumArtUrl == "")
+                    if (strAlbumArtUrl == "")
                     {
                         pictureBoxAlbum.ImageLocation = "";
                         pictureBoxAlbum.Visible = false;
@@ -442,7 +446,7 @@ namespace partydj
                     else
                         pictureBoxAlbum.Visible = true;
 
-                    m_strLastAlbumArtUrl = m_strAlbumArtUrl;
+                    m_strLastAlbumArtUrl = strAlbumArtUrl;
                     pictureBoxAlbum.Refresh();
                 }
 
