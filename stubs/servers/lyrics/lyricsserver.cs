@@ -98,14 +98,15 @@ namespace stubs.servers.lyrics
         static bool holdsEveryWord(string strText, string strWords)
         {
             string[] arrText = words(strText);
-            foreach (string w in words(strWords))
+            string[] arrWords = words(strWords);
+            foreach (string w in arrWords)
             {
                 if (Array.IndexOf(arrText, w) < 0)
                 {
                     return false;
                 }
             }
-            return words(strWords).Length > 0;
+            return arrWords.Length > 0;
         }
 
         static string[] words(string s)
