@@ -28,11 +28,7 @@ namespace partydj.tests
             {
                 b.Save(Path.Combine(m_strFolder, "Some Artist - Some Album.png"), ImageFormat.Png);
             }
-            System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            l.Start();
-            int nPort = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            m_Server = new amazonserver(nPort, m_strFolder);
+            m_Server = new amazonserver(MainFormFixture.freePort(), m_strFolder);
             partydj.Properties.Settings.Default["partydj_com_amazon_webservices_AWSECommerceService"] = m_Server.Url;
             m_Main = new main();
         }

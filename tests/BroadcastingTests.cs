@@ -11,15 +11,6 @@ namespace partydj.tests
 {
     public class BroadcastingTests
     {
-        static int freePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int nPort = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return nPort;
-        }
-
         [Fact]
         public void broadcastAcceptsAListenerCountedInTheStatusBarAndStopFreesThePort()
         {
@@ -28,8 +19,8 @@ namespace partydj.tests
             loopSong(runningprogram.wav("bc_song.wav", 20));
             // no central service answers here: the report fails and the broadcast goes on
             string strUrl = f.m_pc.Url;
-            f.m_pc.Url = "http://127.0.0.1:" + freePort() + "/partydj_central.asmx";
-            int nPort = freePort();
+            f.m_pc.Url = "http://127.0.0.1:" + MainFormFixture.freePort() + "/partydj_central.asmx";
+            int nPort = MainFormFixture.freePort();
             bassplayer b = (bassplayer)staticplayer.m_Player;
             try
             {

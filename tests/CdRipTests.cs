@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -30,10 +28,7 @@ namespace partydj.tests
             Directory.CreateDirectory(Path.Combine(m_strDir, "rip"));
             Environment.SetEnvironmentVariable(BassCd.FOLDER_VARIABLE, Path.Combine(m_strDir, "disc"));
 
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int nPort = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
+            int nPort = MainFormFixture.freePort();
             m_Server = new freedbserver(nPort, Path.Combine(m_strDir, "db"));
             m_Server.start();
 

@@ -17,15 +17,6 @@ namespace partydj.tests
         centralserver m_Server;
         main m_Main;
 
-        static int freePort()
-        {
-            System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            l.Start();
-            int nPort = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return nPort;
-        }
-
         static object call(object o, string strMethod, params object[] args)
         {
             return o.GetType().GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
@@ -38,7 +29,7 @@ namespace partydj.tests
 
         void start(string strVersion)
         {
-            m_Server = new centralserver(freePort(), strVersion);
+            m_Server = new centralserver(MainFormFixture.freePort(), strVersion);
             m_Main = new main();
             m_Main.m_pc.Url = m_Server.Url;
             m_Main.m_pc.Timeout = 5000;
@@ -167,7 +158,7 @@ namespace partydj.tests
             start("9.4.0.0");
             Assert.Contains("new version", checkForUpdateMessage());
             m_Server.stop();
-            m_Server = new centralserver(freePort(), Program.m_strVersion);
+            m_Server = new centralserver(MainFormFixture.freePort(), Program.m_strVersion);
             m_Main.m_pc.Url = m_Server.Url;
             Assert.Contains("up-to-date", checkForUpdateMessage());
         }

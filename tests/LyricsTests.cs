@@ -1,6 +1,4 @@
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using partydj.myclass;
 using partydj.mycontrol;
@@ -20,11 +18,7 @@ namespace partydj.tests
         {
             string strFolder = MainFormFixture.makeFolder("lyrics");
             File.WriteAllText(Path.Combine(strFolder, "Some Artist - Some Title.txt"), "First line of the song\nSecond line");
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int nPort = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            lyricsserver s = new lyricsserver(nPort, strFolder);
+            lyricsserver s = new lyricsserver(MainFormFixture.freePort(), strFolder);
             partydj.Properties.Settings.Default["LyricsServer"] = s.Url;
             try
             {

@@ -52,6 +52,18 @@ namespace partydj.tests
         }
 
         /// <summary>
+        /// A TCP port on this machine that nothing listens on now.
+        /// </summary>
+        public static int freePort()
+        {
+            System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int nPort = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return nPort;
+        }
+
+        /// <summary>
         /// Writes a silent 8 kHz 16-bit mono WAV of nSeconds.
         /// </summary>
         public static string makeWav(string strPath, int nSeconds)

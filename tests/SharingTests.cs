@@ -26,10 +26,7 @@ namespace partydj.tests
             Directory.CreateDirectory(Path.Combine(m_strFolder, "shared"));
             Program.m_MainForm = null;
             main.m_Options.TheDownloadFolder = Path.Combine(m_strFolder, "download");
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            main.m_Options.TheBrowsePort = ((IPEndPoint)l.LocalEndpoint).Port.ToString();
-            l.Stop();
+            main.m_Options.TheBrowsePort = MainFormFixture.freePort().ToString();
 
             Random r = new Random();
             for (int i = 0; i < 2; i++)
