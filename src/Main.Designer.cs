@@ -1752,6 +1752,7 @@ namespace partydj
             // 
             this.kryptonHeaderGroup1.Panel.Controls.Add(this.kryptonLinkLabel1);
             this.kryptonHeaderGroup1.Panel.Controls.Add(this.TabControl);
+            this.kryptonHeaderGroup1.Panel.Size = new System.Drawing.Size(445, 408);
             this.kryptonHeaderGroup1.Panel.Click += new System.EventHandler(this.kryptonHeaderGroup1_Panel_Click);
             this.kryptonHeaderGroup1.Size = new System.Drawing.Size(445, 432);
             this.kryptonHeaderGroup1.TabIndex = 0;
@@ -1785,7 +1786,11 @@ namespace partydj
             // 
             // kryptonLinkLabel1
             // 
-            this.kryptonLinkLabel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            // Anchored below the tab row rather than docked: once moveActivePlaylist sends the link
+            // to the back, a docked link would be laid out first and end up under the tab row.
+            // Links 2 and 3 are placed the same way, and each group's panel is given its size
+            // first so the anchors keep the link inside it.
+            this.kryptonLinkLabel1.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.kryptonLinkLabel1.Location = new System.Drawing.Point(0, 24);
             this.kryptonLinkLabel1.Name = "kryptonLinkLabel1";
             this.kryptonLinkLabel1.Size = new System.Drawing.Size(445, 384);
@@ -1830,6 +1835,7 @@ namespace partydj
             // 
             this.kryptonHeaderGroup2.Panel.Controls.Add(this.kryptonLinkLabel2);
             this.kryptonHeaderGroup2.Panel.Controls.Add(this.tabControl1);
+            this.kryptonHeaderGroup2.Panel.Size = new System.Drawing.Size(445, 190);
             this.kryptonHeaderGroup2.Panel.Click += new System.EventHandler(this.kryptonHeaderGroup2_Panel_Click);
             this.kryptonHeaderGroup2.Size = new System.Drawing.Size(445, 214);
             this.kryptonHeaderGroup2.TabIndex = 0;
@@ -1859,7 +1865,7 @@ namespace partydj
             // 
             // kryptonLinkLabel2
             // 
-            this.kryptonLinkLabel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.kryptonLinkLabel2.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.kryptonLinkLabel2.Location = new System.Drawing.Point(0, 24);
             this.kryptonLinkLabel2.Name = "kryptonLinkLabel2";
             this.kryptonLinkLabel2.Size = new System.Drawing.Size(445, 166);
@@ -1882,6 +1888,7 @@ namespace partydj
             // 
             this.kryptonHeaderGroup3.Panel.Controls.Add(this.kryptonLinkLabel3);
             this.kryptonHeaderGroup3.Panel.Controls.Add(this.tabControl2);
+            this.kryptonHeaderGroup3.Panel.Size = new System.Drawing.Size(445, 190);
             this.kryptonHeaderGroup3.Panel.Click += new System.EventHandler(this.kryptonHeaderGroup3_Panel_Click);
             this.kryptonHeaderGroup3.Size = new System.Drawing.Size(445, 214);
             this.kryptonHeaderGroup3.TabIndex = 0;
@@ -1906,7 +1913,7 @@ namespace partydj
             // 
             // kryptonLinkLabel3
             // 
-            this.kryptonLinkLabel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.kryptonLinkLabel3.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
             this.kryptonLinkLabel3.Location = new System.Drawing.Point(0, 24);
             this.kryptonLinkLabel3.Name = "kryptonLinkLabel3";
             this.kryptonLinkLabel3.Size = new System.Drawing.Size(445, 166);

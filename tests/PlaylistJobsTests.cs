@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -79,6 +80,43 @@ namespace partydj.tests
                     click(fx.m_Main, "turnSplitOffToolStripMenuItem");
                     Assert.NotNull(fx.m_Main.getActivePlaylist());
                 }
+            }
+        }
+
+        /// <summary>
+        /// Clicks group n's "create a new playlist" link where its text is drawn, after checking
+        /// that nothing in the group covers that spot.
+        /// </summary>
+        static void clickNewPlaylistLink(main f, int n)
+        {
+            LinkLabel link = MainFormFixture.field<LinkLabel>(f, "kryptonLinkLabel" + n);
+            Point pt = new Point(4, link.Font.Height / 2);
+            Assert.Same(link, link.Parent.GetChildAtPoint(new Point(link.Left + pt.X, link.Top + pt.Y)));
+            foreach (string strEvent in new string[] { "OnMouseDown", "OnMouseUp" })
+                typeof(LinkLabel).GetMethod(strEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0) });
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void emptiedGroupShowsItsLinkAndTheLinkCreatesAPlaylistThere()
+        {
+            using (MainFormFixture fx = new MainFormFixture())
+            {
+                playlist p = fx.m_Main.createNewForm("", "Party");
+                click(fx.m_Main, "splitHorizontalyToolStripMenuItem");
+                fx.m_Main.focusPlaylist(p);
+                MethodInfo move = typeof(main).GetMethod("moveActivePlaylist", BindingFlags.Instance | BindingFlags.NonPublic);
+                // over to group 2 and back: group 2 is emptied, and group 1's link was sent to the back
+                move.Invoke(fx.m_Main, null);
+                move.Invoke(fx.m_Main, null);
+                Assert.Same(MainFormFixture.field<Control>(fx.m_Main, "kryptonHeaderGroup1"), p.Parent.Parent);
+                clickNewPlaylistLink(fx.m_Main, 2);
+                Assert.Same(MainFormFixture.field<Control>(fx.m_Main, "kryptonHeaderGroup2"), fx.m_Main.getActivePlaylist().Parent.Parent);
+
+                click(fx.m_Main, "turnSplitOffToolStripMenuItem");
+                click(fx.m_Main, "closeAllToolStripMenuItem");
+                clickNewPlaylistLink(fx.m_Main, 1);
+                Assert.Same(MainFormFixture.field<Control>(fx.m_Main, "kryptonHeaderGroup1"), fx.m_Main.getActivePlaylist().Parent.Parent);
             }
         }
 
