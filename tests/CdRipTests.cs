@@ -100,9 +100,9 @@ namespace partydj.tests
 
         /// <summary>
         /// Shows the rip dialog as the menu does (but not modal), answering the dialogs it opens:
-        /// message boxes are closed, the choice dialog gets its row nChoice.
+        /// message boxes are closed, the choice dialog gets its row nChoice (then chosen runs).
         /// </summary>
-        static forms.cdrip open(int nChoice, Action<forms.cdrip> work)
+        static forms.cdrip open(int nChoice, Action<forms.cdrip> work, Action chosen = null)
         {
             Timer t = new Timer { Interval = 100 };
             t.Tick += delegate
@@ -113,6 +113,7 @@ namespace partydj.tests
                     {
                         ListBox lb = field<ListBox>(f, "listBoxResults");
                         lb.SelectedIndex = nChoice;
+                        chosen?.Invoke();
                         field<Button>(f, "buttonOK").PerformClick();
                         return;
                     }
@@ -147,7 +148,7 @@ namespace partydj.tests
             // 2 s and 1 s: starts 150 and 300, lead-out 375 frames (5 s)
             writeTrack("01.wav", 150);
             writeTrack("02.wav", 75);
-            writeEntry("jazz", "06000302", "Some Band / First: Album", "Intro", "Outro/Reprise");
+            writeEntry("jazz", "06000302", "Some Band / First: Album", "Intro", "Outro/\"Reprise\"*");
             settings.m_strRipFolder = Path.Combine(m_strDir, "rip");
             settings.m_bRipCreateFolders = true;
 
@@ -157,18 +158,19 @@ namespace partydj.tests
                 Assert.Equal(2, lv.Items.Count);
                 Assert.Equal("Intro", lv.Items[0].SubItems[1].Text);
                 Assert.Equal("Some Band", lv.Items[0].SubItems[3].Text);
+                Assert.Equal("00:02", lv.Items[0].SubItems[4].Text);
                 field<Button>(form, "btnBurn").PerformClick();
             });
 
             string strAlbum = Path.Combine(m_strDir, "rip", "Some Band", "First- Album");
-            string[] arrTitles = { "Intro", "Outro-Reprise" };
+            string[] arrTitles = { "Intro", "Outro--Reprise--" };
             for (int i = 0; i < 2; i++)
             {
                 string strFile = Path.Combine(strAlbum, arrTitles[i] + ".wma");
                 Assert.True(File.Exists(strFile), strFile);
                 using (TagLib.File f = TagLib.File.Create(strFile))
                 {
-                    Assert.Equal(i == 0 ? "Intro" : "Outro/Reprise", f.Tag.Title);
+                    Assert.Equal(i == 0 ? "Intro" : "Outro/\"Reprise\"*", f.Tag.Title);
                     Assert.Equal("First: Album", f.Tag.Album);
                     Assert.Equal("Some Band", f.Tag.FirstPerformer);
                     Assert.Equal("Jazz", f.Tag.FirstGenre);
@@ -253,6 +255,21 @@ namespace partydj.tests
                 Assert.Equal("Only", lv.Items[0].SubItems[1].Text);
                 Assert.Equal("Single", lv.Items[0].SubItems[2].Text);
             });
+        }
+
+        [Fact]
+        public void entryGoneWhenReadIsReportedOnceAndTheDialogStaysOpen()
+        {
+            writeTrack("01.wav", 75);
+            writeEntry("misc", "02000101", "Wrong / Pick", "No");
+            writeEntry("rock", "02000101", "Solo / Single", "Only");
+            m_nMessages = 0;
+            open(1, delegate(forms.cdrip form)
+            {
+                Assert.Equal(1, m_nMessages);
+                Assert.True(form.Visible);
+                Assert.Empty(field<ListView>(form, "listView").Items);
+            }, () => File.Delete(Path.Combine(m_strDir, "db", "rock", "02000101")));
         }
     }
 }

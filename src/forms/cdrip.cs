@@ -124,8 +124,8 @@ namespace partydj.forms
                         string text3 = this.listView.Items[i].SubItems[1].Text;
                         string text4 = this.listView.Items[i].SubItems[2].Text;
                         str = this.listView.Items[i].SubItems[3].Text;
-                        string text5 = this.listView.Items[i].SubItems[4].Text;
-                        string text6 = this.listView.Items[i].SubItems[5].Text;
+                        string text5 = this.listView.Items[i].SubItems[5].Text;
+                        string text6 = this.listView.Items[i].SubItems[6].Text;
                         string outputFile = "";
                         if (this.chkCreateSubfolders.Checked)
                         {
@@ -133,15 +133,15 @@ namespace partydj.forms
                             // These are the artist folder and then the artist\album folder that
                             // the output path below expects. The names are cleaned with the same
                             // replacements so the folders match the file path.
-                            Directory.CreateDirectory(text + @"\" + str.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-"));
-                            Directory.CreateDirectory(text + @"\" + str.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-") + @"\" + text4.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-"));
+                            Directory.CreateDirectory(text + @"\" + str.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-"));
+                            Directory.CreateDirectory(text + @"\" + str.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-") + @"\" + text4.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-"));
                             outputFile = text;
                             // The placeholder is swapped for a backslash only after the invalid
                             // characters are replaced. This keeps the separators, while slashes
                             // inside the names become "-". For example, artist "AC/DC", album
                             // "Live", title "Intro" gives "AC-DC\Live\Intro.wma" under the rip
                             // folder.
-                            string str3 = (str + "[separejtr]" + text4 + "[separejtr]" + text3 + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("[separejtr]", @"\");
+                            string str3 = (str + "[separejtr]" + text4 + "[separejtr]" + text3 + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-").Replace("[separejtr]", @"\");
                             outputFile = outputFile + str3;
                         }
                         else
@@ -149,7 +149,7 @@ namespace partydj.forms
                             outputFile = text;
                             // Flat layout: "artist - album - title.wma" in the rip folder, with
                             // the same character replacements.
-                            string str4 = (str + " - " + text4 + " - " + text3 + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-");
+                            string str4 = (str + " - " + text4 + " - " + text3 + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-");
                             outputFile = outputFile + str4;
                         }
                         mawma.OutputFile = outputFile;
@@ -344,10 +344,10 @@ namespace partydj.forms
             float num3 = BassCd.BASS_CD_GetTrackLengthSeconds(index, trackNumber);
             BassCd.BASS_CD_GetTrackLength(index, trackNumber);
             BassCd.BASS_CD_Release(index);
-            item.SubItems.Add(cdEntry.Genre);
-            item.SubItems.Add(cdEntry.Year);
             // This formats the length as mm:ss. For example, 245.3 s gives "04:05".
             item.SubItems.Add($"{(int) (num3 / 60f):00}:{(int) (num3 % 60f):00}");
+            item.SubItems.Add(cdEntry.Genre);
+            item.SubItems.Add(cdEntry.Year);
             return item;
         }
 
@@ -718,14 +718,14 @@ namespace partydj.forms
                         MessageBox.Show(this, "CDDB query unsuccessful: " + response, "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
-                    // The entry is read even after a failed query or a failed read code; only a
-                    // message is shown.
+                    // A failed read leaves the list empty: there is no entry to list the tracks from.
                     response = helper.Read(result, out Freedb.CDEntry entry);
+                    this.listView.Items.Clear();
                     if (response != "210")
                     {
                         MessageBox.Show(this, "Unable to retrieve CD entry. Code: " + response, "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        return;
                     }
-                    this.listView.Items.Clear();
                     // Tracks are enumerated from the drive root, e.g. "D:\".
                     this.populateTracks(this.comboBoxCDDrive.Text[0] + @":\", entry);
                     Cursor.Current = Cursors.Default;
