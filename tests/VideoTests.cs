@@ -287,7 +287,10 @@ namespace partydj.tests
 
             Assert.Equal(new FileInfo(strOne).Length, new FileInfo(Path.Combine(strDisc, "01 one.wav")).Length);
             Assert.Equal(new FileInfo(strTwo).Length, new FileInfo(Path.Combine(strDisc, "02 two.wav")).Length);
-            ui(delegate () { f.Close(); return 0; });
+            // Once closed, the dialog's status is no longer polled.
+            ui(delegate () { f.Close(); status.Text = ""; return 0; });
+            Thread.Sleep(1000);
+            Assert.Equal("", ui(() => status.Text));
         }
     }
 }

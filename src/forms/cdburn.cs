@@ -41,6 +41,7 @@ namespace partydj.forms
                 if (this.axWindowsMediaPlayer1.cdromCollection.count==0)
                 {
                     MessageBox.Show(this, "No CD burner detected", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    this.Close();
                     return;
                 }
 
@@ -68,7 +69,7 @@ namespace partydj.forms
                     {
                         MessageBox.Show(this, "Only playlists with WMA, MP3 and WAV media can be burned", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         this.Close();
-                        break;
+                        return;
                     }
                 }
 
@@ -77,6 +78,8 @@ namespace partydj.forms
                 // 200 ms, so the status line refreshes five times a second.
                 tm.Interval = 200;
                 tm.Tick += new EventHandler(statusTimer_Tick);
+                // Closing the dialog ends the polling.
+                this.FormClosed += delegate { tm.Dispose(); };
                 tm.Start();
             }
             catch
@@ -84,9 +87,8 @@ namespace partydj.forms
                 if (MessageBox.Show(this, "Please make sure you have Windows Media Player 11 installed.\r\n\r\nWould you like to install it now (24Mb download)?", "PartyDJ", MessageBoxButtons.YesNo, MessageBoxIcon.Error) == DialogResult.Yes)
                 {
                     myutility.openWebPage("http://downloads.example/archive/wmp11-windowsxp-x86-enu.exe");
-                    this.Close();
-                    return;
                 }
+                this.Close();
             }
         }
 
@@ -301,8 +303,8 @@ namespace partydj.forms
             // Example: a FreeSpace of 734003200 bytes is shown as 700 Mb. Both divisions are
             // integer divisions, so remainders are dropped.
             long lAvailableTime=Convert.ToInt32(m_CDBurner.getItemInfo("AvailableTime"));//seconds
-            long lFreeSpace=Convert.ToInt32(m_CDBurner.getItemInfo("FreeSpace"));//bytes
-            long lTotalSpace=Convert.ToInt32(m_CDBurner.getItemInfo("TotalSpace"));//bytes
+            long lFreeSpace=Convert.ToInt64(m_CDBurner.getItemInfo("FreeSpace"));//bytes
+            long lTotalSpace=Convert.ToInt64(m_CDBurner.getItemInfo("TotalSpace"));//bytes
             lblCDInfo.Text += "Available time: " + (lAvailableTime / 60) + " minutes" +
                          "\r\n\r\nFree space: " + lFreeSpace / 1024 / 1024 + " Mb"+
                          "\r\n\r\nTotal space: " + lTotalSpace / 1024 / 1024 + " Mb";
