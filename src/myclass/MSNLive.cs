@@ -12,7 +12,7 @@ namespace partydj.myclass
     class MSNLive
     {
         [DllImport("user32", EntryPoint = "SendMessageA")]
-        private static extern int SendMessage(int Hwnd, int wMsg, int wParam, int lParam);
+        private static extern int SendMessage(int Hwnd, int wMsg, int wParam, ref COPYDATASTRUCT lParam);
         [DllImport("user32", EntryPoint = "FindWindowA")]
         private static extern int FindWindow(string lpClassName, string lpWindowName);
         [DllImport("user32", EntryPoint = "FindWindowExA")]
@@ -40,9 +40,9 @@ namespace partydj.myclass
 
         public struct COPYDATASTRUCT
         {
-            public int dwData;
+            public IntPtr dwData;
             public int cbData;
-            public int lpData;
+            public IntPtr lpData;
         }
 
         public COPYDATASTRUCT theData;
@@ -55,7 +55,7 @@ namespace partydj.myclass
             // The "\\0" sequences are literal backslash-zero text used as field separators in the
             // status string. Only the final "\0" is a real terminating NUL.
             message = "\\0Music\\00\\0{0} - {1}\\0\\0\\0\\0WMContentID\\0" + "\0";
-            theData.dwData = 1351;
+            theData.dwData = (IntPtr)1351;
             theData.lpData = VarPtr(message);
             // cbData counts bytes of UTF-16 text, two per char; e.g. 40 chars gives 80 bytes.
             theData.cbData = message.Length * 2;
@@ -66,10 +66,11 @@ namespace partydj.myclass
                 wind = FindWindowEx(0, wind, "MsnMsgrUIManager", null);
                 if (wind > 0)
                 {
-                    SendMessage(wind, WM_COPYDATA, 0, VarPtr(theData));
+                    SendMessage(wind, WM_COPYDATA, 0, ref theData);
                 }
             }
             while (wind != 0);
+            Marshal.FreeHGlobal(theData.lpData);
 
         }
 
@@ -79,7 +80,7 @@ namespace partydj.myclass
             int wind = 0;
 
             theSongName = "\\0Music\\01\\0{0}\\0" + message + "\\0\\0\\0WMContentID\\0" + "\0";
-            theData.dwData = 1351;
+            theData.dwData = (IntPtr)1351;
             theData.lpData = VarPtr(theSongName);
             theData.cbData = theSongName.Length * 2;
             do
@@ -87,10 +88,11 @@ namespace partydj.myclass
                 wind = FindWindowEx(0, wind, "MsnMsgrUIManager", null);
                 if (wind > 0)
                 {
-                    SendMessage(wind, WM_COPYDATA, 0, VarPtr(theData));
+                    SendMessage(wind, WM_COPYDATA, 0, ref theData);
                 }
             }
             while (wind != 0);
+            Marshal.FreeHGlobal(theData.lpData);
 
         }
 
@@ -100,7 +102,7 @@ namespace partydj.myclass
             int wind = 0;
 
             theSongName = "\\0Games\\01\\0{0}\\0" + message + "\\0\\0\\0WMContentID\\0" + "\0";
-            theData.dwData = 1351;
+            theData.dwData = (IntPtr)1351;
             theData.lpData = VarPtr(theSongName);
             theData.cbData = theSongName.Length * 2;
             do
@@ -108,10 +110,11 @@ namespace partydj.myclass
                 wind = FindWindowEx(0, wind, "MsnMsgrUIManager", null);
                 if (wind > 0)
                 {
-                    SendMessage(wind, WM_COPYDATA, 0, VarPtr(theData));
+                    SendMessage(wind, WM_COPYDATA, 0, ref theData);
                 }
             }
             while (wind != 0);
+            Marshal.FreeHGlobal(theData.lpData);
         }
 
         public void setMSNOffice(string message)
@@ -120,7 +123,7 @@ namespace partydj.myclass
             int wind = 0;
 
             theSongName = "\\0Office\\01\\0{0}\\0" + message + "\\0\\0\\0WMContentID\\0" + "\0";
-            theData.dwData = 1351;
+            theData.dwData = (IntPtr)1351;
             theData.lpData = VarPtr(theSongName);
             theData.cbData = theSongName.Length * 2;
             do
@@ -128,22 +131,20 @@ namespace partydj.myclass
                 wind = FindWindowEx(0, wind, "MsnMsgrUIManager", null);
                 if (wind > 0)
                 {
-                    SendMessage(wind, WM_COPYDATA, 0, VarPtr(theData));
+                    SendMessage(wind, WM_COPYDATA, 0, ref theData);
                 }
             }
             while (wind != 0);
+            Marshal.FreeHGlobal(theData.lpData);
         }
 
         /// <summary>
-        /// Returns the object's address as a 32-bit int. The handle is freed before returning, so
-        /// the object is no longer pinned when the address is used.
+        /// Returns the address of an unmanaged UTF-16 copy of the text, which the collector neither
+        /// moves nor reclaims; the caller frees it with Marshal.FreeHGlobal after sending.
         /// </summary>
-        public int VarPtr(object e)
+        public IntPtr VarPtr(string e)
         {
-            GCHandle GC = GCHandle.Alloc(e, GCHandleType.Pinned);
-            int Res = GC.AddrOfPinnedObject().ToInt32();
-            GC.Free();
-            return Res;
+            return Marshal.StringToHGlobalUni(e);
         }
 
     }
