@@ -70,6 +70,14 @@ namespace partydj.tests
         public void albumWithoutImageLeavesNoArt()
         {
             Assert.Equal("", infoPanelArtUrl("Some Artist", "Another Album"));
+            media m = new media();
+            m.m_strArtist = "Some Artist";
+            m.m_strAlbum = "Another Album";
+            using (PictureBox pb = new PictureBox())
+            {
+                myutility.setAlbumArt(pb, m);
+                Assert.Equal("", pb.ImageLocation);
+            }
         }
     }
 }

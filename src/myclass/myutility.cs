@@ -256,7 +256,7 @@ namespace partydj.myclass
                     url = Properties.Settings.Default.LyricsServer + "/lookup.php?q=" + Uri.EscapeDataString(m.m_strArtist.Trim()) + "-" + Uri.EscapeDataString(newTitle.Trim()) + "&for=fullt&agent=partydj";
                     strLyricsXml = client.DownloadString(url);
 
-                    if (strLyricsXml == "")
+                    if (strLyricsXml.IndexOf("\\") < 0)
                     {
                         if (bPlainText)
                             return "No lyrics...";
@@ -406,6 +406,9 @@ namespace partydj.myclass
 
             ItemSearchResponse iSearchResponse = albumCover.ItemSearch(search);
 
+            // No item found, or one without a small image, gives no art.
+            if (iSearchResponse.Items[0].Item == null || iSearchResponse.Items[0].Item[0].SmallImage == null)
+                return "";
             return iSearchResponse.Items[0].Item[0].SmallImage.URL;
         }
     }
