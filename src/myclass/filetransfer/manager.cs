@@ -155,12 +155,15 @@ namespace partydj.myclass.filetransfer
                     break;
                 }
             }
-            foreach (connection c in m_arrConnectionByClient)
+            lock (m_arrConnectionByClient)
             {
-                if (c.m_strPartyDJUID == strPartyDJUID)
+                foreach (connection c in m_arrConnectionByClient)
                 {
-                    c.setShouldDie(true);
-                    break;
+                    if (c.m_strPartyDJUID == strPartyDJUID)
+                    {
+                        c.setShouldDie(true);
+                        break;
+                    }
                 }
             }
         }
@@ -192,6 +195,7 @@ namespace partydj.myclass.filetransfer
                 if (ep == null)
                 {
                     MessageBox.Show("Media browsing not available. Could not resolve the local IP", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    s.Close();
                     return;
                 }
                 try
@@ -203,6 +207,7 @@ namespace partydj.myclass.filetransfer
                 catch (Exception)
                 {
                     MessageBox.Show("Media browsing not available. Two instances of PartyDJ running.", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    s.Close();
                     return;
                 }
 
@@ -227,7 +232,8 @@ namespace partydj.myclass.filetransfer
                                 // Each accepted peer gets its own receive thread and the list
                                 // shared at that moment.
                                 connection connectionIn = new connection("", m, m_SharedMedias, "...", "...");
-                                m_arrConnectionByClient.Add(connectionIn);
+                                lock (m_arrConnectionByClient)
+                                    m_arrConnectionByClient.Add(connectionIn);
                                 Thread receiveThread = new Thread(connectionIn.processReceivedCommands);
                                 receiveThread.Start();
                             }
@@ -300,6 +306,7 @@ namespace partydj.myclass.filetransfer
                 }
                 catch (Exception ex)
                 {
+                    s.Close();
                     s = null;
                     MessageBox.Show("Failed to connect to the other PartyDJ. Maybe user has an old version of PartyDJ or didn't configure the firewall.\r\n\r\n" + ex.Message, "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     Cursor.Current = Cursors.Default;
