@@ -235,12 +235,24 @@ namespace partydj.tests
         {
             writeTrack("01.wav", 75);
             writeEntry("rock", "02000101", "Solo / Single", "Only");
-            open(0, delegate(forms.cdrip form)
+            forms.cdrip closed = open(0, delegate(forms.cdrip form)
             {
                 ListView lv = field<ListView>(form, "listView");
                 Assert.Single(lv.Items);
                 Assert.Equal("Only", lv.Items[0].SubItems[1].Text);
             });
+            // Once closed, the drive is no longer polled.
+            Label status = field<Label>(closed, "lblStatus");
+            status.Text = "";
+            wait(1500);
+            Assert.Equal("", status.Text);
+        }
+
+        [Fact]
+        public void discMissingFromTheDatabaseListsNoRows()
+        {
+            writeTrack("01.wav", 75);
+            open(0, form => Assert.Empty(field<ListView>(form, "listView").Items));
         }
 
         [Fact]

@@ -296,6 +296,8 @@ namespace partydj.forms
                         Interval = 0x3e8
                     };
                     timer.Tick += new EventHandler(this.statusTimer_Tick);
+                    // Closing the dialog ends the polling.
+                    base.FormClosed += delegate { timer.Dispose(); };
                     timer.Start();
                 }
             }
@@ -700,6 +702,9 @@ namespace partydj.forms
                     {
                         MessageBox.Show(this, "Unable to retrieve CD information from the internet." + exception.Message, "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
+                    // A failed lookup leaves the list empty: there is no entry to list the tracks
+                    // from.
+                    this.listView.Items.Clear();
                     // 210 and 211 mean several or inexact matches, so the user must pick one. 200
                     // is a single exact match and is read directly.
                     if ((response == "210") || (response == "211"))
@@ -718,9 +723,7 @@ namespace partydj.forms
                         MessageBox.Show(this, "CDDB query unsuccessful: " + response, "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
-                    // A failed read leaves the list empty: there is no entry to list the tracks from.
                     response = helper.Read(result, out Freedb.CDEntry entry);
-                    this.listView.Items.Clear();
                     if (response != "210")
                     {
                         MessageBox.Show(this, "Unable to retrieve CD entry. Code: " + response, "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
