@@ -1,5 +1,6 @@
 using System.Collections;
 using System.IO;
+using System.Linq;
 using partydj.myclass;
 using Xunit;
 
@@ -68,6 +69,49 @@ namespace partydj.tests
             ArrayList artists = m.getDistinct("", "artist");
             Assert.Equal(new object[] { "ALPHA", "BETA" }, artists.ToArray());
             Assert.Equal(new object[] { "ONE" }, m.getDistinct("genre = 'Jazz'", "album").ToArray());
+        }
+
+        [Fact]
+        public void rowsAndTotalsFollowTheItemsThroughRangesSortAndShuffle()
+        {
+            // Insert and InsertRange look at the player's loop, which needs the main form.
+            using (new MainFormFixture())
+            {
+                medias m = sample();
+                media region = make("R", "", "", "", "/music/r.mp3");
+                region.m_bIsRegion = true;
+                media d = make("Delta", "Four", "Pop", "4", "/music/d.mp3");
+                m.AddRange(new media[] { region, d });
+                m.InsertRange(0, new media[] { region, make("Gamma", "Three", "Pop", "3", "/music/g.mp3") });
+                Assert.Equal(5, m.Count);
+                Assert.Equal(300, m.m_lDuration);
+
+                m.m_strSortByColumnName = "artist";
+                m.Sort();
+                m.randomize();
+                m.RemoveAt(m.IndexOf(d));
+                Assert.Equal(new[] { "Gamma" }, m.select("genre = 'Pop'").Cast<media>().Select(x => x.m_strArtist));
+                for (int i = 0; i < m.Count; i++)
+                {
+                    Assert.Equal(((media)m[i]).m_uid.ToString(), m.m_DataTable.Rows[i]["uid"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void fileWithATitleTagButNoAlbumTagTakesTheAlbumFromItsFolder()
+        {
+            string strWav = MainFormFixture.makeWav(Path.Combine(MainFormFixture.makeFolder("tags"), "Band", "Record", "1 - x.wav"), 1);
+            using (TagLib.File f = TagLib.File.Create(strWav))
+            {
+                f.Tag.Title = "Hymn";
+                f.Save();
+            }
+            media m = new media();
+            m.m_strPath = strWav;
+            m.populateByTagLib();
+            Assert.Equal("Record", m.m_strAlbum);
+            Assert.True(m.isMatchingCriteria(m));
         }
 
         [Fact]

@@ -213,6 +213,7 @@ namespace partydj.myclass
             if (m_bIsRadioStation)
             {
                 m_strDisplay = this.m_strRadioStation;
+                this.m_bProcessed = true;
                 this.m_Medias.m_lProcessed++;
                 return true;
             }
@@ -265,14 +266,15 @@ namespace partydj.myclass
                 return true;
             }
             mp3.GetTag(TagLib.TagTypes.AllTags);                        
-            m_strAlbum = mp3.Tag.Album;
+            // A missing tag is null; it is kept as "" like every other empty field.
+            m_strAlbum = mp3.Tag.Album ?? "";
             // Only the first album artist and the first genre are kept. Empty lists leave the
             // earlier values in place.
             if (mp3.Tag.AlbumArtists.Length > 0)
             {
                 m_strArtist = mp3.Tag.AlbumArtists[0];
             }
-            m_strTitle = mp3.Tag.Title;
+            m_strTitle = mp3.Tag.Title ?? "";
             // With no track tag this gives "0", which getDisplayString treats as no track number.
             m_strTrack = mp3.Tag.Track.ToString();
             if (mp3.Tag.Genres.Length > 0)
@@ -404,6 +406,7 @@ namespace partydj.myclass
                 // An editor with no entries hands the file over to TagLib instead.
                 if (me.Count == 0)
                 {
+                    me.Dispose();
                     return this.populateByTagLib();                   
                 }
                 // Each tag has its own try so a missing or bad tag does not stop the rest from

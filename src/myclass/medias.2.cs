@@ -245,12 +245,11 @@ namespace partydj.myclass
             {
                 streamreader.Close();
             }
-			m_strPath=strPath;
-
             if (m_strPath != strPath)
             {
                 settings.removePlaylistPath(m_strPath);
             }
+			m_strPath=strPath;
             settings.addPlaylistPath(strPath);
 
 
@@ -281,10 +280,10 @@ namespace partydj.myclass
                 return;
             
             m.m_Medias = this;
+            m_lDuration += m.m_lDuration;
+            m_lBytes += m.m_lBytes;
             if (m.m_bProcessed)
             {
-                m_lDuration += m.m_lDuration;
-                m_lBytes += m.m_lBytes;
                 m_lProcessed++;
             }
 
@@ -315,6 +314,8 @@ namespace partydj.myclass
         public override void AddRange(ICollection c)
         {
             DataRow dr;
+            // Only the items given a row go to the list, so rows and items stay one to one.
+            ArrayList arrAdded = new ArrayList();
             foreach (media m in c)
             {
                 if (m.m_Medias == this)
@@ -323,6 +324,13 @@ namespace partydj.myclass
                     continue; ;
 
                 m.m_Medias = this;
+                m_lDuration += m.m_lDuration;
+                m_lBytes += m.m_lBytes;
+                if (m.m_bProcessed)
+                {
+                    m_lProcessed++;
+                }
+                arrAdded.Add(m);
                 dr = m_DataTable.NewRow();
                 dr["uid"] = m.m_uid;
                 dr["artist"] = m.m_strArtist;
@@ -334,13 +342,15 @@ namespace partydj.myclass
                 m_DataTable.Rows.Add(dr);
             }
 
-            base.AddRange(c);
+            // base.AddRange would go through InsertRange below, which skips items this list owns.
+            base.InsertRange(Count, arrAdded);
         }
 
         public override void InsertRange(int index, ICollection c)
         {
             DataRow dr;
             int iTempIndex = index;
+            ArrayList arrAdded = new ArrayList();
             foreach (media m in c)
             {
                 if (m.m_Medias == this)
@@ -349,6 +359,13 @@ namespace partydj.myclass
                     continue;
 
                 m.m_Medias = this;
+                m_lDuration += m.m_lDuration;
+                m_lBytes += m.m_lBytes;
+                if (m.m_bProcessed)
+                {
+                    m_lProcessed++;
+                }
+                arrAdded.Add(m);
                 dr = m_DataTable.NewRow();
                 dr["uid"] = m.m_uid;
                 dr["artist"] = m.m_strArtist;
@@ -360,15 +377,15 @@ namespace partydj.myclass
                 m_DataTable.Rows.InsertAt(dr, index++);
             }
 
-            base.InsertRange(iTempIndex, c);
+            base.InsertRange(iTempIndex, arrAdded);
 
-            // Shifts by the full collection count: loop index 4, three items inserted at 2, index
+            // Shifts by the count inserted: loop index 4, three items inserted at 2, index
             // becomes 7.
             if ((medias)staticplayer.getLoopMedias() == this && staticplayer.isLooping())
             {
                 if (staticplayer.getLoopIndex() >= iTempIndex)
                 {
-                    for (int i = 0; i < c.Count; i++)
+                    for (int i = 0; i < arrAdded.Count; i++)
                     {
                         staticplayer.incLastLoopIndex();
                     }
@@ -468,6 +485,24 @@ namespace partydj.myclass
 		}
 
         /// <summary>
+        /// ArrayList's other sorts end here; the rows of the sorted range are put in the items' new
+        /// order, so a row keeps matching the item at its index.
+        /// </summary>
+        public override void Sort(int index, int count, IComparer comparer)
+        {
+            Hashtable hsRows = new Hashtable();
+            for (int i = index; i < index + count; i++)
+            {
+                hsRows[this[i]] = m_DataTable.Rows[i].ItemArray;
+            }
+            base.Sort(index, count, comparer);
+            for (int i = index; i < index + count; i++)
+            {
+                m_DataTable.Rows[i].ItemArray = (object[])hsRows[this[i]];
+            }
+        }
+
+        /// <summary>
         /// randomize this playlist
         /// </summary>
         public void randomize()
@@ -485,6 +520,10 @@ namespace partydj.myclass
                     object o=this[j];
                     this[j] = this[i];
                     this[i] = o;
+                    // The rows swap with their items.
+                    object[] row = m_DataTable.Rows[j].ItemArray;
+                    m_DataTable.Rows[j].ItemArray = m_DataTable.Rows[i].ItemArray;
+                    m_DataTable.Rows[i].ItemArray = row;
                 }
             }
         }
