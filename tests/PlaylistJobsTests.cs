@@ -302,6 +302,29 @@ namespace partydj.tests
         }
 
         [Fact]
+        public void displayOnlyModeComesBackAndWalkerRootImportShowsTheWholeList()
+        {
+            string strDir = MainFormFixture.makeFolder("walker");
+            using (MainFormFixture fx = new MainFormFixture())
+            {
+                playlist p = fx.m_Main.createNewForm("", "Party");
+                p.setDisplayOnly(true);
+                Assert.Equal(0, p.listView.Columns[6].DisplayIndex);
+                p.setDisplayOnly(false);
+
+                addWav(p, Path.Combine(strDir, "a.wav"));
+                p.setPlayList(p.listView.m_Medias);
+                p.populateMediaWalker();
+                TreeView tree = MainFormFixture.field<TreeView>(p, "treeView");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                tree.SelectedNode = tree.Nodes[0];
+                MainFormFixture.answerFileDialog(MainFormFixture.makeWav(Path.Combine(strDir, "b.wav"), 1));
+                p.importByFile();
+                Assert.Equal(2, p.listView.m_Medias.Count);
+            }
+        }
+
+        [Fact]
         public void watchFolderRefreshAddsOnlyNewFilesAndDownloadListWatchesDownloadFolder()
         {
             string strDir = MainFormFixture.makeFolder("j11");

@@ -116,6 +116,11 @@ namespace partydj.mycontrol
         {
             if (m_bShowOnlyDisplay)
             {
+                // Leaving display-only mode removed the display column; it is put back.
+                if (!listView.Columns.Contains(TitleColumn))
+                {
+                    listView.Columns.Add(TitleColumn);
+                }
                 listView.Columns[6].DisplayIndex = 0;
                 listView.Columns[0].DisplayIndex = 6;
 
@@ -136,8 +141,9 @@ namespace partydj.mycontrol
                     listView.Columns[2].Width = 30;
                     listView.Columns[3].Width = 142;
                     listView.Columns[6].Width = 0;
-                    // Leaving display-only mode removes the display column. A later call finds no
-                    // column 6, and the empty catch ignores that.
+                    // Leaving display-only mode removes the display column (entering it again adds
+                    // it back). A second call in a row finds no column 6, and the empty catch
+                    // ignores that.
                     listView.Columns.RemoveAt(6);
                 }
                 catch { }
@@ -453,7 +459,7 @@ namespace partydj.mycontrol
                     }
                     else
                     {
-                        item = new ListViewItem(m.m_strTitle + " " + m.m_strArtist);
+                        item = new ListViewItem(m.m_strArtist);
                     }
                 }
                 else
@@ -795,17 +801,18 @@ namespace partydj.mycontrol
         {
             Application.DoEvents();
             Cursor.Current = Cursors.WaitCursor;
-            int n = listView.SelectedIndices.Count;
+            int n = 0;
             foreach (int j in listView.SelectedIndices)
             {
-                if(((partydj.myclass.media)listView.m_Medias[j]).m_strCuePath == "")
+                if(((partydj.myclass.media)listView.m_Medias[j]).m_strCuePath == "" && ((partydj.myclass.media)listView.m_Medias[j]).m_bProcessed)
                 {
                     ((partydj.myclass.media)listView.m_Medias[j]).m_bProcessed = false;
+                    n++;
                 }
             }
-            // Lowers the processed count by the whole selection, including cue tracks that were
-            // not reset, so the scanner sees work to do.
-            listView.m_Medias.m_lProcessed -= listView.SelectedIndices.Count;
+            // Lowers the processed count by the entries reset above, so the scanner sees work to
+            // do and goes idle again once it has read them.
+            listView.m_Medias.m_lProcessed -= n;
             Cursor.Current = Cursors.Default;
         }
         private void listView_KeyDown(object sender, KeyEventArgs e)
@@ -2368,9 +2375,10 @@ namespace partydj.mycontrol
             }
 
             Cursor.Current = Cursors.WaitCursor;
+            System.IO.FileStream fs = null;
             try
             {
-                System.IO.FileStream fs = new System.IO.FileStream(strPath, System.IO.FileMode.Open);
+                fs = new System.IO.FileStream(strPath, System.IO.FileMode.Open);
                 System.IO.StreamReader sr = new System.IO.StreamReader(fs);
                 while (!sr.EndOfStream)
                 {
@@ -2421,6 +2429,10 @@ namespace partydj.mycontrol
             }
             catch
             {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 Cursor.Current = Cursors.Default;
                 return false;
             }
@@ -2574,6 +2586,7 @@ namespace partydj.mycontrol
             // Selecting the root shows the whole list again instead of a filtered copy.
             if (n == treeView.TopNode)
             {
+                m_ShowMedias = m_Medias;
                 listView.m_Medias = m_Medias;
                 listView.VirtualListSize = m_Medias.Count;
                 return;
