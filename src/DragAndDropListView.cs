@@ -485,7 +485,6 @@ namespace partydj
 
             Point p = PointToClient(new Point(drgevent.X, drgevent.Y));
             ListViewItem item = this.GetItemAt(p.X, p.Y);
-            Graphics g = this.CreateGraphics();
 
             if (item == null)
             {
@@ -518,17 +517,21 @@ namespace partydj
             if (item.Index == m_nLastHoverIndex)
             {
                 base.OnDragOver(drgevent);
-                if (this.View == View.Details || this.View == View.List)
+                using (Graphics g = this.CreateGraphics())
+                using (Pen pen = new Pen(this.LineColor, 1))
                 {
-                    FromPoint = new Point(item.Bounds.X, item.Bounds.Y);
-                    ToPoint = new Point(item.Bounds.X + item.Bounds.Width - 1, item.Bounds.Y);
-                    g.DrawLine(new Pen(this.LineColor, 1), FromPoint, ToPoint);
-                }
-                else
-                {
-                    FromPoint = new Point(item.Bounds.X, item.Bounds.Y);
-                    ToPoint = new Point(item.Bounds.X, item.Bounds.Y + item.Bounds.Height);
-                    g.DrawLine(new Pen(this.LineColor, 1), FromPoint, ToPoint);
+                    if (this.View == View.Details || this.View == View.List)
+                    {
+                        FromPoint = new Point(item.Bounds.X, item.Bounds.Y);
+                        ToPoint = new Point(item.Bounds.X + item.Bounds.Width - 1, item.Bounds.Y);
+                        g.DrawLine(pen, FromPoint, ToPoint);
+                    }
+                    else
+                    {
+                        FromPoint = new Point(item.Bounds.X, item.Bounds.Y);
+                        ToPoint = new Point(item.Bounds.X, item.Bounds.Y + item.Bounds.Height);
+                        g.DrawLine(pen, FromPoint, ToPoint);
+                    }
                 }
                 return;
             }
@@ -600,7 +603,8 @@ namespace partydj
             }
             dataObject.SetFileDropList(filesToMove);
             dataObject.SetData(GetDataForDragDrop());
-            DoDragDrop(dataObject, DragDropEffects.All);
+            // Copy only: a file manager given the file drop must not move the media files away.
+            DoDragDrop(dataObject, DragDropEffects.Copy | DragDropEffects.Scroll);
             base.OnItemDrag(e);
         }
 
