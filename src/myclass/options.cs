@@ -385,44 +385,48 @@ namespace partydj.myclass
         /// <summary>
         /// Writes one value per line in a fixed order that restore reads back by position. Adding,
         /// removing or reordering a line here needs the same change in restore. Booleans are
-        /// written as "1" or "0". Any exception is swallowed, so a failed save gives no sign.
+        /// written as "1" or "0". A failed save is shown to the user; the settings are stored
+        /// either way.
         /// </summary>
         public void store()
         {
             try
             {
-                // This constructor overwrites an existing file instead of appending to it.
-                System.IO.StreamWriter w = new System.IO.StreamWriter(System.Windows.Forms.Application.StartupPath + @"\partydj.options");
-                w.WriteLine(((m_bMinimizeToTray) ? "1" : "0")); //1
-                // Patterns belong to settings, but restore takes them from this second line.
-                w.WriteLine(settings.m_strPatterns);
-                w.WriteLine(((m_bWarnOnDuplicate) ? "1" : "0"));
-                w.WriteLine(((m_bShowNextToPlayAutomatically) ? "1" : "0"));
-                w.WriteLine(((m_bStartPlayingLastPlayedSong) ? "1" : "0"));
-                w.WriteLine(m_strMSNContact);
-                w.WriteLine(((m_bShowVideoInMSN) ? "1" : "0"));
-                w.WriteLine(((m_bShowAudioInMSN) ? "1" : "0"));
-                w.WriteLine(m_strCountryCity);
-                w.WriteLine(((m_bShowVideoInTheCentral) ? "1" : "0"));
-                w.WriteLine(((m_bShowAudioInTheCentral) ? "1" : "0"));
-                w.WriteLine(((m_bUsePartyDJPlay) ? "1" : "0"));
-                w.WriteLine(((m_bImportReplacePlaylist) ? "1" : "0"));
-                w.WriteLine(((m_bAcceptIncomingChat) ? "1" : "0"));
-                w.WriteLine(m_strDownloadFolderPath);
-                w.WriteLine(m_strBrowsePort);
-                w.WriteLine(m_strFreedb);
+                // This constructor overwrites an existing file instead of appending to it. The
+                // using block closes it also when a write fails.
+                using (System.IO.StreamWriter w = new System.IO.StreamWriter(System.Windows.Forms.Application.StartupPath + @"\partydj.options"))
+                {
+                    w.WriteLine(((m_bMinimizeToTray) ? "1" : "0")); //1
+                    // Patterns belong to settings, but restore takes them from this second line.
+                    w.WriteLine(settings.m_strPatterns);
+                    w.WriteLine(((m_bWarnOnDuplicate) ? "1" : "0"));
+                    w.WriteLine(((m_bShowNextToPlayAutomatically) ? "1" : "0"));
+                    w.WriteLine(((m_bStartPlayingLastPlayedSong) ? "1" : "0"));
+                    w.WriteLine(m_strMSNContact);
+                    w.WriteLine(((m_bShowVideoInMSN) ? "1" : "0"));
+                    w.WriteLine(((m_bShowAudioInMSN) ? "1" : "0"));
+                    w.WriteLine(m_strCountryCity);
+                    w.WriteLine(((m_bShowVideoInTheCentral) ? "1" : "0"));
+                    w.WriteLine(((m_bShowAudioInTheCentral) ? "1" : "0"));
+                    w.WriteLine(((m_bUsePartyDJPlay) ? "1" : "0"));
+                    w.WriteLine(((m_bImportReplacePlaylist) ? "1" : "0"));
+                    w.WriteLine(((m_bAcceptIncomingChat) ? "1" : "0"));
+                    w.WriteLine(m_strDownloadFolderPath);
+                    w.WriteLine(m_strBrowsePort);
+                    w.WriteLine(m_strFreedb);
 
-                w.Flush();
-                w.Close();
-                w.Dispose();
-
-                // Runs only if the options file was written without an exception, because any
-                // failure above jumps straight to the catch.
-                settings.store();
+                    w.Flush();
+                    w.Close();
+                    w.Dispose();
+                }
             }
-            catch
+            catch (Exception e)
             {
+                System.Windows.Forms.MessageBox.Show("The options could not be saved.\r\n\r\n" + e.Message, "PartyDJ",
+                    System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
+            // The settings live in their own file, so they are stored even when the options failed.
+            settings.store();
         }
 
         /// <summary>
@@ -442,10 +446,8 @@ namespace partydj.myclass
                 m_bWarnOnDuplicate = (w.ReadLine() == "1") ? true : false;
                 m_bShowNextToPlayAutomatically = (w.ReadLine() == "1") ? true : false;
                 m_bStartPlayingLastPlayedSong = (w.ReadLine() == "1") ? true : false;
-                // Replaces an empty or blank pattern line with the built-in list. If the file has
-                // fewer than two lines, the value is null and Trim throws. The catch then leaves
-                // every later field unchanged.
-                if (settings.m_strPatterns.Trim().Length == 0)
+                // Replaces a missing, empty or blank pattern line with the built-in list.
+                if (settings.m_strPatterns == null || settings.m_strPatterns.Trim().Length == 0)
                     settings.m_strPatterns = "*.mpg;*.mp3;*.mp4;*.avi;*.wav;*.ogg;*.mpc;*.flac;*.wmv;*.mpeg;*.vob;*.ape";
                 m_strMSNContact = w.ReadLine();
                 m_bShowVideoInMSN = (w.ReadLine() == "1") ? true : false;

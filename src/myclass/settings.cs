@@ -97,8 +97,8 @@ namespace partydj.myclass
                 while (!sr.EndOfStream)
                 {
                     string strLine = sr.ReadLine();
-                    // A non-numeric line throws, and the empty catch leaves arrEq partly filled,
-                    // since it was already cleared.
+                    // A non-numeric line throws, and the catch empties arrEq, so the caller keeps
+                    // the player's own values instead of a part of the file's.
                     arrEq.Add(Convert.ToInt32(strLine));
                 }
                 // A file with exactly 10 values gets an eleventh 0 appended, so older 10-band
@@ -109,7 +109,10 @@ namespace partydj.myclass
                 }
                 sr.Close();
             }
-            catch { }
+            catch
+            {
+                arrEq.Clear();
+            }
         }
 
         public static void store()
@@ -200,11 +203,11 @@ namespace partydj.myclass
 
         public static void restore()
         {
+            StreamReader sr = null;
             try
             {
-                StreamReader sr = new StreamReader(Application.StartupPath + "\\partydj.config");
-                // An empty config file leaves every field at its default and also skips
-                // restorePlaylists().
+                sr = new StreamReader(Application.StartupPath + "\\partydj.config");
+                // An empty config file leaves every field at its default.
                 if (sr.EndOfStream) return;
                 m_strLastImportedFolderPath = sr.ReadLine();
                 m_strPatterns = sr.ReadLine();
@@ -284,9 +287,16 @@ namespace partydj.myclass
                 sr.Dispose();
             }
             catch { }
-
-            // Runs even when reading the config failed, because playlists live in their own file.
-            restorePlaylists();
+            finally
+            {
+                if (sr != null)
+                {
+                    sr.Close();
+                }
+                // Runs even when the config is empty or reading it failed, because playlists live
+                // in their own file.
+                restorePlaylists();
+            }
         }
 
         public static void addPlaylistPath(string strPath)
