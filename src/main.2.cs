@@ -1160,7 +1160,7 @@ namespace partydj
 
         private void maxToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            staticplayer.setVolume(0);
+            staticplayer.setVolume(100);
         }
 
         protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)

@@ -127,6 +127,8 @@ namespace partydj
             // Titles are refreshed only when save returns true, since the new title is read back
             // from m_strTitle after saving.
             mycontrol.playlist p = getActivePlaylist();
+            if (p == null)
+                return;
             if (p.save(true))
             {
                 // The tab title is set first because the group header copies it.
@@ -454,6 +456,8 @@ namespace partydj
         /// <param name="e"></param>
         private void rescanInfoToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (getActivePlaylist() == null)
+                return;
             getActivePlaylist().rescan();
         }
 
@@ -1102,7 +1106,10 @@ namespace partydj
                         }
                     }
                 }
-                khg.Text = getActiveTabControl().SelectedTab.Title;
+                // Each header shows its own group's selected tab; an empty group keeps its text.
+                Crownwood.Magic.Controls.TabControl tcGroup = getTabControl(khg);
+                if (tcGroup != null && tcGroup.SelectedTab != null)
+                    khg.Text = tcGroup.SelectedTab.Title;
 
             }
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;

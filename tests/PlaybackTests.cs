@@ -159,6 +159,9 @@ namespace partydj.tests
             main f = runningprogram.start();
             runningprogram.click(f, "menu50");
             Assert.Equal(50, staticplayer.getVolume());
+            // the Max item's handler (on no menu today) raises the volume to the top
+            runningprogram.ui(() => typeof(main).GetMethod("maxToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty }));
+            Assert.Equal(100, staticplayer.getVolume());
             runningprogram.click(f, "menuMute");
             Assert.Equal(0, staticplayer.getVolume());
             staticplayer.upVolume();

@@ -58,6 +58,30 @@ namespace partydj.tests
         }
 
         [Fact]
+        public void saveCommandsWithNoPlaylistOpenAndSaveAllOverSeveralGroups()
+        {
+            string strDir = MainFormFixture.makeFolder("saveall");
+            using (MainFormFixture fx = new MainFormFixture())
+            {
+                click(fx.m_Main, "closeAllToolStripMenuItem");
+                foreach (string strItem in new string[] { "saveAsToolStripMenuItem", "rescanInfoToolStripMenuItem", "saveAllToolStripMenuItem" })
+                    click(fx.m_Main, strItem);
+
+                // groups 2 and 3 hold a list each, group 1 none; each header shows its own list
+                Control[] arrGroups = new Control[] { null, MainFormFixture.field<Control>(fx.m_Main, "kryptonHeaderGroup1"), MainFormFixture.field<Control>(fx.m_Main, "kryptonHeaderGroup2"), MainFormFixture.field<Control>(fx.m_Main, "kryptonHeaderGroup3") };
+                playlist p2 = fx.m_Main.createNewForm("", "Two");
+                click(fx.m_Main, "splitVerticallyToolStripMenuItem");
+                fx.m_Main.setPlaylistGroupIcon((ComponentFactory.Krypton.Toolkit.KryptonHeaderGroup)arrGroups[3]);
+                playlist p3 = fx.m_Main.createNewForm("", "Three");
+                Assert.True(p2.store(Path.Combine(strDir, "two.pdj")) && p3.store(Path.Combine(strDir, "three.pdj")));
+                string strEmpty = arrGroups[1].Text;
+                fx.m_Main.setPlaylistGroupIcon((ComponentFactory.Krypton.Toolkit.KryptonHeaderGroup)arrGroups[2]);
+                click(fx.m_Main, "saveAllToolStripMenuItem");
+                Assert.Equal(new string[] { strEmpty, p2.listView.m_Medias.m_strTitle, p3.listView.m_Medias.m_strTitle }, new string[] { arrGroups[1].Text, arrGroups[2].Text, arrGroups[3].Text });
+            }
+        }
+
+        [Fact]
         public void playlistMovesBetweenPanelsInEachLayout()
         {
             using (MainFormFixture fx = new MainFormFixture())
