@@ -67,9 +67,11 @@ namespace partydj
 
             // Lyrics and album art are looked up on a background thread so the UI stays
             // responsive. The results land only in m_strLyrics and m_strAlbumArtUrl, which are
-            // cleared first so an earlier song's values are not kept.
+            // cleared first so an earlier song's values are not kept. Only the latest worker
+            // writes them, so an earlier lookup that ends late is dropped.
             System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
             worker.DoWork += new DoWorkEventHandler(lyricsWorker_DoWork);
+            m_InfoWorker = worker;
             worker.RunWorkerAsync(m);
         }
 
@@ -79,31 +81,41 @@ namespace partydj
 
             // A null argument leaves the lyrics empty, while a failed lookup stores "No lyrics"
             // instead.
-            m_strLyrics = "";
+            string strLyrics = "";
             
             try
             {
                 if (m != null)
                 {
-                    m_strLyrics = myutility.getLyrics(m, true);
+                    strLyrics = myutility.getLyrics(m, true);
 
                 }
             }
             catch
             {
-                m_strLyrics = "No lyrics";
+                strLyrics = "No lyrics";
+            }
+            lock (this)
+            {
+                if (sender == m_InfoWorker)
+                    m_strLyrics = strLyrics;
             }
 
-            m_strAlbumArtUrl = "";
+            string strAlbumArtUrl = "";
 
             // A failed album-art lookup leaves the URL empty rather than ending the worker.
             try
             {
-                m_strAlbumArtUrl = myutility.getAlbumArtUrl(m);
+                strAlbumArtUrl = myutility.getAlbumArtUrl(m);
             }
             catch
             {
  
+            }
+            lock (this)
+            {
+                if (sender == m_InfoWorker)
+                    m_strAlbumArtUrl = strAlbumArtUrl;
             }
         }
 

@@ -77,6 +77,11 @@ namespace partydj
         string m_strAlbumArtUrl = "-";
         string m_strLastAlbumArtUrl = "";
 
+        /// <summary>
+        /// The latest information-panel lookup; only it writes m_strLyrics and m_strAlbumArtUrl.
+        /// </summary>
+        BackgroundWorker m_InfoWorker = null;
+
         private Icon m_iconInsertTabControlsHS;
         private Icon m_iconOrgChartsHS;
         private Icon m_iconPlaylist;

@@ -44,13 +44,13 @@ namespace partydj.tests
         /// Runs the information panel's look-up for a media of that artist and album and gives
         /// the art URL it leaves for the panel.
         /// </summary>
-        string infoPanelArtUrl(string strArtist, string strAlbum)
+        string infoPanelArtUrl(string strArtist, string strAlbum, object worker = null)
         {
             media m = new media();
             m.m_strArtist = strArtist;
             m.m_strAlbum = strAlbum;
             m.m_strTitle = "Some Title";
-            typeof(main).GetMethod("lyricsWorker_DoWork", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Main, new object[] { null, new System.ComponentModel.DoWorkEventArgs(m) });
+            typeof(main).GetMethod("lyricsWorker_DoWork", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Main, new object[] { worker, new System.ComponentModel.DoWorkEventArgs(m) });
             return (string)typeof(main).GetField("m_strAlbumArtUrl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_Main);
         }
 
@@ -70,6 +70,22 @@ namespace partydj.tests
         public void albumWithoutImageLeavesNoArt()
         {
             Assert.Equal("", infoPanelArtUrl("Some Artist", "Another Album"));
+        }
+
+        /// <summary>
+        /// A lookup for an earlier song that ends after the current song's leaves the current art.
+        /// </summary>
+        [Fact]
+        public void earlierLookupEndingLateLeavesTheCurrentArt()
+        {
+            media m = new media();
+            m.m_strArtist = "Some Artist";
+            m.m_strAlbum = "Some Album";
+            m.m_strTitle = "Some Title";
+            // started off the UI thread, as a loop's play starts it
+            System.Threading.Tasks.Task.Run(() => m_Main.populateInfoPanel(m)).Wait();
+            Assert.True(runningprogram.waitFor(() => MainFormFixture.field<string>(m_Main, "m_strAlbumArtUrl") != "", 10000));
+            Assert.StartsWith("http://127.0.0.1:", infoPanelArtUrl("Some Artist", "Another Album", new object()));
         }
     }
 }
