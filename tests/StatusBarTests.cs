@@ -105,5 +105,41 @@ namespace partydj.tests
                 MainFormFixture.close(m);
             }
         }
+
+        /// <summary>
+        /// Before any player exists, the equalizer and effects windows answer with the message.
+        /// </summary>
+        [Fact]
+        public void equalizerAndEffectsWithoutAPlayerShowTheMessage()
+        {
+            using (MainFormFixture fx = new MainFormFixture())
+            {
+                player p = staticplayer.m_Player;
+                foreach (string strField in new string[] { "m_CurrentPlayer", "m_LastPlayedMedia" })
+                    typeof(staticplayer).GetField(strField, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                staticplayer.m_Player = null;
+                int nMessages = 0;
+                try
+                {
+                    foreach (Action show in new Action[] { fx.m_Main.StatusBarControl.showEqualizer, fx.m_Main.StatusBarControl.showDsp })
+                    {
+                        MainFormFixture.whenShown(delegate(Form f)
+                        {
+                            if (!f.GetType().Name.Contains("MessageBox"))
+                                return false;
+                            nMessages++;
+                            f.Close();
+                            return true;
+                        });
+                        show();
+                    }
+                }
+                finally
+                {
+                    staticplayer.m_Player = p;
+                }
+                Assert.Equal(2, nMessages);
+            }
+        }
     }
 }

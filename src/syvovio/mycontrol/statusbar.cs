@@ -510,8 +510,8 @@ namespace syvovio.mycontrol
 		public void showEqualizer()
 		{
 			// The check matches the exact type name, so a subclass of bassplayer or a null player
-			// fails it.
-			if (staticplayer.getCurrentPlayer().ToString() != "syvovio.myclass.bassplayer")
+			// (read as "") fails it.
+			if (Convert.ToString(staticplayer.getCurrentPlayer()) != "syvovio.myclass.bassplayer")
 			{
 				MessageBox.Show(this, "Equalizer is not available for the kind of media being played", "SyvoVio", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
@@ -530,7 +530,7 @@ namespace syvovio.mycontrol
 
 		public void showDsp()
 		{
-			if (staticplayer.getCurrentPlayer().ToString() != "syvovio.myclass.bassplayer")
+			if (Convert.ToString(staticplayer.getCurrentPlayer()) != "syvovio.myclass.bassplayer")
 			{
 				MessageBox.Show(this, "Equalizer is not available for the kind of media being played", "SyvoVio", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
