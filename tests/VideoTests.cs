@@ -209,7 +209,7 @@ namespace partydj.tests
 
             // Video > Restore original size, Always on top, Full screen, as main's items call them.
             staticplayer.restoreVideoSize(m_Video);
-            Assert.True(waitFor(() => ui(() => m_Video.Size) == new System.Drawing.Size(320 - 32, 240), 3000));
+            Assert.True(waitFor(() => ui(() => m_Video.Size) == new System.Drawing.Size(320 + 32, 240), 3000));
             ui(() => m_Video.TopMost = true);
             Assert.True(ui(() => m_Video.TopMost));
             ui(delegate () { m_Video.toggleFullScreen(); return 0; });

@@ -22,7 +22,8 @@ namespace partydj.forms
 
         /// <summary>
         /// Keeps m_bFullScreen in step with the window. Maximizing from the caption enters full
-        /// screen. Any other state while the flag is set gets the sizable border back.
+        /// screen. Any other state while the flag is set gets the sizable border back and leaves
+        /// full screen.
         /// </summary>
         private void video_SizeChanged(object sender, EventArgs e)
         {
@@ -37,6 +38,7 @@ namespace partydj.forms
                 {
                     this.WindowState = FormWindowState.Normal;
                     this.FormBorderStyle = FormBorderStyle.Sizable;
+                    m_bFullScreen = false;
                 }
 
             }
@@ -355,7 +357,7 @@ namespace partydj.forms
                 this.BeginInvoke(new restoreOriginalSizeDelegate(this.restoreOriginalSize), new object[]{});
                 return;
             }
-            setWidthHeight(axWindowsMediaPlayer2.currentMedia.imageSourceWidth - 32 , axWindowsMediaPlayer2.currentMedia.imageSourceHeight);
+            setWidthHeight(axWindowsMediaPlayer2.currentMedia.imageSourceWidth + 32 , axWindowsMediaPlayer2.currentMedia.imageSourceHeight);
             this.Refresh();
         }
         private delegate void setVolumeDelegate(int nVolume);
@@ -507,7 +509,8 @@ namespace partydj.forms
 
         }
 	    /// <summary>
-	    /// Written only by toggleFullScreen; video_SizeChanged reads it.
+	    /// Written by toggleFullScreen, and cleared by video_SizeChanged when the window leaves the
+	    /// maximized state.
 	    /// </summary>
 	    public bool m_bFullScreen = false;
 
