@@ -78,8 +78,8 @@ namespace partydj
             m_main.m_Args = Args;
             Program.m_MainForm = m_main;
 
-            // An unrecognised player setting builds mediaplayer and stores "internal" in the
-            // settings.
+            // An unrecognised player setting builds mediaplayer and stores "mediaplayer" in the
+            // settings, so the next start picks the same player.
             if (settings.m_strPlayer == "internal")
             {
                 staticplayer.m_Player = new bassplayer();
@@ -91,7 +91,7 @@ namespace partydj
             else
             {
                 staticplayer.m_Player = new mediaplayer();
-                settings.m_strPlayer = "internal";
+                settings.m_strPlayer = "mediaplayer";
             }
 
             staticplayer.setVolume(settings.getVolume());
