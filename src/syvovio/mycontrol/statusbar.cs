@@ -71,13 +71,14 @@ namespace syvovio.mycontrol
 
 			// Application.Idle fires only when the message queue empties. This UI-thread timer
 			// keeps the strip updating every 450 ms even when no messages arrive, and both run
-			// processIdle on the UI thread.
-			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+			// processIdle on the UI thread. Both are released when the status bar is disposed.
+			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer(this.components);
 			t.Interval = 450;
 			t.Tick += new EventHandler(t_Tick);
 			t.Start();
 
 			Application.Idle += new EventHandler(Application_Idle);
+			this.Disposed += delegate { Application.Idle -= new EventHandler(Application_Idle); };
 		}
 
 		private void m_MyProgressBar_MouseUp(object sender, MouseEventArgs e)
@@ -464,6 +465,7 @@ namespace syvovio.mycontrol
             proc.StartInfo.FileName = url;
             proc.StartInfo.Verb = "open";
             proc.Start();
+            proc.Dispose();
             Application.DoEvents();
             Cursor.Current = Cursors.Default;
         }
