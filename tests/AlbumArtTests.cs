@@ -83,7 +83,9 @@ namespace partydj.tests
             m.m_strAlbum = "Some Album";
             m.m_strTitle = "Some Title";
             // started off the UI thread, as a loop's play starts it
-            System.Threading.Tasks.Task.Run(() => m_Main.populateInfoPanel(m)).Wait();
+            System.Threading.Thread t = new System.Threading.Thread(() => m_Main.populateInfoPanel(m));
+            t.Start();
+            t.Join();
             Assert.True(runningprogram.waitFor(() => MainFormFixture.field<string>(m_Main, "m_strAlbumArtUrl") != "", 10000));
             Assert.StartsWith("http://127.0.0.1:", infoPanelArtUrl("Some Artist", "Another Album", new object()));
         }
