@@ -35,6 +35,7 @@ namespace partydj
                 f.m_Medias = getActivePlaylist().listView.m_Medias;
             }
             f.ShowDialog();
+            f.Dispose();
         }
 
         private void menuStripPlaylist_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -46,6 +47,7 @@ namespace partydj
         {
             partydj.forms.cdrip f = new partydj.forms.cdrip();
             f.ShowDialog();
+            f.Dispose();
 
         }
 
@@ -53,6 +55,7 @@ namespace partydj
         {
             partydj.forms.cdrip f = new partydj.forms.cdrip();
             f.ShowDialog();
+            f.Dispose();
         }
 
         private void toolStripButton3_Click(object sender, EventArgs e)
@@ -254,6 +257,7 @@ namespace partydj
                 f.m_iPod = ipod;
                 f.m_Playlist = p;
                 f.ShowDialog();
+                f.Dispose();
             }
             catch
             {
