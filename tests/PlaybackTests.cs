@@ -200,6 +200,52 @@ namespace partydj.tests
         }
 
         [Fact]
+        public void callsThatFindThePlayerMutexHeldElsewhereGiveUpWithoutThrowing()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            playlist pl = runningprogram.newPlaylist(runningprogram.wav("pb_held.wav", 2));
+            media before = staticplayer.getLastPlayedMedia();
+            holding(typeof(staticplayer), () =>
+            {
+                Assert.Null(staticplayer.getLastLoopMedias());
+                staticplayer.forceNext();
+                staticplayer.incLastLoopIndex();
+                staticplayer.decLastLoopIndex();
+                Assert.False(staticplayer.play((media)pl.listView.m_Medias[0]));
+                Assert.Same(before, staticplayer.getLastPlayedMedia());
+            });
+            bassplayer b = (bassplayer)staticplayer.m_Player;
+            holding(typeof(bassplayer), () =>
+            {
+                b.fillStatusVariables();
+                b.cleanAudioVideo();
+            });
+        }
+
+        /// <summary>
+        /// Runs a while another thread holds the static m_PlayerMutex of t.
+        /// </summary>
+        static void holding(Type t, Action a)
+        {
+            Mutex held = (Mutex)t.GetField("m_PlayerMutex", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            ManualResetEvent taken = new ManualResetEvent(false);
+            ManualResetEvent done = new ManualResetEvent(false);
+            Thread h = new Thread(() => { held.WaitOne(); taken.Set(); done.WaitOne(); held.ReleaseMutex(); });
+            h.Start();
+            Assert.True(taken.WaitOne(5000));
+            try
+            {
+                a();
+            }
+            finally
+            {
+                done.Set();
+                h.Join();
+            }
+        }
+
+        [Fact]
         public void missingFileEndsTheLoopAndANewLoopPlaysAgain()
         {
             runningprogram.start();

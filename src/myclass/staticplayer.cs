@@ -75,11 +75,12 @@ namespace partydj.myclass
 
         public static medias getLastLoopMedias()
         {
+            bool bLocked = false;
             try
             {
-                // If the 1000 ms wait fails, the finally block releases a mutex that is not held
-                // and throws.
-                if (!m_PlayerMutex.WaitOne(0x3e8, true))
+                // If the 1000 ms wait fails, null is returned and the mutex is not released.
+                bLocked = m_PlayerMutex.WaitOne(0x3e8, true);
+                if (!bLocked)
                 {
                     return null;
                 }
@@ -87,7 +88,10 @@ namespace partydj.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 
@@ -477,6 +481,7 @@ namespace partydj.myclass
             
             m_dtmLastPlay = DateTime.Now;
 
+            bool bLocked = false;
             try
             {
                 media PreviouslyPlayMedia = m_LastPlayedMedia;
@@ -484,10 +489,12 @@ namespace partydj.myclass
                 // m_LastPlayedMedia is set to the new media before the mutex wait and restored
                 // after, so during the wait getCurrentPlayer picks the player for the new media.
                 m_LastPlayedMedia = m;
-                // Waits up to 2500 ms; if the mutex is not taken the finally block still calls
-                // ReleaseMutex, which throws to the caller.
-                if (!m_PlayerMutex.WaitOne(0x9c4, true))
+                // Waits up to 2500 ms; if the mutex is not taken nothing is played and the mutex
+                // is not released.
+                bLocked = m_PlayerMutex.WaitOne(0x9c4, true);
+                if (!bLocked)
                 {
+                    m_LastPlayedMedia = PreviouslyPlayMedia;
                     return false;
                 }
                 m_LastPlayedMedia = PreviouslyPlayMedia;
@@ -577,7 +584,10 @@ namespace partydj.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 
@@ -607,9 +617,11 @@ namespace partydj.myclass
 
         public static void forceNext()
         {
+            bool bLocked = false;
             try
             {
-                if (!m_PlayerMutex.WaitOne(0x4b0, true))
+                bLocked = m_PlayerMutex.WaitOne(0x4b0, true);
+                if (!bLocked)
                 {
                     return;
                 }
@@ -619,7 +631,10 @@ namespace partydj.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 
@@ -789,9 +804,11 @@ namespace partydj.myclass
 
         public static void decLastLoopIndex()
         {
+            bool bLocked = false;
             try
             {
-                if (!m_PlayerMutex.WaitOne(0x4b0, true))
+                bLocked = m_PlayerMutex.WaitOne(0x4b0, true);
+                if (!bLocked)
                 {
                     return;
                 }
@@ -810,15 +827,20 @@ namespace partydj.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 
         public static void incLastLoopIndex()
         {
+            bool bLocked = false;
             try
             {
-                if (!m_PlayerMutex.WaitOne(0x4b0, true))
+                bLocked = m_PlayerMutex.WaitOne(0x4b0, true);
+                if (!bLocked)
                 {
                     return;
                 }
@@ -836,7 +858,10 @@ namespace partydj.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 

@@ -485,10 +485,12 @@ namespace syvovio.myclass
 
         public override void fillStatusVariables()
         {
+            bool bLocked = false;
             try
             {
                 // Status polling waits at most 2 s for the player mutex.
-                if (m_PlayerMutex.WaitOne(2000, true))
+                bLocked = m_PlayerMutex.WaitOne(2000, true);
+                if (bLocked)
                 {
                     int nArraySize = m_arrChannelsToRemove.Count;
                     // Iterating backwards keeps RemoveAt from shifting entries that have not been
@@ -586,7 +588,10 @@ namespace syvovio.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 
@@ -1055,11 +1060,13 @@ namespace syvovio.myclass
 
 
 
+            bool bLocked = false;
             try
             {
                 // Shutdown waits at most 1.5 s for the mutex. BASS output is stopped and freed
                 // before the streams and plugins are released.
-                if (m_PlayerMutex.WaitOne(1500, true))
+                bLocked = m_PlayerMutex.WaitOne(1500, true);
+                if (bLocked)
                 {
                     Bass.BASS_PluginFree(_wmaPlugIn);
 
@@ -1085,7 +1092,10 @@ namespace syvovio.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
             
         }
