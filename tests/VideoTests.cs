@@ -95,22 +95,22 @@ namespace partydj.tests
             return MainFormFixture.makeWav(Path.Combine(m_strFolder, strName), nSeconds);
         }
 
-        /// <summary>An AVI holding only its headers: a 320x240 picture, 10 frames a second.</summary>
-        private string makeAvi(string strName, int nSeconds)
+        /// <summary>An AVI holding only its headers: a 320x240 picture (or the size given), 10 frames a second.</summary>
+        private string makeAvi(string strName, int nSeconds, int nWidth = 320, int nHeight = 240)
         {
             string strPath = Path.Combine(m_strFolder, strName);
             int nFrames = 10 * nSeconds;
             MemoryStream avih = new MemoryStream();
             BinaryWriter a = new BinaryWriter(avih);
-            foreach (int n in new int[] { 100000, 0, 0, 0x10, nFrames, 0, 1, 0, 320, 240, 0, 0, 0, 0 }) a.Write(n);
+            foreach (int n in new int[] { 100000, 0, 0, 0x10, nFrames, 0, 1, 0, nWidth, nHeight, 0, 0, 0, 0 }) a.Write(n);
             MemoryStream strh = new MemoryStream();
             BinaryWriter h = new BinaryWriter(strh);
             h.Write("vidsDIB ".ToCharArray());
             foreach (int n in new int[] { 0, 0, 0, 1, 10, 0, nFrames, 0, -1, 0 }) h.Write(n);
-            h.Write((short)0); h.Write((short)0); h.Write((short)320); h.Write((short)240);
+            h.Write((short)0); h.Write((short)0); h.Write((short)nWidth); h.Write((short)nHeight);
             MemoryStream strf = new MemoryStream();
             BinaryWriter b = new BinaryWriter(strf);
-            b.Write(40); b.Write(320); b.Write(240); b.Write((short)1); b.Write((short)8);
+            b.Write(40); b.Write(nWidth); b.Write(nHeight); b.Write((short)1); b.Write((short)8);
             foreach (int n in new int[] { 0, 0, 0, 0, 0, 0 }) b.Write(n);
             byte[] strl = list("strl", concat(chunk("strh", strh.ToArray()), chunk("strf", strf.ToArray())));
             byte[] hdrl = list("hdrl", concat(chunk("avih", avih.ToArray()), strl));
@@ -246,6 +246,32 @@ namespace partydj.tests
             ToolStripMenuItem stopLooping = (ToolStripMenuItem)field(m_Video, "stopLoopingToolStripMenuItem");
             ui(delegate () { stopLooping.PerformClick(); return 0; });
             Assert.False(staticplayer.isLooping());
+        }
+
+        [Fact]
+        public void directShowPlayerSkipsAndStopsAtOnceAndKeepsAPortraitVideosShape()
+        {
+            directshowplayer2 p = new directshowplayer2();
+            p.setVideoOwner(m_Video);
+            medias ms = add(makeWav("long.wav", 10), makeAvi("tall.avi", 4, 240, 320));
+            media song = (media)ms[0];
+            Assert.True(ui(() => p.play(song)));
+            DateTime dtmStart = DateTime.Now;
+            ui(delegate () { p.next(); return 0; });
+            Assert.True((DateTime.Now - dtmStart).TotalSeconds < 3);
+            Assert.False(p.isPlaying());
+
+            // a radio station is rendered through the graph too
+            song.m_bIsRadioStation = true;
+            Assert.True(ui(() => p.play(song)));
+            ui(delegate () { p.stop(); return 0; });
+            int nState;
+            ((QuartzTypeLib.IMediaControl)field(p, "m_MediaControl")).GetState(0, out nState);
+            Assert.Equal(0, nState);
+
+            Assert.True(ui(() => p.play((media)ms[1])));
+            Assert.Equal(new System.Drawing.Rectangle(175, 0, 450, 600), p.getAspectRatio(800, 600));
+            ui(delegate () { p.stop(); return 0; });
         }
 
         [Fact]

@@ -95,11 +95,7 @@ namespace partydj.myclass
 
         public override void forceNext()
         {
-            int nEvCode = -1;
-            // A timeout of -1 blocks until the graph reports completion, so this call returns only
-            // when the media ends on its own, and the calling thread is held until then.
-            m_MediaEventEx.WaitForCompletion(-1, out nEvCode);
-
+            // The graph is stopped at once, without waiting for the media to end.
             myutility.log("directshow->forcenext() - before stop");
             m_FilterGraph.Stop();
         }
@@ -514,7 +510,6 @@ namespace partydj.myclass
                 {
                     m_Bassplayer.stop();
                     m_bPlaying = false;
-                    return;
                 }
             }
 
@@ -522,7 +517,7 @@ namespace partydj.myclass
             if (m_MediaControl == null)
                 return;
 
-            // stop
+            // stop; a radio station is rendered through the graph too, so it is stopped here
             m_MediaControl.Stop();
 
             // revert or start the media from the beginning
@@ -563,7 +558,6 @@ namespace partydj.myclass
                         myutility.log("directshow->next - before bass stop");
                         m_Bassplayer.stop();
                         m_bPlaying = false;
-                        return;
                     }
                 }
             }
@@ -712,7 +706,8 @@ namespace partydj.myclass
                 nh = m_BasicVideo.VideoHeight;
                 // p2 is height/width for wide video and p is width/height for tall video; the
                 // other stays 1. For 640x480 in a 800x600 area: p2 = 0.75, off1 = 0.75, iw = 800 *
-                // 0.75 / 0.75 = 800, no clamp, so the rectangle fills the whole area.
+                // 0.75 / 0.75 = 800, no clamp, so the rectangle fills the whole area. For 240x320
+                // there: p = 0.75, iw = 800 * 0.75 * 0.75 = 450 and the height stays 600.
                 if (nw > nh)
                 {
                     p2 = (float)(nh) / (float)(nw);
@@ -727,7 +722,7 @@ namespace partydj.myclass
                 {
                     off1 = (float)(ly) / (float)(lx);
                     iw = (long)(iw * off1);
-                    iw = (long)(iw / p2);
+                    iw = (long)(iw * p / p2);
                     if (iw > lx)
                     {
                         iw = lx;
