@@ -275,6 +275,23 @@ namespace partydj.tests
         }
 
         [Fact]
+        public void stoppedRadioStationShowsAsStopped()
+        {
+            media radio = ui(delegate ()
+            {
+                media m = new media();
+                m.m_strPath = "http://127.0.0.1:" + MainFormFixture.freePort() + "/radio";
+                m.m_bIsRadioStation = true;
+                m_Playlist.add(m, false, false, false);
+                return m;
+            });
+            Assert.True(ui(() => staticplayer.play(radio)));
+            Assert.True(waitFor(() => staticplayer.isPlaying(), 3000));
+            staticplayer.stop();
+            Assert.True(waitFor(() => !staticplayer.isPlaying() && staticplayer.getStatus() == "Ready.", 3000));
+        }
+
+        [Fact]
         public void burnOfTwoMediaPlaylistLeavesBothFilesOnTheDisc()
         {
             string strDisc = Path.Combine(m_strFolder, "disc");

@@ -56,14 +56,12 @@ namespace partydj.myclass
                 {
                     if (m_LastPlayedMedia != null)
                     {
-                        // Radio streams have no length, so the player is not queried and duration
-                        // is fixed at 3600 with position 0. The return still runs the finally
-                        // block, so the mutex is released.
+                        // Radio streams have no length, so duration is fixed at 3600 with
+                        // position 0; only the play state is read from the player.
                         if (m_LastPlayedMedia.m_bIsRadioStation)
                         {
                             m_lDuration = 3600;
                             m_lPosition = 0;
-                            return;
                         }
                     }
                     video FA = m_VideoForm;
@@ -137,6 +135,11 @@ namespace partydj.myclass
 
                     }
 
+                    // The return still runs the finally block, so the mutex is released.
+                    if (m_LastPlayedMedia != null && m_LastPlayedMedia.m_bIsRadioStation)
+                    {
+                        return;
+                    }
                     m_lDuration = (long)FA.getDuration();
 
                     m_lPosition = (long)FA.getPosition();
