@@ -133,6 +133,29 @@ namespace partydj.tests
         }
 
         [Fact]
+        public void seekAndPositionHoldInALocaleWithADecimalComma()
+        {
+            partydj.mycontrol.playlist p = makePlaylist(6);
+            m_Main.Invoke(new MethodInvoker(() => staticplayer.play(p.listView.m_Medias, 0)));
+            Assert.True(waitFor(() => staticplayer.getLoopIndex() == 0 && staticplayer.isPlaying(), 5000));
+            System.Globalization.CultureInfo saved = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                slimplayer s = new slimplayer();
+                s.setPosition(2.5);
+                Thread.Sleep(500);
+                s.fillStatusVariables();
+                Assert.InRange(s.getPosition(), 2.5, 4);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = saved;
+            }
+            staticplayer.stopLoop();
+        }
+
+        [Fact]
         public void pauseHoldsTheLoopAndOnlyAChangedVolumeIsStored()
         {
             partydj.mycontrol.playlist p = makePlaylist(4, 4);

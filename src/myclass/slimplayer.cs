@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using objActiveSolutions;
 using System.Threading;
 using System.Windows.Forms;
@@ -106,10 +107,12 @@ namespace partydj.myclass
                 {
                     m_bPlaying = false;
                     m_bPaused = false;
+                    topNav.Disconnect();
                     return;
                 }
                 r = r.Substring(r.IndexOf("time ") + 5);
-                m_lPosition = Convert.ToDouble(r);
+                // The server writes seconds with a dot, whatever the user's locale.
+                m_lPosition = Convert.ToDouble(r, CultureInfo.InvariantCulture);
 
                 // #get the duration
                 w = "duration ?\n";
@@ -118,7 +121,7 @@ namespace partydj.myclass
                 // A duration that does not parse is shown as 0.
                 try
                 {
-                    m_lDuration = Convert.ToDouble(r);
+                    m_lDuration = Convert.ToDouble(r, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -152,6 +155,7 @@ namespace partydj.myclass
                         {
                             m_bPlaying = false;
                             m_bPaused = false;
+                            topNav.Disconnect();
                             return;
                         }
 
@@ -306,7 +310,7 @@ namespace partydj.myclass
                 return;
 
             // seek to the position
-            string w = "time " + lPosition + "\n";
+            string w = "time " + lPosition.ToString(CultureInfo.InvariantCulture) + "\n";
             // The position is in seconds, as read back from the time query.
             topNav.SendMessageAndGetResponse(w);
 
