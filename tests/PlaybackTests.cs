@@ -200,6 +200,49 @@ namespace partydj.tests
         }
 
         [Fact]
+        public void loopStartedTwiceAtOnceRunsOnceFromTheSecondIndex()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            playlist pl = runningprogram.newPlaylist(runningprogram.wav("pb_twice_a.wav", 3), runningprogram.wav("pb_twice_b.wav", 3));
+            Assert.True(runningprogram.ui(() =>
+            {
+                staticplayer.play(pl.listView.m_Medias, 0);
+                bool bLooping = staticplayer.isLooping();
+                staticplayer.play(pl.listView.m_Medias, 1);
+                return bLooping;
+            }));
+            Assert.True(runningprogram.waitFor(() => staticplayer.getLastPlayedMedia() == pl.listView.m_Medias[1] && staticplayer.isPlaying(), 3000));
+            runningprogram.quiet();
+        }
+
+        [Fact]
+        public void scheduledRegionAfterAnOrdinaryTrackPlaysItsOwnTrack()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            playlist pl = runningprogram.newPlaylist(runningprogram.wav("pb_before.wav", 2), runningprogram.wav("pb_block.wav", 2));
+            media region = new media();
+            region.m_bIsRegion = true;
+            region.m_bRegionEnabled = true;
+            region.m_dtmRegionStart = DateTime.Now.AddSeconds(2);
+            pl.listView.m_Medias.m_bIsScheduler = true;
+            runningprogram.ui(() => pl.listView.m_Medias.Insert(1, region));
+            staticplayer.m_SchedulerMedias = pl.listView.m_Medias;
+            settings.m_bSchedulerEnabled = true;
+            try
+            {
+                Assert.True(runningprogram.waitFor(() => staticplayer.getLastPlayedMedia() == pl.listView.m_Medias[2], 5000));
+            }
+            finally
+            {
+                settings.m_bSchedulerEnabled = false;
+                staticplayer.m_SchedulerMedias = null;
+                runningprogram.quiet();
+            }
+        }
+
+        [Fact]
         public void callsThatFindThePlayerMutexHeldElsewhereGiveUpWithoutThrowing()
         {
             runningprogram.start();

@@ -167,6 +167,9 @@ namespace partydj.myclass
                 // once.
                 m_bLooperShouldDie = false;
                 m_bSkipNext = false;
+                // Marked running before the looper starts, so a second call made before it has
+                // started waits for it instead of starting another.
+                m_bLooperDead = false;
                 BackgroundWorker worker = new BackgroundWorker();
                 worker.DoWork += new DoWorkEventHandler(looper_DoWork);
                 worker.RunWorkerAsync();
@@ -395,11 +398,9 @@ namespace partydj.myclass
                                         m_bSchedulerIsLooping = false;
                                     }
                                 }
-                                // index only advances inside region entries, so for the range
-                                // above it matches the list position only while every earlier
-                                // entry is a region.
-                                index++;
                             }
+                            // index is the list position of current, for the range above.
+                            index++;
                         }
                     }
                     catch
