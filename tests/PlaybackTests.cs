@@ -243,6 +243,22 @@ namespace partydj.tests
         }
 
         [Fact]
+        public void asxRadioEntryWithoutAuthorPlaysItsLink()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            string strAsx = Path.Combine(Path.GetTempPath(), "pb_radio.asx");
+            File.WriteAllText(strAsx, "<asx version=\"3.0\"><entry><Title>Party FM</Title><ref href=\"" + runningprogram.wav("pb_radio.wav", 5) + "\"/></entry></asx>");
+            playlist pl = runningprogram.newPlaylist(Path.Combine(Path.GetTempPath(), "pb_radio_station"));
+            media radio = (media)pl.listView.m_Medias[0];
+            radio.m_strPath = strAsx;
+            radio.m_bIsRadioStation = true;
+            Assert.True(staticplayer.play(radio));
+            Assert.True(runningprogram.waitFor(() => staticplayer.isPlaying(), 3000));
+            runningprogram.quiet();
+        }
+
+        [Fact]
         public void callsThatFindThePlayerMutexHeldElsewhereGiveUpWithoutThrowing()
         {
             runningprogram.start();

@@ -908,8 +908,11 @@ namespace syvovio.myclass
                 XmlNodeList xmlNodeList = xmlNode.SelectNodes("entry");
                 foreach (XmlNode xmlNodeMedia in xmlNodeList)
                 {
-                    m.m_strTitle = xmlNodeMedia.SelectSingleNode("Title").InnerText;
-                    m.m_strArtist = xmlNodeMedia.SelectSingleNode("Author").InnerText;
+                    // Title and Author are optional in an entry.
+                    if (xmlNodeMedia.SelectSingleNode("Title") != null)
+                        m.m_strTitle = xmlNodeMedia.SelectSingleNode("Title").InnerText;
+                    if (xmlNodeMedia.SelectSingleNode("Author") != null)
+                        m.m_strArtist = xmlNodeMedia.SelectSingleNode("Author").InnerText;
 
                     arrLinks.Add(xmlNodeMedia.SelectSingleNode("ref").Attributes["href"].Value);
                 }
@@ -1261,13 +1264,14 @@ namespace syvovio.myclass
                 Bass.BASS_ChannelStop(getLastStream().nHandle);
                 BassMix.BASS_Mixer_ChannelRemove(getLastStream().nHandle);
 
-                // set sync for stream titles
+                // set sync for stream titles, on the network stream (new at each connect), since
+                // the mixer receives no meta data
                 if (mySync == null)
                 {
                     mySync = new SYNCPROC(MetaSync);
-                    Bass.BASS_ChannelSetSync(m_nMixerStream, BASSSync.BASS_SYNC_META, 0, mySync, 0); // Shoutcast
-                    Bass.BASS_ChannelSetSync(m_nMixerStream, BASSSync.BASS_SYNC_OGG_CHANGE, 0, mySync, 0); // Icecast/OGG
                 }
+                Bass.BASS_ChannelSetSync(getCurrentStream().nHandle, BASSSync.BASS_SYNC_META, 0, mySync, 0); // Shoutcast
+                Bass.BASS_ChannelSetSync(getCurrentStream().nHandle, BASSSync.BASS_SYNC_OGG_CHANGE, 0, mySync, 0); // Icecast/OGG
 
                 // play it!
                 if (!Bass.BASS_ChannelPlay(m_nMixerStream, false))
