@@ -386,14 +386,14 @@ namespace partydj.myclass
             if (m_LastPlayedMedia != null && m_LastPlayedMedia.m_bIsRadioStation)
                 return "radio";
             // 125.4 seconds gives "02:05".
-            return String.Format("{0:00}:{1:00}", Math.Floor(m_lDuration / 60), m_lDuration % 60);
+            return String.Format("{0:00}:{1:00}", Math.Floor(m_lDuration / 60), Math.Floor(m_lDuration % 60));
         }
 
         public string getPositionString()
         {
             if (m_LastPlayedMedia != null && m_LastPlayedMedia.m_bIsRadioStation)
                 return "internet";
-            return String.Format("{0:00}:{1:00}", Math.Floor(m_lPosition / 60), m_lPosition % 60);
+            return String.Format("{0:00}:{1:00}", Math.Floor(m_lPosition / 60), Math.Floor(m_lPosition % 60));
         }
 
         public double getPosition()
@@ -425,16 +425,16 @@ namespace partydj.myclass
                     if (isPaused() == true)
                     {
                         if (isLooping() == true)
-                            strStatus = String.Format("Paused loop " + m_LastPlayedMedia.m_strTitle + " by " + m_LastPlayedMedia.m_strArtist);
+                            strStatus = String.Format("Paused loop {0} by {1}", m_LastPlayedMedia.m_strTitle, m_LastPlayedMedia.m_strArtist);
                         else
-                            strStatus = String.Format("Paused " + m_LastPlayedMedia.m_strTitle + " by " + m_LastPlayedMedia.m_strArtist);
+                            strStatus = String.Format("Paused {0} by {1}", m_LastPlayedMedia.m_strTitle, m_LastPlayedMedia.m_strArtist);
                     }
                     else if (isPlaying() == true)
                     {
                         if (isLooping() == true)
-                            strStatus = String.Format("Looping " + m_LastPlayedMedia.m_strTitle + " by " + m_LastPlayedMedia.m_strArtist);
+                            strStatus = String.Format("Looping {0} by {1}", m_LastPlayedMedia.m_strTitle, m_LastPlayedMedia.m_strArtist);
                         else
-                            strStatus = String.Format("Playing " + m_LastPlayedMedia.m_strTitle + " by " + m_LastPlayedMedia.m_strArtist);
+                            strStatus = String.Format("Playing {0} by {1}", m_LastPlayedMedia.m_strTitle, m_LastPlayedMedia.m_strArtist);
                     }
                     if (m_LastPlayedMedia.m_bIsRadioStation)
                         strStatus = strStatus + " @ " + m_LastPlayedMedia.m_strRadioStation;
