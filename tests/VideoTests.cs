@@ -285,10 +285,11 @@ namespace partydj.tests
                 m_Playlist.add(m, false, false, false);
                 return m;
             });
-            Assert.True(ui(() => staticplayer.play(radio)));
-            Assert.True(waitFor(() => staticplayer.isPlaying(), 3000));
+            // from a thread of its own, as the looper plays
+            Assert.True(staticplayer.play(radio));
+            Assert.True(waitFor(() => staticplayer.isPlaying(), 3000), "playing");
             staticplayer.stop();
-            Assert.True(waitFor(() => !staticplayer.isPlaying() && staticplayer.getStatus() == "Ready.", 3000));
+            Assert.True(waitFor(() => !staticplayer.isPlaying() && staticplayer.getStatus() == "Ready.", 3000), "stopped: " + staticplayer.getStatus());
         }
 
         [Fact]
