@@ -203,6 +203,111 @@ namespace partydj.tests
         }
 
         [Fact]
+        public void loopStartedTwiceAtOnceRunsOnceFromTheSecondIndex()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            playlist pl = runningprogram.newPlaylist(runningprogram.wav("pb_twice_a.wav", 3), runningprogram.wav("pb_twice_b.wav", 3));
+            Assert.True(runningprogram.ui(() =>
+            {
+                staticplayer.play(pl.listView.m_Medias, 0);
+                bool bLooping = staticplayer.isLooping();
+                staticplayer.play(pl.listView.m_Medias, 1);
+                return bLooping;
+            }));
+            Assert.True(runningprogram.waitFor(() => staticplayer.getLastPlayedMedia() == pl.listView.m_Medias[1] && staticplayer.isPlaying(), 3000));
+            runningprogram.quiet();
+        }
+
+        [Fact]
+        public void scheduledRegionAfterAnOrdinaryTrackPlaysItsOwnTrack()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            playlist pl = runningprogram.newPlaylist(runningprogram.wav("pb_before.wav", 2), runningprogram.wav("pb_block.wav", 2));
+            media region = new media();
+            region.m_bIsRegion = true;
+            region.m_bRegionEnabled = true;
+            region.m_dtmRegionStart = DateTime.Now.AddSeconds(2);
+            pl.listView.m_Medias.m_bIsScheduler = true;
+            runningprogram.ui(() => pl.listView.m_Medias.Insert(1, region));
+            staticplayer.m_SchedulerMedias = pl.listView.m_Medias;
+            settings.m_bSchedulerEnabled = true;
+            try
+            {
+                Assert.True(runningprogram.waitFor(() => staticplayer.getLastPlayedMedia() == pl.listView.m_Medias[2], 5000));
+            }
+            finally
+            {
+                settings.m_bSchedulerEnabled = false;
+                staticplayer.m_SchedulerMedias = null;
+                runningprogram.quiet();
+            }
+        }
+
+        [Fact]
+        public void asxRadioEntryWithoutAuthorPlaysItsLink()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            string strAsx = Path.Combine(Path.GetTempPath(), "pb_radio.asx");
+            File.WriteAllText(strAsx, "<asx version=\"3.0\"><entry><Title>Party FM</Title><ref href=\"" + runningprogram.wav("pb_radio.wav", 5) + "\"/></entry></asx>");
+            playlist pl = runningprogram.newPlaylist(Path.Combine(Path.GetTempPath(), "pb_radio_station"));
+            media radio = (media)pl.listView.m_Medias[0];
+            radio.m_strPath = strAsx;
+            radio.m_bIsRadioStation = true;
+            Assert.True(staticplayer.play(radio));
+            Assert.True(runningprogram.waitFor(() => staticplayer.isPlaying(), 3000));
+            runningprogram.quiet();
+        }
+
+        [Fact]
+        public void callsThatFindThePlayerMutexHeldElsewhereGiveUpWithoutThrowing()
+        {
+            runningprogram.start();
+            runningprogram.quiet();
+            playlist pl = runningprogram.newPlaylist(runningprogram.wav("pb_held.wav", 2));
+            media before = staticplayer.getLastPlayedMedia();
+            holding(typeof(staticplayer), () =>
+            {
+                Assert.Null(staticplayer.getLastLoopMedias());
+                staticplayer.forceNext();
+                staticplayer.incLastLoopIndex();
+                staticplayer.decLastLoopIndex();
+                Assert.False(staticplayer.play((media)pl.listView.m_Medias[0]));
+                Assert.Same(before, staticplayer.getLastPlayedMedia());
+            });
+            bassplayer b = (bassplayer)staticplayer.m_Player;
+            holding(typeof(bassplayer), () =>
+            {
+                b.fillStatusVariables();
+                b.cleanAudioVideo();
+            });
+        }
+
+        /// <summary>
+        /// Runs a while another thread holds the static m_PlayerMutex of t.
+        /// </summary>
+        static void holding(Type t, Action a)
+        {
+            Mutex held = (Mutex)t.GetField("m_PlayerMutex", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            ManualResetEvent taken = new ManualResetEvent(false);
+            ManualResetEvent done = new ManualResetEvent(false);
+            Thread h = new Thread(() => { held.WaitOne(); taken.Set(); done.WaitOne(); held.ReleaseMutex(); });
+            h.Start();
+            Assert.True(taken.WaitOne(5000));
+            try
+            {
+                a();
+            }
+            finally
+            {
+                done.Set();
+                h.Join();
+            }
+        }
+
+        [Fact]
         public void missingFileEndsTheLoopAndANewLoopPlaysAgain()
         {
             runningprogram.start();

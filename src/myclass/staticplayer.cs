@@ -75,11 +75,12 @@ namespace partydj.myclass
 
         public static medias getLastLoopMedias()
         {
+            bool bLocked = false;
             try
             {
-                // If the 1000 ms wait fails, the finally block releases a mutex that is not held
-                // and throws.
-                if (!m_PlayerMutex.WaitOne(0x3e8, true))
+                // If the 1000 ms wait fails, null is returned and the mutex is not released.
+                bLocked = m_PlayerMutex.WaitOne(0x3e8, true);
+                if (!bLocked)
                 {
                     return null;
                 }
@@ -87,7 +88,10 @@ namespace partydj.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 
@@ -163,6 +167,9 @@ namespace partydj.myclass
                 // once.
                 m_bLooperShouldDie = false;
                 m_bSkipNext = false;
+                // Marked running before the looper starts, so a second call made before it has
+                // started waits for it instead of starting another.
+                m_bLooperDead = false;
                 BackgroundWorker worker = new BackgroundWorker();
                 worker.DoWork += new DoWorkEventHandler(looper_DoWork);
                 worker.RunWorkerAsync();
@@ -391,11 +398,9 @@ namespace partydj.myclass
                                         m_bSchedulerIsLooping = false;
                                     }
                                 }
-                                // index only advances inside region entries, so for the range
-                                // above it matches the list position only while every earlier
-                                // entry is a region.
-                                index++;
                             }
+                            // index is the list position of current, for the range above.
+                            index++;
                         }
                     }
                     catch
@@ -477,6 +482,7 @@ namespace partydj.myclass
             
             m_dtmLastPlay = DateTime.Now;
 
+            bool bLocked = false;
             try
             {
                 media PreviouslyPlayMedia = m_LastPlayedMedia;
@@ -484,10 +490,12 @@ namespace partydj.myclass
                 // m_LastPlayedMedia is set to the new media before the mutex wait and restored
                 // after, so during the wait getCurrentPlayer picks the player for the new media.
                 m_LastPlayedMedia = m;
-                // Waits up to 2500 ms; if the mutex is not taken the finally block still calls
-                // ReleaseMutex, which throws to the caller.
-                if (!m_PlayerMutex.WaitOne(0x9c4, true))
+                // Waits up to 2500 ms; if the mutex is not taken nothing is played and the mutex
+                // is not released.
+                bLocked = m_PlayerMutex.WaitOne(0x9c4, true);
+                if (!bLocked)
                 {
+                    m_LastPlayedMedia = PreviouslyPlayMedia;
                     return false;
                 }
                 m_LastPlayedMedia = PreviouslyPlayMedia;
@@ -577,7 +585,10 @@ namespace partydj.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 
@@ -607,9 +618,11 @@ namespace partydj.myclass
 
         public static void forceNext()
         {
+            bool bLocked = false;
             try
             {
-                if (!m_PlayerMutex.WaitOne(0x4b0, true))
+                bLocked = m_PlayerMutex.WaitOne(0x4b0, true);
+                if (!bLocked)
                 {
                     return;
                 }
@@ -619,7 +632,10 @@ namespace partydj.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 
@@ -789,9 +805,11 @@ namespace partydj.myclass
 
         public static void decLastLoopIndex()
         {
+            bool bLocked = false;
             try
             {
-                if (!m_PlayerMutex.WaitOne(0x4b0, true))
+                bLocked = m_PlayerMutex.WaitOne(0x4b0, true);
+                if (!bLocked)
                 {
                     return;
                 }
@@ -810,15 +828,20 @@ namespace partydj.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 
         public static void incLastLoopIndex()
         {
+            bool bLocked = false;
             try
             {
-                if (!m_PlayerMutex.WaitOne(0x4b0, true))
+                bLocked = m_PlayerMutex.WaitOne(0x4b0, true);
+                if (!bLocked)
                 {
                     return;
                 }
@@ -836,7 +859,10 @@ namespace partydj.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 

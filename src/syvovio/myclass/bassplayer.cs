@@ -485,10 +485,12 @@ namespace syvovio.myclass
 
         public override void fillStatusVariables()
         {
+            bool bLocked = false;
             try
             {
                 // Status polling waits at most 2 s for the player mutex.
-                if (m_PlayerMutex.WaitOne(2000, true))
+                bLocked = m_PlayerMutex.WaitOne(2000, true);
+                if (bLocked)
                 {
                     int nArraySize = m_arrChannelsToRemove.Count;
                     // Iterating backwards keeps RemoveAt from shifting entries that have not been
@@ -586,7 +588,10 @@ namespace syvovio.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
         }
 
@@ -903,8 +908,11 @@ namespace syvovio.myclass
                 XmlNodeList xmlNodeList = xmlNode.SelectNodes("entry");
                 foreach (XmlNode xmlNodeMedia in xmlNodeList)
                 {
-                    m.m_strTitle = xmlNodeMedia.SelectSingleNode("Title").InnerText;
-                    m.m_strArtist = xmlNodeMedia.SelectSingleNode("Author").InnerText;
+                    // Title and Author are optional in an entry.
+                    if (xmlNodeMedia.SelectSingleNode("Title") != null)
+                        m.m_strTitle = xmlNodeMedia.SelectSingleNode("Title").InnerText;
+                    if (xmlNodeMedia.SelectSingleNode("Author") != null)
+                        m.m_strArtist = xmlNodeMedia.SelectSingleNode("Author").InnerText;
 
                     arrLinks.Add(xmlNodeMedia.SelectSingleNode("ref").Attributes["href"].Value);
                 }
@@ -1055,11 +1063,13 @@ namespace syvovio.myclass
 
 
 
+            bool bLocked = false;
             try
             {
                 // Shutdown waits at most 1.5 s for the mutex. BASS output is stopped and freed
                 // before the streams and plugins are released.
-                if (m_PlayerMutex.WaitOne(1500, true))
+                bLocked = m_PlayerMutex.WaitOne(1500, true);
+                if (bLocked)
                 {
                     Bass.BASS_PluginFree(_wmaPlugIn);
 
@@ -1085,7 +1095,10 @@ namespace syvovio.myclass
             }
             finally
             {
-                m_PlayerMutex.ReleaseMutex();
+                if (bLocked)
+                {
+                    m_PlayerMutex.ReleaseMutex();
+                }
             }
             
         }
@@ -1251,13 +1264,14 @@ namespace syvovio.myclass
                 Bass.BASS_ChannelStop(getLastStream().nHandle);
                 BassMix.BASS_Mixer_ChannelRemove(getLastStream().nHandle);
 
-                // set sync for stream titles
+                // set sync for stream titles, on the network stream (new at each connect), since
+                // the mixer receives no meta data
                 if (mySync == null)
                 {
                     mySync = new SYNCPROC(MetaSync);
-                    Bass.BASS_ChannelSetSync(m_nMixerStream, BASSSync.BASS_SYNC_META, 0, mySync, 0); // Shoutcast
-                    Bass.BASS_ChannelSetSync(m_nMixerStream, BASSSync.BASS_SYNC_OGG_CHANGE, 0, mySync, 0); // Icecast/OGG
                 }
+                Bass.BASS_ChannelSetSync(getCurrentStream().nHandle, BASSSync.BASS_SYNC_META, 0, mySync, 0); // Shoutcast
+                Bass.BASS_ChannelSetSync(getCurrentStream().nHandle, BASSSync.BASS_SYNC_OGG_CHANGE, 0, mySync, 0); // Icecast/OGG
 
                 // play it!
                 if (!Bass.BASS_ChannelPlay(m_nMixerStream, false))
