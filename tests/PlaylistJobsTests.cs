@@ -342,6 +342,8 @@ namespace partydj.tests
                 TreeView tree = MainFormFixture.field<TreeView>(p, "treeView");
                 tree.SelectedNode = tree.Nodes[0].Nodes[0];
                 tree.SelectedNode = tree.Nodes[0];
+                // the open dialog starts in an existing folder (Mono's default, ~/Desktop, may be missing)
+                settings.setLastImportedFolderPath(strDir);
                 MainFormFixture.answerFileDialog(MainFormFixture.makeWav(Path.Combine(strDir, "b.wav"), 1));
                 p.importByFile();
                 Assert.Equal(2, p.listView.m_Medias.Count);
