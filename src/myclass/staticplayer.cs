@@ -79,7 +79,7 @@ namespace partydj.myclass
             try
             {
                 // If the 1000 ms wait fails, null is returned and the mutex is not released.
-                bLocked = m_PlayerMutex.WaitOne(0x3e8, true);
+                bLocked = m_PlayerMutex.WaitOne(1000, true);
                 if (!bLocked)
                 {
                     return null;
@@ -214,12 +214,12 @@ namespace partydj.myclass
                 // Waits up to 1000 ms for each mutex; on timeout it tries again in the next pass.
                 try
                 {
-                    if (!m_PlayerMutex.WaitOne(0x3e8, true))
+                    if (!m_PlayerMutex.WaitOne(1000, true))
                     {
                         continue;
                     }
                     m_bSkipNext = false;
-                    if (!m_MediasMutex.WaitOne(0x3e8, true))
+                    if (!m_MediasMutex.WaitOne(1000, true))
                     {
                         continue;
                     }
@@ -422,7 +422,7 @@ namespace partydj.myclass
             }
             try
             {
-                if (!m_PlayerMutex.WaitOne(0x3e8, true))
+                if (!m_PlayerMutex.WaitOne(1000, true))
                 {
                     return false;
                 }
@@ -492,7 +492,7 @@ namespace partydj.myclass
                 m_LastPlayedMedia = m;
                 // Waits up to 2500 ms; if the mutex is not taken nothing is played and the mutex
                 // is not released.
-                bLocked = m_PlayerMutex.WaitOne(0x9c4, true);
+                bLocked = m_PlayerMutex.WaitOne(2500, true);
                 if (!bLocked)
                 {
                     m_LastPlayedMedia = PreviouslyPlayMedia;
@@ -621,7 +621,7 @@ namespace partydj.myclass
             bool bLocked = false;
             try
             {
-                bLocked = m_PlayerMutex.WaitOne(0x4b0, true);
+                bLocked = m_PlayerMutex.WaitOne(1200, true);
                 if (!bLocked)
                 {
                     return;
@@ -808,7 +808,7 @@ namespace partydj.myclass
             bool bLocked = false;
             try
             {
-                bLocked = m_PlayerMutex.WaitOne(0x4b0, true);
+                bLocked = m_PlayerMutex.WaitOne(1200, true);
                 if (!bLocked)
                 {
                     return;
@@ -840,7 +840,7 @@ namespace partydj.myclass
             bool bLocked = false;
             try
             {
-                bLocked = m_PlayerMutex.WaitOne(0x4b0, true);
+                bLocked = m_PlayerMutex.WaitOne(1200, true);
                 if (!bLocked)
                 {
                     return;
@@ -899,7 +899,7 @@ namespace partydj.myclass
                 }
                 try
                 {
-                    if (!m_PlayerMutex.WaitOne(0x4b0, true))
+                    if (!m_PlayerMutex.WaitOne(1200, true))
                     {
                         continue;
                     }
