@@ -238,8 +238,8 @@ namespace partydj.myclass
                         {
                             break;
                         }
-                        media media = m_LastLoopMedias[m_nLastLoopIndex] as media;
-                        if (!play(media))
+                        media NextMedia = m_LastLoopMedias[m_nLastLoopIndex] as media;
+                        if (!play(NextMedia))
                         {
                             break;
                         }
@@ -255,8 +255,8 @@ namespace partydj.myclass
                         }
                         m_nLastLoopIndex = m_nLoopIndex;
                         m_nPossibleLoopIndex = -1;
-                        media media2 = m_LastLoopMedias[m_nLastLoopIndex] as media;
-                        if (!play(media2))
+                        media NextMedia = m_LastLoopMedias[m_nLastLoopIndex] as media;
+                        if (!play(NextMedia))
                         {
                             break;
                         }
@@ -370,12 +370,12 @@ namespace partydj.myclass
                                         // finish.
                                         for (int i = index + 1; i < m_SchedulerMedias.Count; i++)
                                         {
-                                            media media2 = m_SchedulerMedias[i] as media;
-                                            if (media2.m_bIsRegion)
+                                            media NextMedia = m_SchedulerMedias[i] as media;
+                                            if (NextMedia.m_bIsRegion)
                                             {
                                                 break;
                                             }
-                                            if (!play(media2))
+                                            if (!play(NextMedia))
                                             {
                                                 break;
                                             }
@@ -569,7 +569,7 @@ namespace partydj.myclass
                 }
                 // Carries the saved volume over to the player that is about to play.
                 m_Player.setVolume(m_nVolumePercent);
-                bool result2 = m_Player.play(m);
+                bool bPlayed = m_Player.play(m);
                 m_LastPlayer = m_Player;
 
                 try
@@ -581,7 +581,7 @@ namespace partydj.myclass
                 }
                 
                 Program.m_MainForm.populateInfoPanel(m);
-                return result2;
+                return bPlayed;
             }
             finally
             {
