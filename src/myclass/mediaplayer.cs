@@ -64,9 +64,8 @@ namespace partydj.myclass
                             m_lPosition = 0;
                         }
                     }
-                    video FA = m_VideoForm;
 
-                    WMPPlayState playstate = FA.getPlayState();
+                    WMPPlayState playstate = m_VideoForm.getPlayState();
 
 
                     switch (playstate)
@@ -140,9 +139,9 @@ namespace partydj.myclass
                     {
                         return;
                     }
-                    m_lDuration = (long)FA.getDuration();
+                    m_lDuration = (long)m_VideoForm.getDuration();
 
-                    m_lPosition = (long)FA.getPosition();
+                    m_lPosition = (long)m_VideoForm.getPosition();
 
                     // A position at or past the duration marks the item finished, even if the
                     // player still reports playing. Both values must be above zero, so an item not
@@ -176,8 +175,7 @@ namespace partydj.myclass
 
         public override void forceNext()
         {
-            video FA = m_VideoForm;
-            FA.executeCommand("stop");
+            m_VideoForm.executeCommand("stop");
         }
 
         private void switchPlayers()
@@ -209,19 +207,18 @@ namespace partydj.myclass
                         {
                             return false;
                         }
-                        video FA = m_VideoForm;
 
-                        FA.play(m, m_nVolumePercent);
+                        m_VideoForm.play(m, m_nVolumePercent);
 
                         // A null or empty path makes FileInfo throw, which goes to the catch
                         // below.
                         FileInfo fi = new FileInfo(m.m_strPath);
 
-                        FA.setText(fi.Name);
+                        m_VideoForm.setText(fi.Name);
 
-                        if (FA.Visible == false)
+                        if (m_VideoForm.Visible == false)
                         {
-                            FA.Show();
+                            m_VideoForm.Show();
                         }
 
                         m_bPlaying = true;
@@ -305,8 +302,7 @@ namespace partydj.myclass
 
         public override void stop()
         {
-            video FA = m_VideoForm;
-            FA.executeCommand("stop");
+            m_VideoForm.executeCommand("stop");
 
 
         }
@@ -331,23 +327,20 @@ namespace partydj.myclass
             // Cleared here, unlike in stop(), so callers see "not playing" before the next poll.
             m_bPlaying = false;
 
-            video FA = m_VideoForm;
-            FA.executeCommand("stop");
+            m_VideoForm.executeCommand("stop");
         }
 
         public override void pause()
         {
-            video FA = m_VideoForm;
-
             // m_bPaused is refreshed only by fillStatusVariables, so a second toggle before the
             // next poll sends the same command again.
             if (m_bPaused == true)
             {
-                FA.executeCommand("play");
+                m_VideoForm.executeCommand("play");
             }
             else
             {
-                FA.executeCommand("pause");
+                m_VideoForm.executeCommand("pause");
             }
 
         }
@@ -356,13 +349,9 @@ namespace partydj.myclass
         {
             try
             {
-
-                video FA = m_VideoForm;
-
-
                 // m_nVolumePercent changes only if the form accepts the value, but the method
                 // returns true either way.
-                FA.setVolume(nPercent);
+                m_VideoForm.setVolume(nPercent);
 
                 m_nVolumePercent = nPercent;
             }
@@ -401,7 +390,6 @@ namespace partydj.myclass
 
         public override void setPosition(double lPosition)
         {
-            video FA = m_VideoForm;
             // Compared with the duration from the last poll (3600 for radio); seeks beyond it are
             // ignored.
             if (lPosition > m_lDuration)
@@ -409,7 +397,7 @@ namespace partydj.myclass
                 return;
             }
 
-            FA.setPosition(lPosition);
+            m_VideoForm.setPosition(lPosition);
 
         }
 
