@@ -344,7 +344,7 @@ namespace partydj.myclass
             {
                 if (m_VideoWindow != null)
                 {
-                    m_VideoWindow.FullScreenMode = (bFullscreen ? OATRUE : 0);
+                    m_VideoWindow.FullScreenMode = (bFullscreen ? OATRUE : OAFALSE);
                 }
             }
             catch
@@ -396,7 +396,7 @@ namespace partydj.myclass
                 {
                     // The video window is hidden and detached from the form before release, so the
                     // form does not keep a child window belonging to a released graph.
-                    m_VideoWindow.Visible = 0;
+                    m_VideoWindow.Visible = OAFALSE;
                     m_VideoWindow.Owner = 0;
                 }
             }
