@@ -29,13 +29,13 @@ namespace partydj.myclass
                 return true;
             }
 
-            ScriptingTelnet topNav;
+            ScriptingTelnet telnet;
 
             // connect to SlimServer
-            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+            telnet = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
 
             // Returning false makes the looper stop.
-            if (topNav.Connect() == false)
+            if (telnet.Connect() == false)
             {
                 MessageBox.Show("Failed to connect to Slimserver at " + settings.m_strSlimServer + ":" +settings.m_strSlimPort, "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
@@ -43,15 +43,15 @@ namespace partydj.myclass
 
             // clear the playlist
             string w = "playlist clear\n";
-            topNav.SendMessageAndGetResponse(w);
+            telnet.SendMessageAndGetResponse(w);
 
             // play song
             w = "playlist play " + Uri.EscapeDataString(m.m_strPath) + "\n";
             // The path is percent-encoded so that spaces and other reserved characters stay inside
             // one command argument.
-            topNav.SendMessageAndGetResponse(w);
+            telnet.SendMessageAndGetResponse(w);
 
-            topNav.Disconnect();
+            telnet.Disconnect();
 
             m_bPlaying = true;
             // Polls up to five times, one second apart, and stops once isPlaying() is true. Each
@@ -89,11 +89,11 @@ namespace partydj.myclass
                     return;
                 m_dtmLastFillStatusVariables = dtmNow;
 
-                ScriptingTelnet topNav;
+                ScriptingTelnet telnet;
 
                 // connect to SlimServer
-                topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 1);
-                if (topNav.Connect() == false)
+                telnet = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 1);
+                if (telnet.Connect() == false)
                 {
                     Thread.Sleep(100);
                     return;
@@ -101,13 +101,13 @@ namespace partydj.myclass
 
                 // #get the time
                 string w = "time ?\n";
-                string r = topNav.SendMessageAndGetResponse(w);
+                string r = telnet.SendMessageAndGetResponse(w);
                 // An empty answer to the time query counts as stopped.
                 if (r == "")
                 {
                     m_bPlaying = false;
                     m_bPaused = false;
-                    topNav.Disconnect();
+                    telnet.Disconnect();
                     return;
                 }
                 r = r.Substring(r.IndexOf("time ") + 5);
@@ -116,7 +116,7 @@ namespace partydj.myclass
 
                 // #get the duration
                 w = "duration ?\n";
-                r = topNav.SendMessageAndGetResponse(w);
+                r = telnet.SendMessageAndGetResponse(w);
                 r = r.Substring(r.IndexOf("duration ") + 9);
                 // A duration that does not parse is shown as 0.
                 try
@@ -129,7 +129,7 @@ namespace partydj.myclass
                 }
 
                 w = "mode ?\n";
-                r = topNav.SendMessageAndGetResponse(w);
+                r = telnet.SendMessageAndGetResponse(w);
                 r = r.Substring(r.IndexOf("mode ") + 5);
                 r = r.Replace("\r", "").Replace("\n", "");
                 // Pause keeps m_bPlaying true, so the looper does not advance while paused. An
@@ -155,13 +155,13 @@ namespace partydj.myclass
                         {
                             m_bPlaying = false;
                             m_bPaused = false;
-                            topNav.Disconnect();
+                            telnet.Disconnect();
                             return;
                         }
 
                 // #get volume
                 w = "mixer volume ?\n";
-                r = topNav.SendMessageAndGetResponse(w);
+                r = telnet.SendMessageAndGetResponse(w);
                 r = r.Substring(r.IndexOf("mixer volume ") + 13);
                 int nVolume = Convert.ToInt32(r);
                 // The server's volume is copied into staticplayer (which stores the settings) only
@@ -171,9 +171,9 @@ namespace partydj.myclass
                     m_nVolumePercent = nVolume;
                     staticplayer.setVolume(m_nVolumePercent);
                 }
-                topNav.Disconnect();
+                telnet.Disconnect();
                 base.fillStatusVariables();
-                topNav = null;
+                telnet = null;
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
                 GC.Collect();
@@ -187,20 +187,20 @@ namespace partydj.myclass
         #region Implementations of base class
         public override bool setVolume(int nPercent)
         {
-            ScriptingTelnet topNav;
+            ScriptingTelnet telnet;
 
             // connect to SlimServer
-            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+            telnet = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
 
-            if (topNav.Connect() == false)
+            if (telnet.Connect() == false)
             {
                 return false;
             }
 
             // set the volume
             string w = "mixer volume " + nPercent + "\n";
-            topNav.SendMessageAndGetResponse(w);
-            topNav.Disconnect();
+            telnet.SendMessageAndGetResponse(w);
+            telnet.Disconnect();
 
             base.setVolume(nPercent);
             return true;
@@ -215,17 +215,17 @@ namespace partydj.myclass
             int u = m_nVolumePercent + m_nVolumeStepPercent;
             if (u > 100)
                 u = 100;
-            ScriptingTelnet topNav;
+            ScriptingTelnet telnet;
             // connect to SlimServer
-            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+            telnet = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
 
-            if (topNav.Connect() == false)
+            if (telnet.Connect() == false)
             {
                 return false;
             }
             string w = "mixer volume " + u + "\n";
-            topNav.SendMessageAndGetResponse(w);
-            topNav.Disconnect();
+            telnet.SendMessageAndGetResponse(w);
+            telnet.Disconnect();
             return true;
          }
 
@@ -235,17 +235,17 @@ namespace partydj.myclass
             int d = m_nVolumePercent - m_nVolumeStepPercent;
             if (d < 0)
                 d = 0;
-            ScriptingTelnet topNav;
+            ScriptingTelnet telnet;
             // connect to SlimServer
-            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+            telnet = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
 
-            if (topNav.Connect() == false)
+            if (telnet.Connect() == false)
             {
                 return false;
             }
             string w = "mixer volume " + d + "\n";
-            topNav.SendMessageAndGetResponse(w);
-            topNav.Disconnect();
+            telnet.SendMessageAndGetResponse(w);
+            telnet.Disconnect();
 
             return true;
         }
@@ -260,18 +260,18 @@ namespace partydj.myclass
 
         public override void stop()
         {
-            ScriptingTelnet topNav;
+            ScriptingTelnet telnet;
 
             // connect to SlimServer
-            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+            telnet = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
             // If the connection fails, the local state is left unchanged.
-            if (topNav.Connect() == false)
+            if (telnet.Connect() == false)
                 return;
 
             // clear the playlist
             string w = "playlist clear\n";
-            topNav.SendMessageAndGetResponse(w);
-            topNav.Disconnect();
+            telnet.SendMessageAndGetResponse(w);
+            telnet.Disconnect();
 
             m_bPlaying = false;
             m_bPaused = false;
@@ -282,39 +282,39 @@ namespace partydj.myclass
 
         public override void pause()
         {
-            ScriptingTelnet topNav;
+            ScriptingTelnet telnet;
 
             // connect to SlimServer
-            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+            telnet = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
 
-            if (topNav.Connect() == false)
+            if (telnet.Connect() == false)
                 return;
 
             // toggle pause
             string w = "pause\n";
-            topNav.SendMessageAndGetResponse(w);
+            telnet.SendMessageAndGetResponse(w);
 
             // The local paused flag follows from the next status poll.
-            topNav.Disconnect();
+            telnet.Disconnect();
             base.pause();
         }
 
         public override void setPosition(double lPosition)
         {
-            ScriptingTelnet topNav;
+            ScriptingTelnet telnet;
 
             // connect to SlimServer
-            topNav = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
+            telnet = new ScriptingTelnet(settings.m_strSlimServer, Convert.ToInt32(settings.m_strSlimPort), 5);
 
-            if (topNav.Connect() == false)
+            if (telnet.Connect() == false)
                 return;
 
             // seek to the position
             string w = "time " + lPosition.ToString(CultureInfo.InvariantCulture) + "\n";
             // The position is in seconds, as read back from the time query.
-            topNav.SendMessageAndGetResponse(w);
+            telnet.SendMessageAndGetResponse(w);
 
-            topNav.Disconnect();
+            telnet.Disconnect();
             base.setPosition(lPosition);
         }
         #endregion
