@@ -127,7 +127,6 @@ namespace syvovio.myclass
             if (Utils.HighWord(Bass.BASS_GetVersion()) != Bass.BASSVERSION)
                 return false;
 
-            string aa123 = Bass.BASS_GetConfigString(BASSConfig.BASS_CONFIG_NET_AGENT);
             Bass.BASS_SetConfig(BASSConfig.BASS_CONFIG_NET_AGENT, _myUserAgent);
 
 
@@ -834,7 +833,7 @@ namespace syvovio.myclass
         {
             m_LastPlayedMedia = m;
 
-            string strUrl = (string)m.m_strPath;
+            string strUrl = m.m_strPath;
 
             System.Collections.ArrayList arrLinks = new System.Collections.ArrayList();
 
