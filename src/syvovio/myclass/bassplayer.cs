@@ -930,9 +930,9 @@ namespace syvovio.myclass
 
 
             // Links are tried in order, and the first one that connects ends the search.
-            foreach (string strX in arrLinks)
+            foreach (string strLink in arrLinks)
             {
-                if (connect(strX) == true)
+                if (connect(strLink) == true)
                 {
 
                     // connect to shoutcast
@@ -967,19 +967,19 @@ namespace syvovio.myclass
         public override bool upVolume()
         {
             // The result is clamped to 100. For example, 95 + 10 gives 100.
-            int fVolume = m_nVolumePercent + m_nVolumeStepPercent;
-            if (fVolume > 100)
+            int nVolume = m_nVolumePercent + m_nVolumeStepPercent;
+            if (nVolume > 100)
             {
-                fVolume = 100;
+                nVolume = 100;
             }
 
             
 
-            if (!setVolume(fVolume))
+            if (!setVolume(nVolume))
             {
                 return false;
             }
-            m_nVolumePercent = fVolume;
+            m_nVolumePercent = nVolume;
 
 
             return true;
@@ -988,19 +988,19 @@ namespace syvovio.myclass
         public override bool downVolume()
         {
             // The result is clamped to 0. For example, 5 - 10 gives 0.
-            int fVolume = m_nVolumePercent - m_nVolumeStepPercent;
-            if (fVolume < 0)
+            int nVolume = m_nVolumePercent - m_nVolumeStepPercent;
+            if (nVolume < 0)
             {
-                fVolume = 0;
+                nVolume = 0;
             }
 
             
 
-            if (!setVolume(fVolume))
+            if (!setVolume(nVolume))
             {
                 return false;
             }
-            m_nVolumePercent = fVolume;
+            m_nVolumePercent = nVolume;
 
 
             return true;
