@@ -872,10 +872,10 @@ namespace syvovio.myclass
                         string strSearchForKey = "File" + nInc + "=";
                         foreach (string strKey in strLines)
                         {
-                            string strKeyvalue2 = myutility.getValue(strKey, strSearchForKey);
-                            if (strKeyvalue2 != "")
+                            string strLink = myutility.getValue(strKey, strSearchForKey);
+                            if (strLink != "")
                             {
-                                arrLinks.Add(strKeyvalue2);
+                                arrLinks.Add(strLink);
                                 break;
                             }
                         }
@@ -1314,13 +1314,13 @@ namespace syvovio.myclass
 
             }
 
-            string[] data1 = Bass.BASS_ChannelGetTagsICY(getCurrentStream().nHandle);
+            string[] arrTags = Bass.BASS_ChannelGetTagsICY(getCurrentStream().nHandle);
             m_strStatusInfo = "";
-            if (data1 == null) // check for WMA meta tags
-                data1 = Bass.BASS_ChannelGetTagsHTTP(getCurrentStream().nHandle);
-            if (data1 != null)
+            if (arrTags == null) // check for WMA meta tags
+                arrTags = Bass.BASS_ChannelGetTagsHTTP(getCurrentStream().nHandle);
+            if (arrTags != null)
             {
-                foreach (var tag in data1)
+                foreach (var tag in arrTags)
                 {
 
                     if (m_strStatusInfo != "")
@@ -1333,10 +1333,10 @@ namespace syvovio.myclass
                 }
             }
 
-            data1 = Bass.BASS_ChannelGetTagsMETA(getCurrentStream().nHandle);
-            if (data1 != null)
+            arrTags = Bass.BASS_ChannelGetTagsMETA(getCurrentStream().nHandle);
+            if (arrTags != null)
             {
-                foreach (var tag in data1)
+                foreach (var tag in arrTags)
                 {
                     if (m_strStatusInfo != "")
                     {
@@ -1349,10 +1349,10 @@ namespace syvovio.myclass
                 // after the ICY/HTTP ones.
                 return;
             }
-            data1 = Bass.BASS_ChannelGetTagsOGG(getCurrentStream().nHandle);
-            if (data1 != null)
+            arrTags = Bass.BASS_ChannelGetTagsOGG(getCurrentStream().nHandle);
+            if (arrTags != null)
             {
-                foreach (var tag in data1)
+                foreach (var tag in arrTags)
                 {
                     if (m_strStatusInfo != "")
                     {
