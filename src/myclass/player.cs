@@ -60,7 +60,6 @@ namespace partydj.myclass
         public player()
         {
             m_nVolumePercent = settings.getVolume();
-            BackgroundWorker worker = new BackgroundWorker();
             m_arrEq.Add(0);
             m_arrEq.Add(0);
             m_arrEq.Add(0);
