@@ -4,7 +4,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using ComponentFactory.Krypton.Toolkit;
-using ComponentFactory.Krypton.Navigator;
 using Un4seen.Bass;
 using partydj;
 using partydj.mycontrol;
