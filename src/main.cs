@@ -357,7 +357,7 @@ namespace partydj
         public main() {
             InitializeComponent();
 
-            m_DownArrowImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap(this.GetType(), "partydj.pics.SuccessComplete.bmp") as Bitmap;
+            m_DownArrowImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap(this.GetType(), "partydj.pics.SuccessComplete.bmp");
 
         }
         /// <summary>
@@ -473,30 +473,30 @@ namespace partydj
             tExpire.Tick += new EventHandler( tExpire_Tick );
             tExpire.Start();
 
-            ((ButtonSpec)kryptonHeaderGroup1.ButtonSpecs[ 0 ]).Click += new EventHandler( main_Click );
-            ((ButtonSpec)kryptonHeaderGroup2.ButtonSpecs[ 0 ]).Click += new EventHandler( main_Click2 );
-            ((ButtonSpec)kryptonHeaderGroup2.ButtonSpecs[ 1 ]).Click += new EventHandler( main_Click2 );
-            ((ButtonSpec)kryptonHeaderGroup3.ButtonSpecs[ 0 ]).Click += new EventHandler( main_Click3 );
+            kryptonHeaderGroup1.ButtonSpecs[ 0 ].Click += new EventHandler( main_Click );
+            kryptonHeaderGroup2.ButtonSpecs[ 0 ].Click += new EventHandler( main_Click2 );
+            kryptonHeaderGroup2.ButtonSpecs[ 1 ].Click += new EventHandler( main_Click2 );
+            kryptonHeaderGroup3.ButtonSpecs[ 0 ].Click += new EventHandler( main_Click3 );
 
             // Each embedded PNG becomes an icon through GetHicon. The same bitmap variable is
             // reused for every image.
-            Bitmap aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.InsertTabControlHS.png" ) as Bitmap;
+            Bitmap aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.InsertTabControlHS.png" );
             IconConverter ic = new IconConverter();
             m_iconInsertTabControlsHS = Icon.FromHandle( aidaImage.GetHicon() );
 
-            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.OrgChartHS.png" ) as Bitmap;
+            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.OrgChartHS.png" );
             m_iconOrgChartsHS = Icon.FromHandle( aidaImage.GetHicon() );
 
-            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.playlist.png" ) as Bitmap;
+            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.playlist.png" );
             m_iconPlaylist = Icon.FromHandle( aidaImage.GetHicon() );
 
-            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopinglibrary.png" ) as Bitmap;
+            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopinglibrary.png" );
             m_iconLoopingLibrary = Icon.FromHandle( aidaImage.GetHicon() );
 
-            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopingschedule.png" ) as Bitmap;
+            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopingschedule.png" );
             m_iconLoopingSchedule = Icon.FromHandle( aidaImage.GetHicon() );
 
-            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopingplaylist.png" ) as Bitmap;
+            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopingplaylist.png" );
             m_iconLoopingPlaylist = Icon.FromHandle( aidaImage.GetHicon() );
 
             // Static, so one DSP form is shared through the statusbar type rather than held per
