@@ -480,24 +480,24 @@ namespace partydj
 
             // Each embedded PNG becomes an icon through GetHicon. The same bitmap variable is
             // reused for every image.
-            Bitmap aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.InsertTabControlHS.png" );
+            Bitmap bmpIcon = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.InsertTabControlHS.png" );
             IconConverter ic = new IconConverter();
-            m_iconInsertTabControlsHS = Icon.FromHandle( aidaImage.GetHicon() );
+            m_iconInsertTabControlsHS = Icon.FromHandle( bmpIcon.GetHicon() );
 
-            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.OrgChartHS.png" );
-            m_iconOrgChartsHS = Icon.FromHandle( aidaImage.GetHicon() );
+            bmpIcon = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.OrgChartHS.png" );
+            m_iconOrgChartsHS = Icon.FromHandle( bmpIcon.GetHicon() );
 
-            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.playlist.png" );
-            m_iconPlaylist = Icon.FromHandle( aidaImage.GetHicon() );
+            bmpIcon = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.playlist.png" );
+            m_iconPlaylist = Icon.FromHandle( bmpIcon.GetHicon() );
 
-            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopinglibrary.png" );
-            m_iconLoopingLibrary = Icon.FromHandle( aidaImage.GetHicon() );
+            bmpIcon = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopinglibrary.png" );
+            m_iconLoopingLibrary = Icon.FromHandle( bmpIcon.GetHicon() );
 
-            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopingschedule.png" );
-            m_iconLoopingSchedule = Icon.FromHandle( aidaImage.GetHicon() );
+            bmpIcon = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopingschedule.png" );
+            m_iconLoopingSchedule = Icon.FromHandle( bmpIcon.GetHicon() );
 
-            aidaImage = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopingplaylist.png" );
-            m_iconLoopingPlaylist = Icon.FromHandle( aidaImage.GetHicon() );
+            bmpIcon = Crownwood.Magic.Common.ResourceHelper.LoadBitmap( this.GetType(), "partydj.pics.loopingplaylist.png" );
+            m_iconLoopingPlaylist = Icon.FromHandle( bmpIcon.GetHicon() );
 
             // Static, so one DSP form is shared through the statusbar type rather than held per
             // instance.

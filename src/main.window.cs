@@ -238,18 +238,18 @@ namespace partydj
             // The list of paths is cloned before clearPlaylistPaths() empties the stored list.
             // This keeps the loop independent of any paths the settings store gets while the
             // playlists are reopened.
-            ArrayList newAssays = myclass.settings.getPlaylistPaths().Clone() as ArrayList;
+            ArrayList arrPaths = myclass.settings.getPlaylistPaths().Clone() as ArrayList;
             playlist pl = null;
 
-            if (newAssays.Count > 0)
+            if (arrPaths.Count > 0)
             {
                 myclass.settings.clearPlaylistPaths();
                 // Each createNewForm call selects its new tab. Walking backwards therefore leaves
                 // the first stored playlist as the selected and focused one.
-                for (int i = newAssays.Count - 1; i >= 0; i--)
+                for (int i = arrPaths.Count - 1; i >= 0; i--)
                 {
-                    pl = createNewForm(newAssays[i].ToString());
-                    pl.listView.m_Medias.m_strPath = newAssays[i].ToString();
+                    pl = createNewForm(arrPaths[i].ToString());
+                    pl.listView.m_Medias.m_strPath = arrPaths[i].ToString();
                 }
             }
             else
@@ -899,12 +899,12 @@ namespace partydj
         {
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
-                TabPage myTabControl = TabControl.GetChildAtPoint(e.Location) as TabPage;
-                myTabControl = GetChildAtPoint(e.Location) as TabPage;
+                TabPage pg = TabControl.GetChildAtPoint(e.Location) as TabPage;
+                pg = GetChildAtPoint(e.Location) as TabPage;
 
-                if (myTabControl != null)
+                if (pg != null)
                 {
-                    myTabControl.Select();
+                    pg.Select();
                 }
             }
         }
