@@ -141,13 +141,13 @@ namespace partydj
         {
             switch (e.KeyCode)
             {
-                case 176:
+                case (int)Keys.MediaNextTrack:
                     // next() moves a running loop on, as the Next button does; forceNext alone only
                     // ends a loop's wait for a media it did not start.
                     staticplayer.next();
                     staticplayer.forceNext();
                     // Setting PassThrough to false consumes the key, so other programs do not also
-                    // react to it. Case 177 leaves it unset and lets the key pass through.
+                    // react to it. The previous-track key leaves it unset and lets it pass through.
                     e.PassThrough = false;
                     break;
 
@@ -155,7 +155,7 @@ namespace partydj
                 // pause. The timestamp is reset after a skip too, so every further press inside
                 // the window keeps skipping. For example, presses at 0, 300 and 700 ms give a
                 // pause and then two skips.
-                case 179:
+                case (int)Keys.MediaPlayPause:
                     TimeSpan ts = DateTime.Now - m_dtmLastPlayPause;
                     if (ts.TotalMilliseconds <= 500)
                     {
@@ -207,12 +207,12 @@ namespace partydj
                     e.PassThrough = false;
                     break;
 
-                case 178:
+                case (int)Keys.MediaStop:
                     staticplayer.stopLoop();
                     staticplayer.stop();
                     e.PassThrough = false;
                     break;
-                case 177:
+                case (int)Keys.MediaPreviousTrack:
                     break;
             }
         }
@@ -1178,10 +1178,9 @@ namespace partydj
                 return true;
             }
 
-            // LButton (1) plus Back (8) has the same value as Keys.Tab (9), so this matches
             // Ctrl+Tab. The branch does not return true, so the key also reaches
             // base.ProcessCmdKey.
-            if (keyData == (Keys.LButton | Keys.Back | Keys.Control))
+            if (keyData == (Keys.Tab | Keys.Control))
             {
                 //skip to next tab
                 Crownwood.Magic.Controls.TabControl ctrl = getActiveTabControl();
@@ -1201,9 +1200,9 @@ namespace partydj
                 }
             }
 
-            // Ctrl+Shift+Tab, built the same way as the Ctrl+Tab check above. Index 0 wraps to the
-            // last tab.
-            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift | Keys.Control))
+            // Ctrl+Shift+Tab, handled the same way as the Ctrl+Tab check above. Index 0 wraps to
+            // the last tab.
+            if (keyData == (Keys.Tab | Keys.Shift | Keys.Control))
             {
                 //skip to prev tab
                 Crownwood.Magic.Controls.TabControl ctrl = getActiveTabControl();

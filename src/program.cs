@@ -58,7 +58,7 @@ namespace partydj
                 if(p!=null)
                 {
                     Clipboard.SetData("stringbajo", Args[0]);
-                    SendMessage((int)p.MainWindowHandle, 111, 0, 0);
+                    SendMessage((int)p.MainWindowHandle, ShellDll.Win32.WM_ADDSONG, 0, 0);
                     return;
                 }
                 // Under Mono the running instance is not found by name and there is no user32: the

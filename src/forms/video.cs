@@ -650,22 +650,22 @@ namespace partydj.forms
         }
 
         /// <summary>
-        /// The codes are Windows virtual-key codes matching the menu shortcuts: 123 F12, 118 F7,
-        /// 119 F8, 120 F9, 122 F11. Exceptions from the player actions are discarded.
+        /// The keys are the menu shortcuts (F12, F7, F8, F9, F11), as the player hands on their
+        /// virtual-key codes. Exceptions from the player actions are discarded.
         /// </summary>
         private void axWindowsMediaPlayer2_KeyDownEvent(object sender, AxWMPLib._WMPOCXEvents_KeyDownEvent e)
         {
             try
             {
-                if (e.nKeyCode == 123)
+                if (e.nKeyCode == (int)Keys.F12)
                     toggleFullScreen();
-                if (e.nKeyCode == 118)
+                if (e.nKeyCode == (int)Keys.F7)
                     partydj.myclass.staticplayer.next();
-                if (e.nKeyCode == 119)
+                if (e.nKeyCode == (int)Keys.F8)
                     partydj.myclass.staticplayer.pause();
-                if (e.nKeyCode == 120)
+                if (e.nKeyCode == (int)Keys.F9)
                     partydj.myclass.staticplayer.stop();
-                if (e.nKeyCode == 122)
+                if (e.nKeyCode == (int)Keys.F11)
                     partydj.myclass.staticplayer.stopLoop();
             }
             catch

@@ -41,7 +41,7 @@ public class KeyboardHook : IMessageFilter, IDisposable
         }
 
         /// <summary>
-        /// Virtual key code, e.g. 176 next track, 177 previous track, 178 stop, 179 play/pause.
+        /// Virtual key code, e.g. Keys.MediaNextTrack, MediaPreviousTrack, MediaStop, MediaPlayPause.
         /// </summary>
         public int KeyCode
         {
@@ -96,10 +96,10 @@ public class KeyboardHook : IMessageFilter, IDisposable
     {
         switch (nX11KeyCode)
         {
-            case 171: return 176; // XF86AudioNext: next track
-            case 173: return 177; // XF86AudioPrev: previous track
-            case 174: return 178; // XF86AudioStop: stop
-            case 172: return 179; // XF86AudioPlay: play/pause
+            case 171: return (int)Keys.MediaNextTrack; // XF86AudioNext
+            case 173: return (int)Keys.MediaPreviousTrack; // XF86AudioPrev
+            case 174: return (int)Keys.MediaStop; // XF86AudioStop
+            case 172: return (int)Keys.MediaPlayPause; // XF86AudioPlay
         }
         return 0;
     }

@@ -7,8 +7,8 @@ namespace ShellDll
     public class Win32
     {
         /// <summary>
-        /// Sent by a second start (program.cs sends 111) to the running instance, which then adds
-        /// and plays the path found on the clipboard.
+        /// Sent by a second start (program.cs) to the running instance, which then adds and plays
+        /// the path found on the clipboard.
         /// </summary>
         public const int WM_ADDSONG = 111;
     }
