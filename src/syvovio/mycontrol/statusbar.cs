@@ -139,11 +139,11 @@ namespace syvovio.mycontrol
 			try
 			{
 				// Volume
-				string nVolume = staticplayer.getVolumePercentString();
-				if (m_strLastVolume != nVolume)
+				string strVolume = staticplayer.getVolumePercentString();
+				if (m_strLastVolume != strVolume)
 				{
-					btnVolume.Text = nVolume;
-					m_strLastVolume = nVolume;
+					btnVolume.Text = strVolume;
+					m_strLastVolume = strVolume;
 				}
 
 				// Status
