@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace syvovio.mycontrol
 {
     /// <summary>
-    /// The seek bar of the status bar: a ToolStrip item hosting a Framework.Controls.ProgressBar,
+    /// The status bar's seek bar: a ToolStrip item hosting a Framework.Controls.XpProgressBar,
     /// which shows the playing position between PositionMin and PositionMax with a text over it.
     /// Pressing and dragging on the bar moves its Position and sets mShouldUse; statusbar seeks the
     /// player to it once the mouse is up (mMouseDown false).
@@ -14,7 +14,7 @@ namespace syvovio.mycontrol
     public class MyToolStripProgressBar : ToolStripControlHost
     {
         public MyToolStripProgressBar()
-            : base(new Framework.Controls.ProgressBar())
+            : base(new Framework.Controls.XpProgressBar())
         {
         }
 
@@ -52,11 +52,11 @@ namespace syvovio.mycontrol
         /// <summary>
         /// The hosted bar.
         /// </summary>
-        public Framework.Controls.ProgressBar ProgressBar
+        public Framework.Controls.XpProgressBar ProgressBar
         {
             get
             {
-                return (Framework.Controls.ProgressBar)this.Control;
+                return (Framework.Controls.XpProgressBar)this.Control;
             }
         }
     }

@@ -1,5 +1,6 @@
-// Stand-in for the Framework.Controls progress bar library (a drawn progress bar control with
-// gradient, steps and centred text): the members statusbar.cs sets, drawn with Windows Forms.
+// Stand-in for the Framework.Controls progress bar library (XpProgressBar, a drawn progress bar
+// control with gradient, steps and centred text): the members statusbar.cs sets, drawn with
+// Windows Forms.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -23,7 +24,7 @@ namespace Framework.Controls
     /// PositionMax, in steps SteepWidth pixels wide with SteepDistance pixels between them (0: one
     /// solid bar), and Text is drawn centred over it (with a shadow when TextShadow is set).
     /// </summary>
-    public class ProgressBar : Control
+    public class XpProgressBar : Control
     {
         private double m_nPosition;
         private double m_nPositionMin;
@@ -44,7 +45,7 @@ namespace Framework.Controls
         /// </summary>
         public bool mMouseDown;
 
-        public ProgressBar()
+        public XpProgressBar()
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
         }
