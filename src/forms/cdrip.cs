@@ -68,27 +68,27 @@ namespace partydj.forms
 
         private void btnBurn_Click(object sender, EventArgs e)
         {
-            string text = this.txtFolder.Text.Trim();
-            if (!Directory.Exists(text))
+            string folder = this.txtFolder.Text.Trim();
+            if (!Directory.Exists(folder))
             {
                 MessageBox.Show(this, "Please specify a valid folder for the ripped music", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             else
             {
-                settings.m_strRipFolder = text;
+                settings.m_strRipFolder = folder;
                 settings.m_bRipCreateFolders = this.chkCreateSubfolders.Checked;
                 settings.store();
                 // The folder must end in a backslash because the file names below are appended
                 // straight to it.
-                if (text[text.Length - 1] != '\\')
+                if (folder[folder.Length - 1] != '\\')
                 {
-                    text = text + @"\";
+                    folder = folder + @"\";
                 }
                 int index = this.comboBoxCDDrive.SelectedIndex;
                 Cursor.Current = Cursors.WaitCursor;
                 BassCd.BASS_CD_Release(index);
-                medias _medias = new medias();
-                string str = "";
+                medias rippedMedias = new medias();
+                string artist = "";
                 // While this flag is set, the status timer leaves the drive and the status label
                 // alone.
                 this.m_bIsRipping = true;
@@ -97,14 +97,14 @@ namespace partydj.forms
                 // The form is disabled because DoEvents in the copy loop would otherwise let the
                 // user start a second rip or change the drive mid-track.
                 base.Enabled = false;
-                int num3 = 0;
+                int rippedCount = 0;
                 // Row i is ripped as CD track i. This relies on the list rows being in disc order
                 // and starting at track 0.
                 for (int i = 0; i < this.listView.Items.Count; i++)
                 {
                     if (this.listView.Items[i].Checked)
                     {
-                        long num4 = BassCd.BASS_CD_GetTrackLength(index, i);
+                        long trackLength = BassCd.BASS_CD_GetTrackLength(index, i);
                         // A decode stream does not play. Its data is only produced when pulled by
                         // BASS_ChannelGetData in the loop below. A handle of 0 means the stream
                         // could not be created, and ripping stops at that track.
@@ -120,109 +120,109 @@ namespace partydj.forms
                         }
                         // The encoder is attached to the decode handle, so data pulled from the
                         // stream below is what gets written to the output file.
-                        EncoderWMA mawma = new EncoderWMA(handle);
-                        string text3 = this.listView.Items[i].SubItems[1].Text;
-                        string text4 = this.listView.Items[i].SubItems[2].Text;
-                        str = this.listView.Items[i].SubItems[3].Text;
-                        string text5 = this.listView.Items[i].SubItems[5].Text;
-                        string text6 = this.listView.Items[i].SubItems[6].Text;
+                        EncoderWMA encoder = new EncoderWMA(handle);
+                        string title = this.listView.Items[i].SubItems[1].Text;
+                        string album = this.listView.Items[i].SubItems[2].Text;
+                        artist = this.listView.Items[i].SubItems[3].Text;
+                        string genre = this.listView.Items[i].SubItems[5].Text;
+                        string year = this.listView.Items[i].SubItems[6].Text;
                         string outputFile = "";
                         if (this.chkCreateSubfolders.Checked)
                         {
-                            Directory.CreateDirectory(text);
+                            Directory.CreateDirectory(folder);
                             // These are the artist folder and then the artist\album folder that
                             // the output path below expects. The names are cleaned with the same
                             // replacements so the folders match the file path.
-                            Directory.CreateDirectory(text + @"\" + str.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-"));
-                            Directory.CreateDirectory(text + @"\" + str.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-") + @"\" + text4.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-"));
-                            outputFile = text;
+                            Directory.CreateDirectory(folder + @"\" + artist.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-"));
+                            Directory.CreateDirectory(folder + @"\" + artist.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-") + @"\" + album.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-"));
+                            outputFile = folder;
                             // The placeholder is swapped for a backslash only after the invalid
                             // characters are replaced. This keeps the separators, while slashes
                             // inside the names become "-". For example, artist "AC/DC", album
                             // "Live", title "Intro" gives "AC-DC\Live\Intro.wma" under the rip
                             // folder.
-                            string str3 = (str + "[separejtr]" + text4 + "[separejtr]" + text3 + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-").Replace("[separejtr]", @"\");
-                            outputFile = outputFile + str3;
+                            string relativePath = (artist + "[separejtr]" + album + "[separejtr]" + title + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-").Replace("[separejtr]", @"\");
+                            outputFile = outputFile + relativePath;
                         }
                         else
                         {
-                            outputFile = text;
+                            outputFile = folder;
                             // Flat layout: "artist - album - title.wma" in the rip folder, with
                             // the same character replacements.
-                            string str4 = (str + " - " + text4 + " - " + text3 + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-");
-                            outputFile = outputFile + str4;
+                            string fileName = (artist + " - " + album + " - " + title + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-");
+                            outputFile = outputFile + fileName;
                         }
-                        mawma.OutputFile = outputFile;
-                        mawma.WMA_Use24Bit = this.chk24bit.Checked;
+                        encoder.OutputFile = outputFile;
+                        encoder.WMA_Use24Bit = this.chk24bit.Checked;
                         // In lossless mode the bitrate combo is ignored for quality: VBR at
                         // quality 100 is used instead.
                         if (this.chkLosless.Checked)
                         {
-                            mawma.WMA_UseVBR = true;
-                            mawma.WMA_VBRQuality = 100;
+                            encoder.WMA_UseVBR = true;
+                            encoder.WMA_VBRQuality = 100;
                         }
                         else
                         {
-                            mawma.WMA_UseVBR = false;
+                            encoder.WMA_UseVBR = false;
                         }
                         // One bitrate per item in comboBoxBitRate, in the same order, so the
                         // selected index picks the rate. For example, index 5 ("192 Kbps (Best
                         // Quality)") gives 0xC0 = 192. Adding or reordering items in the combo box
                         // needs the same change here.
-                        int[] numArray = new int[] { 0x30, 0x40, 0x60, 0x80, 160, 0xC0 };
-                        mawma.WMA_Bitrate = numArray[this.comboBoxBitRate.SelectedIndex];
-                        mawma.SetTag("TitleContent", text3);
-                        mawma.SetTag("WM/AlbumTitle", text4);
-                        mawma.SetTag("AuthorName", str);
-                        mawma.SetTag("WM/Genre", text5);
-                        mawma.SetTag("WM/Year", text6);
+                        int[] bitrates = new int[] { 0x30, 0x40, 0x60, 0x80, 160, 0xC0 };
+                        encoder.WMA_Bitrate = bitrates[this.comboBoxBitRate.SelectedIndex];
+                        encoder.SetTag("TitleContent", title);
+                        encoder.SetTag("WM/AlbumTitle", album);
+                        encoder.SetTag("AuthorName", artist);
+                        encoder.SetTag("WM/Genre", genre);
+                        encoder.SetTag("WM/Year", year);
                         // Tags are set both through SetTag and through TAG_INFO. Any exception
                         // while filling TAG_INFO is swallowed so the track is still ripped.
-                        mawma.TAGs = new Un4seen.Bass.AddOn.Tags.TAG_INFO();
+                        encoder.TAGs = new Un4seen.Bass.AddOn.Tags.TAG_INFO();
                         try
                         {
-                            mawma.TAGs.track = (i + 1).ToString();
-                            mawma.TAGs.genre = text5;
-                            mawma.TAGs.year = text6;
-                            mawma.TAGs.title = text3;
-                            mawma.TAGs.album = text4;
-                            mawma.TAGs.artist = str;
-                            mawma.TAGs.comment = "Ripped by PartyDJ";
+                            encoder.TAGs.track = (i + 1).ToString();
+                            encoder.TAGs.genre = genre;
+                            encoder.TAGs.year = year;
+                            encoder.TAGs.title = title;
+                            encoder.TAGs.album = album;
+                            encoder.TAGs.artist = artist;
+                            encoder.TAGs.comment = "Ripped by PartyDJ";
                         }
                         catch
                         {
                         }
-                        mawma.Start(null, 0);
+                        encoder.Start(null, 0);
                         byte[] buffer = new byte[0x10000];
-                        long num6 = 0L;
+                        long bytesRead = 0;
                         // The loop pulls 64 KB blocks until the stream stops being active, which
-                        // is the end of the track. num6 counts the bytes read against the track
+                        // is the end of the track. bytesRead sums the bytes read against the track
                         // length for the status text.
                         while (Bass.BASS_ChannelIsActive(handle) == 1)
                         {
-                            int num7 = Bass.BASS_ChannelGetData(handle, ref buffer[0], buffer.Length);
-                            num6 += num7;
-                            this.lblStatus.Text = string.Concat(new object[] { "Ripping track ", i + 1, ". ", text3, " - ", num6, " of ", num4, " bytes" });
+                            int read = Bass.BASS_ChannelGetData(handle, ref buffer[0], buffer.Length);
+                            bytesRead += read;
+                            this.lblStatus.Text = "Ripping track " + (i + 1) + ". " + title + " - " + bytesRead + " of " + trackLength + " bytes";
                             // This keeps the status label repainting while the form is disabled.
                             Application.DoEvents();
                         }
-                        mawma.Stop();
+                        encoder.Stop();
                         media item = new media {
                             m_strPath = outputFile
                         };
-                        _medias.Add(item);
-                        num3++;
+                        rippedMedias.Add(item);
+                        rippedCount++;
                     }
                 }
                 base.Enabled = true;
-                if (num3 > 0)
+                if (rippedCount > 0)
                 {
-                    // str still holds the artist of the last ripped track, so that becomes the
+                    // artist still holds the artist of the last ripped track, so that becomes the
                     // playlist name.
-                    playlist form = Program.m_MainForm.createNewForm("", str);
+                    playlist form = Program.m_MainForm.createNewForm("", artist);
                     if (form != null)
                     {
-                        form.paste(_medias);
+                        form.paste(rippedMedias);
                     }
                     Application.DoEvents();
                     MessageBox.Show(this, "Ripping finished. New playlist added.", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
