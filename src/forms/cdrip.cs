@@ -167,9 +167,9 @@ namespace partydj.forms
                         }
                         // One bitrate per item in comboBoxBitRate, in the same order, so the
                         // selected index picks the rate. For example, index 5 ("192 Kbps (Best
-                        // Quality)") gives 0xC0 = 192. Adding or reordering items in the combo box
+                        // Quality)") gives 192. Adding or reordering items in the combo box
                         // needs the same change here.
-                        int[] bitrates = new int[] { 0x30, 0x40, 0x60, 0x80, 160, 0xC0 };
+                        int[] bitrates = new int[] { 48, 64, 96, 128, 160, 192 };
                         encoder.WMA_Bitrate = bitrates[this.comboBoxBitRate.SelectedIndex];
                         encoder.SetTag("TitleContent", title);
                         encoder.SetTag("WM/AlbumTitle", album);
@@ -193,7 +193,7 @@ namespace partydj.forms
                         {
                         }
                         encoder.Start(null, 0);
-                        byte[] buffer = new byte[0x10000];
+                        byte[] buffer = new byte[65536];
                         long bytesRead = 0;
                         // The loop pulls 64 KB blocks until the stream stops being active, which
                         // is the end of the track. bytesRead sums the bytes read against the track
@@ -293,7 +293,7 @@ namespace partydj.forms
                     this.chkCreateSubfolders.Checked = settings.m_bRipCreateFolders;
                     this.txtFolder.Text = settings.m_strRipFolder;
                     System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer {
-                        Interval = 0x3e8
+                        Interval = 1000
                     };
                     timer.Tick += new EventHandler(this.statusTimer_Tick);
                     // Closing the dialog ends the polling.
