@@ -283,10 +283,9 @@ namespace partydj.forms
                 {
                     for (int i = 0; i < count; i++)
                     {
-                        string str = "";
                         // This gives a drive label such as "D:". Combo index i is the BASS drive
                         // index i.
-                        string item = (str + BassCd.BASS_CD_GetDriveLetterChar(i)) + ":";
+                        string item = BassCd.BASS_CD_GetDriveLetterChar(i) + ":";
                         this.comboBoxCDDrive.Items.Add(item);
                     }
                     this.comboBoxCDDrive.SelectedIndex = 0;
@@ -333,9 +332,9 @@ namespace partydj.forms
         {
             // Track numbers are shown 1-based, while cdEntry.Tracks and the BASS calls use the
             // 0-based trackNumber.
-            int num = trackNumber + 1;
+            int number = trackNumber + 1;
             Freedb.Track track = cdEntry.Tracks[trackNumber];
-            ListViewItem item = new ListViewItem(num.ToString()) {
+            ListViewItem item = new ListViewItem(number.ToString()) {
                 Checked = true
             };
             item.SubItems.Add(track.Title);
@@ -343,11 +342,11 @@ namespace partydj.forms
             item.SubItems.Add(cdEntry.Artist);
             int index = this.comboBoxCDDrive.SelectedIndex;
             BassCd.BASS_CD_GetDriveDescription(index);
-            float num3 = BassCd.BASS_CD_GetTrackLengthSeconds(index, trackNumber);
+            float seconds = BassCd.BASS_CD_GetTrackLengthSeconds(index, trackNumber);
             BassCd.BASS_CD_GetTrackLength(index, trackNumber);
             BassCd.BASS_CD_Release(index);
             // This formats the length as mm:ss. For example, 245.3 s gives "04:05".
-            item.SubItems.Add($"{(int) (num3 / 60f):00}:{(int) (num3 % 60f):00}");
+            item.SubItems.Add($"{(int) (seconds / 60f):00}:{(int) (seconds % 60f):00}");
             item.SubItems.Add(cdEntry.Genre);
             item.SubItems.Add(cdEntry.Year);
             return item;
@@ -368,8 +367,8 @@ namespace partydj.forms
                     Version = "1.0"
                 };
                 helper.SetDefaultSiteAddress(main.m_Options.FreeDBServer);
-                string str = helper.GetSites("http", out sites);
-                if (str == "210")
+                string response = helper.GetSites("http", out sites);
+                if (response == "210")
                 {
                     foreach (Freedb.Site site in sites)
                     {
@@ -709,14 +708,13 @@ namespace partydj.forms
                     // is a single exact match and is read directly.
                     if ((response == "210") || (response == "211"))
                     {
-                        DLGSelectQueryResult result2 = new DLGSelectQueryResult(resultCollection);
-                        DialogResult result3 = result2.ShowDialog();
-                        if (result3 == DialogResult.Cancel)
+                        DLGSelectQueryResult dialog = new DLGSelectQueryResult(resultCollection);
+                        if (dialog.ShowDialog() == DialogResult.Cancel)
                         {
                             MessageBox.Show(this, "You must select one of the entries. Press the Load button to try again.", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             return;
                         }
-                        result = result2.SelectedQueryResult;
+                        result = dialog.SelectedQueryResult;
                     }
                     else if (response != "200")
                     {
@@ -775,10 +773,10 @@ namespace partydj.forms
                     {
                         this.listView.Items.Clear();
                     }
-                    string str = BassCd.BASS_CD_GetID(this.comboBoxCDDrive.SelectedIndex, BASSCDId.BASS_CDID_CDDB);
+                    string id = BassCd.BASS_CD_GetID(this.comboBoxCDDrive.SelectedIndex, BASSCDId.BASS_CDID_CDDB);
                     // A changed ID, including a change to or from null, triggers a full reload and
                     // a new online lookup.
-                    if (this.m_strLastID != str)
+                    if (this.m_strLastID != id)
                     {
                         this.populate();
                     }
