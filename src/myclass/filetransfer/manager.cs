@@ -4,12 +4,7 @@ using System.Windows.Forms;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.IO;
 using System.Collections;
-using Microsoft.Samples.MediaCatalog;
-using System.Data.Odbc;
-using System.Data;
-using Freedb;
 
 namespace partydj.myclass.filetransfer
 {
