@@ -104,7 +104,7 @@ namespace partydj.forms
         /// </summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            if (Program.m_MainForm != null && Program.m_MainForm.m_hsChatForms[m_strChattingWithPartyDJUID] == (object)this)
+            if (Program.m_MainForm != null && Program.m_MainForm.m_hsChatForms[m_strChattingWithPartyDJUID] == this)
             {
                 Program.m_MainForm.m_hsChatForms.Remove(m_strChattingWithPartyDJUID);
             }
