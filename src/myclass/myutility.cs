@@ -17,10 +17,10 @@ namespace partydj.myclass
         public static string getValue(string strSource, string strToken)
         {
             string result = "";
-            int token = strSource.IndexOf(strToken);
-            if (token >= 0)
+            int nIndex = strSource.IndexOf(strToken);
+            if (nIndex >= 0)
             {
-                result = strSource.Substring(token + strToken.Length, (strSource.Length - token - strToken.Length));
+                result = strSource.Substring(nIndex + strToken.Length, (strSource.Length - nIndex - strToken.Length));
             }
             return result;
         }
