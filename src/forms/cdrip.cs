@@ -387,7 +387,7 @@ namespace partydj.forms
             ListViewItem item2 = new ListViewItem("yyyyy");
             ListViewItem item3 = new ListViewItem("nnnnn");
             ListViewItem item4 = new ListViewItem("mmmm");
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(cdrip));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(cdrip));
             this.label1 = new Label();
             this.comboBoxCDDrive = new ComboBox();
             this.listView = new ListView();
@@ -609,7 +609,7 @@ namespace partydj.forms
             base.Controls.Add(this.label1);
             base.Controls.Add(this.comboBoxCDDrive);
             base.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-            base.Icon = (Icon) manager.GetObject("$this.Icon");
+            base.Icon = (Icon) resources.GetObject("$this.Icon");
             base.MaximizeBox = false;
             base.MinimizeBox = false;
             base.Name = "cdrip";
