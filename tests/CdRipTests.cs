@@ -4,7 +4,7 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using partydj.myclass;
-using partydj.servers;
+using stubs.servers.freedb;
 using Un4seen.Bass.AddOn.Cd;
 using Xunit;
 

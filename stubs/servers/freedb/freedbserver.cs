@@ -12,7 +12,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 
-namespace partydj.servers
+namespace stubs.servers.freedb
 {
     /// <summary>
     /// The server: an HttpListener on 127.0.0.1:port answering from the entry folder.
