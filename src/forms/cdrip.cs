@@ -68,27 +68,27 @@ namespace partydj.forms
 
         private void btnBurn_Click(object sender, EventArgs e)
         {
-            string text = this.txtFolder.Text.Trim();
-            if (!Directory.Exists(text))
+            string folder = this.txtFolder.Text.Trim();
+            if (!Directory.Exists(folder))
             {
                 MessageBox.Show(this, "Please specify a valid folder for the ripped music", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             else
             {
-                settings.m_strRipFolder = text;
+                settings.m_strRipFolder = folder;
                 settings.m_bRipCreateFolders = this.chkCreateSubfolders.Checked;
                 settings.store();
                 // The folder must end in a backslash because the file names below are appended
                 // straight to it.
-                if (text[text.Length - 1] != '\\')
+                if (folder[folder.Length - 1] != '\\')
                 {
-                    text = text + @"\";
+                    folder = folder + @"\";
                 }
                 int index = this.comboBoxCDDrive.SelectedIndex;
                 Cursor.Current = Cursors.WaitCursor;
                 BassCd.BASS_CD_Release(index);
-                medias _medias = new medias();
-                string str = "";
+                medias rippedMedias = new medias();
+                string artist = "";
                 // While this flag is set, the status timer leaves the drive and the status label
                 // alone.
                 this.m_bIsRipping = true;
@@ -97,14 +97,14 @@ namespace partydj.forms
                 // The form is disabled because DoEvents in the copy loop would otherwise let the
                 // user start a second rip or change the drive mid-track.
                 base.Enabled = false;
-                int num3 = 0;
+                int rippedCount = 0;
                 // Row i is ripped as CD track i. This relies on the list rows being in disc order
                 // and starting at track 0.
                 for (int i = 0; i < this.listView.Items.Count; i++)
                 {
                     if (this.listView.Items[i].Checked)
                     {
-                        long num4 = BassCd.BASS_CD_GetTrackLength(index, i);
+                        long trackLength = BassCd.BASS_CD_GetTrackLength(index, i);
                         // A decode stream does not play. Its data is only produced when pulled by
                         // BASS_ChannelGetData in the loop below. A handle of 0 means the stream
                         // could not be created, and ripping stops at that track.
@@ -120,109 +120,109 @@ namespace partydj.forms
                         }
                         // The encoder is attached to the decode handle, so data pulled from the
                         // stream below is what gets written to the output file.
-                        EncoderWMA mawma = new EncoderWMA(handle);
-                        string text3 = this.listView.Items[i].SubItems[1].Text;
-                        string text4 = this.listView.Items[i].SubItems[2].Text;
-                        str = this.listView.Items[i].SubItems[3].Text;
-                        string text5 = this.listView.Items[i].SubItems[5].Text;
-                        string text6 = this.listView.Items[i].SubItems[6].Text;
+                        EncoderWMA encoder = new EncoderWMA(handle);
+                        string title = this.listView.Items[i].SubItems[1].Text;
+                        string album = this.listView.Items[i].SubItems[2].Text;
+                        artist = this.listView.Items[i].SubItems[3].Text;
+                        string genre = this.listView.Items[i].SubItems[5].Text;
+                        string year = this.listView.Items[i].SubItems[6].Text;
                         string outputFile = "";
                         if (this.chkCreateSubfolders.Checked)
                         {
-                            Directory.CreateDirectory(text);
+                            Directory.CreateDirectory(folder);
                             // These are the artist folder and then the artist\album folder that
                             // the output path below expects. The names are cleaned with the same
                             // replacements so the folders match the file path.
-                            Directory.CreateDirectory(text + @"\" + str.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-"));
-                            Directory.CreateDirectory(text + @"\" + str.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-") + @"\" + text4.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-"));
-                            outputFile = text;
+                            Directory.CreateDirectory(folder + @"\" + artist.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-"));
+                            Directory.CreateDirectory(folder + @"\" + artist.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-") + @"\" + album.Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-"));
+                            outputFile = folder;
                             // The placeholder is swapped for a backslash only after the invalid
                             // characters are replaced. This keeps the separators, while slashes
                             // inside the names become "-". For example, artist "AC/DC", album
                             // "Live", title "Intro" gives "AC-DC\Live\Intro.wma" under the rip
                             // folder.
-                            string str3 = (str + "[separejtr]" + text4 + "[separejtr]" + text3 + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-").Replace("[separejtr]", @"\");
-                            outputFile = outputFile + str3;
+                            string relativePath = (artist + "[separejtr]" + album + "[separejtr]" + title + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-").Replace("[separejtr]", @"\");
+                            outputFile = outputFile + relativePath;
                         }
                         else
                         {
-                            outputFile = text;
+                            outputFile = folder;
                             // Flat layout: "artist - album - title.wma" in the rip folder, with
                             // the same character replacements.
-                            string str4 = (str + " - " + text4 + " - " + text3 + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-");
-                            outputFile = outputFile + str4;
+                            string fileName = (artist + " - " + album + " - " + title + ".wma").Replace("/", "-").Replace(@"\", "-").Replace(":", "-").Replace("?", "-").Replace("<", "-").Replace(">", "-").Replace("|", "-").Replace("\"", "-").Replace("*", "-");
+                            outputFile = outputFile + fileName;
                         }
-                        mawma.OutputFile = outputFile;
-                        mawma.WMA_Use24Bit = this.chk24bit.Checked;
+                        encoder.OutputFile = outputFile;
+                        encoder.WMA_Use24Bit = this.chk24bit.Checked;
                         // In lossless mode the bitrate combo is ignored for quality: VBR at
                         // quality 100 is used instead.
                         if (this.chkLosless.Checked)
                         {
-                            mawma.WMA_UseVBR = true;
-                            mawma.WMA_VBRQuality = 100;
+                            encoder.WMA_UseVBR = true;
+                            encoder.WMA_VBRQuality = 100;
                         }
                         else
                         {
-                            mawma.WMA_UseVBR = false;
+                            encoder.WMA_UseVBR = false;
                         }
                         // One bitrate per item in comboBoxBitRate, in the same order, so the
                         // selected index picks the rate. For example, index 5 ("192 Kbps (Best
-                        // Quality)") gives 0xC0 = 192. Adding or reordering items in the combo box
+                        // Quality)") gives 192. Adding or reordering items in the combo box
                         // needs the same change here.
-                        int[] numArray = new int[] { 0x30, 0x40, 0x60, 0x80, 160, 0xC0 };
-                        mawma.WMA_Bitrate = numArray[this.comboBoxBitRate.SelectedIndex];
-                        mawma.SetTag("TitleContent", text3);
-                        mawma.SetTag("WM/AlbumTitle", text4);
-                        mawma.SetTag("AuthorName", str);
-                        mawma.SetTag("WM/Genre", text5);
-                        mawma.SetTag("WM/Year", text6);
+                        int[] bitrates = new int[] { 48, 64, 96, 128, 160, 192 };
+                        encoder.WMA_Bitrate = bitrates[this.comboBoxBitRate.SelectedIndex];
+                        encoder.SetTag("TitleContent", title);
+                        encoder.SetTag("WM/AlbumTitle", album);
+                        encoder.SetTag("AuthorName", artist);
+                        encoder.SetTag("WM/Genre", genre);
+                        encoder.SetTag("WM/Year", year);
                         // Tags are set both through SetTag and through TAG_INFO. Any exception
                         // while filling TAG_INFO is swallowed so the track is still ripped.
-                        mawma.TAGs = new Un4seen.Bass.AddOn.Tags.TAG_INFO();
+                        encoder.TAGs = new Un4seen.Bass.AddOn.Tags.TAG_INFO();
                         try
                         {
-                            mawma.TAGs.track = (i + 1).ToString();
-                            mawma.TAGs.genre = text5;
-                            mawma.TAGs.year = text6;
-                            mawma.TAGs.title = text3;
-                            mawma.TAGs.album = text4;
-                            mawma.TAGs.artist = str;
-                            mawma.TAGs.comment = "Ripped by PartyDJ";
+                            encoder.TAGs.track = (i + 1).ToString();
+                            encoder.TAGs.genre = genre;
+                            encoder.TAGs.year = year;
+                            encoder.TAGs.title = title;
+                            encoder.TAGs.album = album;
+                            encoder.TAGs.artist = artist;
+                            encoder.TAGs.comment = "Ripped by PartyDJ";
                         }
                         catch
                         {
                         }
-                        mawma.Start(null, 0);
-                        byte[] buffer = new byte[0x10000];
-                        long num6 = 0L;
+                        encoder.Start(null, 0);
+                        byte[] buffer = new byte[65536];
+                        long bytesRead = 0;
                         // The loop pulls 64 KB blocks until the stream stops being active, which
-                        // is the end of the track. num6 counts the bytes read against the track
+                        // is the end of the track. bytesRead sums the bytes read against the track
                         // length for the status text.
                         while (Bass.BASS_ChannelIsActive(handle) == 1)
                         {
-                            int num7 = Bass.BASS_ChannelGetData(handle, ref buffer[0], buffer.Length);
-                            num6 += num7;
-                            this.lblStatus.Text = string.Concat(new object[] { "Ripping track ", i + 1, ". ", text3, " - ", num6, " of ", num4, " bytes" });
+                            int read = Bass.BASS_ChannelGetData(handle, ref buffer[0], buffer.Length);
+                            bytesRead += read;
+                            this.lblStatus.Text = "Ripping track " + (i + 1) + ". " + title + " - " + bytesRead + " of " + trackLength + " bytes";
                             // This keeps the status label repainting while the form is disabled.
                             Application.DoEvents();
                         }
-                        mawma.Stop();
+                        encoder.Stop();
                         media item = new media {
                             m_strPath = outputFile
                         };
-                        _medias.Add(item);
-                        num3++;
+                        rippedMedias.Add(item);
+                        rippedCount++;
                     }
                 }
                 base.Enabled = true;
-                if (num3 > 0)
+                if (rippedCount > 0)
                 {
-                    // str still holds the artist of the last ripped track, so that becomes the
+                    // artist still holds the artist of the last ripped track, so that becomes the
                     // playlist name.
-                    playlist form = Program.m_MainForm.createNewForm("", str);
+                    playlist form = Program.m_MainForm.createNewForm("", artist);
                     if (form != null)
                     {
-                        form.paste(_medias);
+                        form.paste(rippedMedias);
                     }
                     Application.DoEvents();
                     MessageBox.Show(this, "Ripping finished. New playlist added.", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -283,17 +283,16 @@ namespace partydj.forms
                 {
                     for (int i = 0; i < count; i++)
                     {
-                        string str = "";
                         // This gives a drive label such as "D:". Combo index i is the BASS drive
                         // index i.
-                        string item = (str + BassCd.BASS_CD_GetDriveLetterChar(i)) + ":";
+                        string item = BassCd.BASS_CD_GetDriveLetterChar(i) + ":";
                         this.comboBoxCDDrive.Items.Add(item);
                     }
                     this.comboBoxCDDrive.SelectedIndex = 0;
                     this.chkCreateSubfolders.Checked = settings.m_bRipCreateFolders;
                     this.txtFolder.Text = settings.m_strRipFolder;
                     System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer {
-                        Interval = 0x3e8
+                        Interval = 1000
                     };
                     timer.Tick += new EventHandler(this.statusTimer_Tick);
                     // Closing the dialog ends the polling.
@@ -333,9 +332,9 @@ namespace partydj.forms
         {
             // Track numbers are shown 1-based, while cdEntry.Tracks and the BASS calls use the
             // 0-based trackNumber.
-            int num = trackNumber + 1;
+            int number = trackNumber + 1;
             Freedb.Track track = cdEntry.Tracks[trackNumber];
-            ListViewItem item = new ListViewItem(num.ToString()) {
+            ListViewItem item = new ListViewItem(number.ToString()) {
                 Checked = true
             };
             item.SubItems.Add(track.Title);
@@ -343,11 +342,11 @@ namespace partydj.forms
             item.SubItems.Add(cdEntry.Artist);
             int index = this.comboBoxCDDrive.SelectedIndex;
             BassCd.BASS_CD_GetDriveDescription(index);
-            float num3 = BassCd.BASS_CD_GetTrackLengthSeconds(index, trackNumber);
+            float seconds = BassCd.BASS_CD_GetTrackLengthSeconds(index, trackNumber);
             BassCd.BASS_CD_GetTrackLength(index, trackNumber);
             BassCd.BASS_CD_Release(index);
             // This formats the length as mm:ss. For example, 245.3 s gives "04:05".
-            item.SubItems.Add($"{(int) (num3 / 60f):00}:{(int) (num3 % 60f):00}");
+            item.SubItems.Add($"{(int) (seconds / 60f):00}:{(int) (seconds % 60f):00}");
             item.SubItems.Add(cdEntry.Genre);
             item.SubItems.Add(cdEntry.Year);
             return item;
@@ -368,8 +367,8 @@ namespace partydj.forms
                     Version = "1.0"
                 };
                 helper.SetDefaultSiteAddress(main.m_Options.FreeDBServer);
-                string str = helper.GetSites("http", out sites);
-                if (str == "210")
+                string response = helper.GetSites("http", out sites);
+                if (response == "210")
                 {
                     foreach (Freedb.Site site in sites)
                     {
@@ -388,7 +387,7 @@ namespace partydj.forms
             ListViewItem item2 = new ListViewItem("yyyyy");
             ListViewItem item3 = new ListViewItem("nnnnn");
             ListViewItem item4 = new ListViewItem("mmmm");
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(cdrip));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(cdrip));
             this.label1 = new Label();
             this.comboBoxCDDrive = new ComboBox();
             this.listView = new ListView();
@@ -429,9 +428,9 @@ namespace partydj.forms
             this.label1.Text = "&CD Drive";
             this.comboBoxCDDrive.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBoxCDDrive.FormattingEnabled = true;
-            this.comboBoxCDDrive.Location = new System.Drawing.Point(12, 0x19);
+            this.comboBoxCDDrive.Location = new System.Drawing.Point(12, 25);
             this.comboBoxCDDrive.Name = "comboBoxCDDrive";
-            this.comboBoxCDDrive.Size = new System.Drawing.Size(0x99, 0x15);
+            this.comboBoxCDDrive.Size = new System.Drawing.Size(153, 21);
             this.comboBoxCDDrive.TabIndex = 1;
             this.comboBoxCDDrive.SelectedIndexChanged += new EventHandler(this.comboBoxCDDrive_SelectedIndexChanged);
             this.listView.CheckBoxes = true;
@@ -445,121 +444,121 @@ namespace partydj.forms
             item4.StateImageIndex = 0;
             this.listView.Items.AddRange(new ListViewItem[] { item, item2, item3, item4 });
             this.listView.LabelEdit = true;
-            this.listView.Location = new System.Drawing.Point(12, 0x49);
+            this.listView.Location = new System.Drawing.Point(12, 73);
             this.listView.MultiSelect = false;
             this.listView.Name = "listView";
             this.listView.ShowItemToolTips = true;
-            this.listView.Size = new System.Drawing.Size(0x22b, 0xc3);
+            this.listView.Size = new System.Drawing.Size(555, 195);
             this.listView.TabIndex = 4;
             this.listView.UseCompatibleStateImageBehavior = false;
             this.listView.View = System.Windows.Forms.View.Details;
             this.columnHeader7.Text = "Track";
-            this.columnHeader7.Width = 0x30;
+            this.columnHeader7.Width = 48;
             this.columnHeader4.Text = "Song Name";
-            this.columnHeader4.Width = 0x7d;
+            this.columnHeader4.Width = 125;
             this.columnHeader5.Text = "Album";
-            this.columnHeader5.Width = 0x62;
+            this.columnHeader5.Width = 98;
             this.columnHeader6.Text = "Artist";
-            this.columnHeader6.Width = 0x52;
+            this.columnHeader6.Width = 82;
             this.columnHeader1.Text = "Duration";
-            this.columnHeader1.Width = 0x3d;
+            this.columnHeader1.Width = 61;
             this.columnHeader2.Text = "Genre";
             this.columnHeader3.Text = "Year";
             this.groupBox3.Controls.Add(this.lblStatus);
-            this.groupBox3.Location = new System.Drawing.Point(12, 0x174);
+            this.groupBox3.Location = new System.Drawing.Point(12, 372);
             this.groupBox3.Name = "groupBox3";
-            this.groupBox3.Size = new System.Drawing.Size(0x22b, 0x2e);
-            this.groupBox3.TabIndex = 0x11;
+            this.groupBox3.Size = new System.Drawing.Size(555, 46);
+            this.groupBox3.TabIndex = 17;
             this.groupBox3.TabStop = false;
             this.groupBox3.Text = "Current Status";
             this.lblStatus.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.lblStatus.Location = new System.Drawing.Point(3, 0x10);
+            this.lblStatus.Location = new System.Drawing.Point(3, 16);
             this.lblStatus.Name = "lblStatus";
             this.lblStatus.Padding = new System.Windows.Forms.Padding(5);
-            this.lblStatus.Size = new System.Drawing.Size(0x225, 0x1b);
+            this.lblStatus.Size = new System.Drawing.Size(549, 27);
             this.lblStatus.TabIndex = 0;
             this.lblStatus.Text = "Ready.";
             this.groupBox2.Controls.Add(this.btnBrowse);
             this.groupBox2.Controls.Add(this.chkCreateSubfolders);
             this.groupBox2.Controls.Add(this.txtFolder);
             this.groupBox2.Controls.Add(this.label3);
-            this.groupBox2.Location = new System.Drawing.Point(12, 0x112);
+            this.groupBox2.Location = new System.Drawing.Point(12, 274);
             this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(350, 0x5d);
+            this.groupBox2.Size = new System.Drawing.Size(350, 93);
             this.groupBox2.TabIndex = 5;
             this.groupBox2.TabStop = false;
             this.groupBox2.Text = "Where Do You Want Your Ripped Music to Be Stored?";
-            this.btnBrowse.Location = new System.Drawing.Point(0xfd, 0x23);
+            this.btnBrowse.Location = new System.Drawing.Point(253, 35);
             this.btnBrowse.Name = "btnBrowse";
-            this.btnBrowse.Size = new System.Drawing.Size(0x4b, 0x17);
+            this.btnBrowse.Size = new System.Drawing.Size(75, 23);
             this.btnBrowse.TabIndex = 8;
             this.btnBrowse.Text = "&Browse";
             this.btnBrowse.UseVisualStyleBackColor = true;
             this.btnBrowse.Click += new EventHandler(this.btnBrowse_Click);
             this.chkCreateSubfolders.AutoSize = true;
-            this.chkCreateSubfolders.Location = new System.Drawing.Point(10, 0x3f);
+            this.chkCreateSubfolders.Location = new System.Drawing.Point(10, 63);
             this.chkCreateSubfolders.Name = "chkCreateSubfolders";
-            this.chkCreateSubfolders.Size = new System.Drawing.Size(0x6e, 0x11);
+            this.chkCreateSubfolders.Size = new System.Drawing.Size(110, 17);
             this.chkCreateSubfolders.TabIndex = 9;
             this.chkCreateSubfolders.Text = "&Create Subfolders";
             this.chkCreateSubfolders.UseVisualStyleBackColor = true;
-            this.txtFolder.Location = new System.Drawing.Point(10, 0x25);
+            this.txtFolder.Location = new System.Drawing.Point(10, 37);
             this.txtFolder.Name = "txtFolder";
-            this.txtFolder.Size = new System.Drawing.Size(0xed, 20);
+            this.txtFolder.Size = new System.Drawing.Size(237, 20);
             this.txtFolder.TabIndex = 7;
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(7, 20);
             this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(0x24, 13);
+            this.label3.Size = new System.Drawing.Size(36, 13);
             this.label3.TabIndex = 6;
             this.label3.Text = "&Folder";
-            this.btnBurn.Location = new System.Drawing.Point(0xab, 0x1b1);
+            this.btnBurn.Location = new System.Drawing.Point(171, 433);
             this.btnBurn.Name = "btnBurn";
-            this.btnBurn.Size = new System.Drawing.Size(0x4b, 0x17);
+            this.btnBurn.Size = new System.Drawing.Size(75, 23);
             this.btnBurn.TabIndex = 15;
             this.btnBurn.Text = "&Rip";
             this.btnBurn.UseVisualStyleBackColor = true;
             this.btnBurn.Click += new EventHandler(this.btnBurn_Click);
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnClose.Location = new System.Drawing.Point(0x14d, 0x1b1);
+            this.btnClose.Location = new System.Drawing.Point(333, 433);
             this.btnClose.Name = "btnClose";
-            this.btnClose.Size = new System.Drawing.Size(0x4b, 0x17);
-            this.btnClose.TabIndex = 0x11;
+            this.btnClose.Size = new System.Drawing.Size(75, 23);
+            this.btnClose.TabIndex = 17;
             this.btnClose.Text = "Close";
             this.btnClose.UseVisualStyleBackColor = true;
             this.btnClose.Click += new EventHandler(this.btnClose_Click);
-            this.btnEject.Location = new System.Drawing.Point(0xfc, 0x1b1);
+            this.btnEject.Location = new System.Drawing.Point(252, 433);
             this.btnEject.Name = "btnEject";
-            this.btnEject.Size = new System.Drawing.Size(0x4b, 0x17);
-            this.btnEject.TabIndex = 0x10;
+            this.btnEject.Size = new System.Drawing.Size(75, 23);
+            this.btnEject.TabIndex = 16;
             this.btnEject.Text = "&Eject";
             this.btnEject.UseVisualStyleBackColor = true;
             this.btnEject.Click += new EventHandler(this.btnEject_Click);
             this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(9, 0x39);
+            this.label2.Location = new System.Drawing.Point(9, 57);
             this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(0x152, 13);
+            this.label2.Size = new System.Drawing.Size(338, 13);
             this.label2.TabIndex = 2;
             this.label2.Text = "&Tracks to Rip (must be connected to the Internet to get the song titles)";
             this.lblCDInfo.AutoSize = true;
-            this.lblCDInfo.Location = new System.Drawing.Point(0xbb, 0x1c);
+            this.lblCDInfo.Location = new System.Drawing.Point(187, 28);
             this.lblCDInfo.Name = "lblCDInfo";
             this.lblCDInfo.Size = new System.Drawing.Size(0, 13);
-            this.lblCDInfo.TabIndex = 0x13;
+            this.lblCDInfo.TabIndex = 19;
             this.groupBox1.Controls.Add(this.label4);
             this.groupBox1.Controls.Add(this.comboBoxBitRate);
             this.groupBox1.Controls.Add(this.chk24bit);
             this.groupBox1.Controls.Add(this.chkLosless);
-            this.groupBox1.Location = new System.Drawing.Point(0x171, 0x112);
+            this.groupBox1.Location = new System.Drawing.Point(369, 274);
             this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(0xc6, 0x5d);
+            this.groupBox1.Size = new System.Drawing.Size(198, 93);
             this.groupBox1.TabIndex = 10;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "WMA Quality";
             this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(12, 0x2c);
+            this.label4.Location = new System.Drawing.Point(12, 44);
             this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(0x2d, 13);
+            this.label4.Size = new System.Drawing.Size(45, 13);
             this.label4.TabIndex = 13;
             this.label4.Text = "&Bit Rate";
             this.comboBoxBitRate.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -567,27 +566,27 @@ namespace partydj.forms
             this.comboBoxBitRate.Items.AddRange(new object[] { "48 Kbps (Smallest Size)", "64 Kbps", "96 Kbps", "128 Kbps", "160 Kbps", "192 Kbps (Best Quality)" });
             this.comboBoxBitRate.Location = new System.Drawing.Point(15, 60);
             this.comboBoxBitRate.Name = "comboBoxBitRate";
-            this.comboBoxBitRate.Size = new System.Drawing.Size(170, 0x15);
+            this.comboBoxBitRate.Size = new System.Drawing.Size(170, 21);
             this.comboBoxBitRate.TabIndex = 14;
             this.chk24bit.AutoSize = true;
-            this.chk24bit.Location = new System.Drawing.Point(0x5c, 20);
+            this.chk24bit.Location = new System.Drawing.Point(92, 20);
             this.chk24bit.Name = "chk24bit";
-            this.chk24bit.Size = new System.Drawing.Size(0x34, 0x11);
+            this.chk24bit.Size = new System.Drawing.Size(52, 17);
             this.chk24bit.TabIndex = 12;
             this.chk24bit.Text = "24 bit";
             this.chk24bit.UseVisualStyleBackColor = true;
             this.chkLosless.AutoSize = true;
             this.chkLosless.Location = new System.Drawing.Point(15, 20);
             this.chkLosless.Name = "chkLosless";
-            this.chkLosless.Size = new System.Drawing.Size(0x3d, 0x11);
+            this.chkLosless.Size = new System.Drawing.Size(61, 17);
             this.chkLosless.TabIndex = 11;
             this.chkLosless.Text = "Losless";
             this.chkLosless.UseVisualStyleBackColor = true;
             this.chkLosless.CheckedChanged += new EventHandler(this.chkLosless_CheckedChanged);
             this.btnUnselect.AutoSize = true;
-            this.btnUnselect.Location = new System.Drawing.Point(0x209, 0x39);
+            this.btnUnselect.Location = new System.Drawing.Point(521, 57);
             this.btnUnselect.Name = "btnUnselect";
-            this.btnUnselect.Size = new System.Drawing.Size(0x31, 13);
+            this.btnUnselect.Size = new System.Drawing.Size(49, 13);
             this.btnUnselect.TabIndex = 3;
             this.btnUnselect.TabStop = true;
             this.btnUnselect.Text = "Unselect";
@@ -596,7 +595,7 @@ namespace partydj.forms
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             base.CancelButton = this.btnClose;
-            base.ClientSize = new System.Drawing.Size(0x243, 0x1d1);
+            base.ClientSize = new System.Drawing.Size(579, 465);
             base.Controls.Add(this.btnUnselect);
             base.Controls.Add(this.groupBox1);
             base.Controls.Add(this.lblCDInfo);
@@ -610,7 +609,7 @@ namespace partydj.forms
             base.Controls.Add(this.label1);
             base.Controls.Add(this.comboBoxCDDrive);
             base.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-            base.Icon = (Icon) manager.GetObject("$this.Icon");
+            base.Icon = (Icon) resources.GetObject("$this.Icon");
             base.MaximizeBox = false;
             base.MinimizeBox = false;
             base.Name = "cdrip";
@@ -709,14 +708,13 @@ namespace partydj.forms
                     // is a single exact match and is read directly.
                     if ((response == "210") || (response == "211"))
                     {
-                        DLGSelectQueryResult result2 = new DLGSelectQueryResult(resultCollection);
-                        DialogResult result3 = result2.ShowDialog();
-                        if (result3 == DialogResult.Cancel)
+                        DLGSelectQueryResult dialog = new DLGSelectQueryResult(resultCollection);
+                        if (dialog.ShowDialog() == DialogResult.Cancel)
                         {
                             MessageBox.Show(this, "You must select one of the entries. Press the Load button to try again.", "PartyDJ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             return;
                         }
-                        result = result2.SelectedQueryResult;
+                        result = dialog.SelectedQueryResult;
                     }
                     else if (response != "200")
                     {
@@ -775,10 +773,10 @@ namespace partydj.forms
                     {
                         this.listView.Items.Clear();
                     }
-                    string str = BassCd.BASS_CD_GetID(this.comboBoxCDDrive.SelectedIndex, BASSCDId.BASS_CDID_CDDB);
+                    string id = BassCd.BASS_CD_GetID(this.comboBoxCDDrive.SelectedIndex, BASSCDId.BASS_CDID_CDDB);
                     // A changed ID, including a change to or from null, triggers a full reload and
                     // a new online lookup.
-                    if (this.m_strLastID != str)
+                    if (this.m_strLastID != id)
                     {
                         this.populate();
                     }
