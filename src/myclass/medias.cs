@@ -25,9 +25,9 @@ namespace partydj.myclass
         /// </summary>
         public int indexOf(media mediaNode)
         {
-            for (int alpha = 0; alpha < Count; alpha++)
+            for (int i = 0; i < Count; i++)
             {
-                if (((media)this[alpha]).compareTo(mediaNode)) return alpha;
+                if (((media)this[i]).compareTo(mediaNode)) return i;
             }
 
             return -1;

@@ -267,8 +267,8 @@ namespace partydj.myclass
 
         public override void Sort()
         {
-            mediacomparer media_comperer=new mediacomparer(m_strSortByColumnName, m_strSortOrder);
-            base.Sort(media_comperer);
+            mediacomparer comparer=new mediacomparer(m_strSortByColumnName, m_strSortOrder);
+            base.Sort(comparer);
         }
 
         public override void Insert(int index, object value)
@@ -303,7 +303,7 @@ namespace partydj.myclass
 
             // Keeps the looping player on the same track: loop index 5, insert at 3, index becomes
             // 6.
-            if ((medias)staticplayer.getLoopMedias() == this && staticplayer.isLooping())
+            if (staticplayer.getLoopMedias() == this && staticplayer.isLooping())
             {
                 if (staticplayer.getLoopIndex() >= index)
                     staticplayer.incLastLoopIndex();
@@ -321,7 +321,7 @@ namespace partydj.myclass
                 if (m.m_Medias == this)
                     continue;
                 if (m.m_bIsRegion && !m_bIsScheduler)
-                    continue; ;
+                    continue;
 
                 m.m_Medias = this;
                 m_lDuration += m.m_lDuration;
@@ -381,7 +381,7 @@ namespace partydj.myclass
 
             // Shifts by the count inserted: loop index 4, three items inserted at 2, index
             // becomes 7.
-            if ((medias)staticplayer.getLoopMedias() == this && staticplayer.isLooping())
+            if (staticplayer.getLoopMedias() == this && staticplayer.isLooping())
             {
                 if (staticplayer.getLoopIndex() >= iTempIndex)
                 {
@@ -464,7 +464,7 @@ namespace partydj.myclass
 
                 // Removing at or before the loop index moves it back one: loop 5, remove 2, index
                 // becomes 4.
-                if ((medias)staticplayer.getLoopMedias() == this && staticplayer.isLooping())
+                if (staticplayer.getLoopMedias() == this && staticplayer.isLooping())
                 {
                     if (staticplayer.getLoopIndex() >= index)
                         staticplayer.decLastLoopIndex();
@@ -550,9 +550,8 @@ namespace partydj.myclass
                     }
                 }
             }
-            catch (Exception e)
+            catch
             {
-                string s = e.Message;
             }
             return arrAll;
         }
