@@ -16,7 +16,7 @@ namespace partydj.myclass
         private bool m_bShowVideoInTheCentral;
         private bool m_bWarnOnDuplicate = true;
         private bool m_bStartPlayingLastPlayedSong = true;
-        private string m_strMSNContact = " ";
+        private string m_strNickName = " ";
         private bool m_bShowAudioInMSN = true;
         private bool m_bShowAudioInTheCentral = true;
         private string m_strCountryCity = " ";
@@ -222,16 +222,15 @@ namespace partydj.myclass
         {
             get
             {
-                // The nickname is held in m_strMSNContact and saved as the sixth line of the
-                // options file.
-                return m_strMSNContact;
+                // The nickname is saved as the sixth line of the options file.
+                return m_strNickName;
             }
 
             set
             {
                 // A line break in the nickname would shift every later value when the file is read
                 // back.
-                m_strMSNContact = value;
+                m_strNickName = value;
             }
         }
 
@@ -402,7 +401,7 @@ namespace partydj.myclass
                     w.WriteLine(((m_bWarnOnDuplicate) ? "1" : "0"));
                     w.WriteLine(((m_bShowNextToPlayAutomatically) ? "1" : "0"));
                     w.WriteLine(((m_bStartPlayingLastPlayedSong) ? "1" : "0"));
-                    w.WriteLine(m_strMSNContact);
+                    w.WriteLine(m_strNickName);
                     w.WriteLine(((m_bShowVideoInMSN) ? "1" : "0"));
                     w.WriteLine(((m_bShowAudioInMSN) ? "1" : "0"));
                     w.WriteLine(m_strCountryCity);
@@ -438,28 +437,28 @@ namespace partydj.myclass
         {
             try
             {
-                System.IO.StreamReader w = new System.IO.StreamReader(System.Windows.Forms.Application.StartupPath + @"\partydj.options");
+                System.IO.StreamReader sr = new System.IO.StreamReader(System.Windows.Forms.Application.StartupPath + @"\partydj.options");
                 // Only the exact text "1" counts as true; "true", " 1" or an empty line read as
                 // false.
-                m_bMinimizeToTray = (w.ReadLine() == "1") ? true : false; //1
-                settings.m_strPatterns = w.ReadLine();
-                m_bWarnOnDuplicate = (w.ReadLine() == "1") ? true : false;
-                m_bShowNextToPlayAutomatically = (w.ReadLine() == "1") ? true : false;
-                m_bStartPlayingLastPlayedSong = (w.ReadLine() == "1") ? true : false;
+                m_bMinimizeToTray = (sr.ReadLine() == "1") ? true : false; //1
+                settings.m_strPatterns = sr.ReadLine();
+                m_bWarnOnDuplicate = (sr.ReadLine() == "1") ? true : false;
+                m_bShowNextToPlayAutomatically = (sr.ReadLine() == "1") ? true : false;
+                m_bStartPlayingLastPlayedSong = (sr.ReadLine() == "1") ? true : false;
                 // Replaces a missing, empty or blank pattern line with the built-in list.
                 if (settings.m_strPatterns == null || settings.m_strPatterns.Trim().Length == 0)
                     settings.m_strPatterns = "*.mpg;*.mp3;*.mp4;*.avi;*.wav;*.ogg;*.mpc;*.flac;*.wmv;*.mpeg;*.vob;*.ape";
-                m_strMSNContact = w.ReadLine();
-                m_bShowVideoInMSN = (w.ReadLine() == "1") ? true : false;
-                m_bShowAudioInMSN = (w.ReadLine() == "1") ? true : false;
-                m_strCountryCity = w.ReadLine();
-                m_bShowVideoInTheCentral = (w.ReadLine() == "1") ? true : false;
-                m_bShowAudioInTheCentral = (w.ReadLine() == "1") ? true : false;
-                m_bUsePartyDJPlay = (w.ReadLine() == "1") ? true : false;
-                m_bImportReplacePlaylist = (w.ReadLine() == "1") ? true : false;
-                m_bAcceptIncomingChat = (w.ReadLine() == "1") ? true : false;
-                m_strDownloadFolderPath = w.ReadLine();
-                m_strBrowsePort = w.ReadLine();
+                m_strNickName = sr.ReadLine();
+                m_bShowVideoInMSN = (sr.ReadLine() == "1") ? true : false;
+                m_bShowAudioInMSN = (sr.ReadLine() == "1") ? true : false;
+                m_strCountryCity = sr.ReadLine();
+                m_bShowVideoInTheCentral = (sr.ReadLine() == "1") ? true : false;
+                m_bShowAudioInTheCentral = (sr.ReadLine() == "1") ? true : false;
+                m_bUsePartyDJPlay = (sr.ReadLine() == "1") ? true : false;
+                m_bImportReplacePlaylist = (sr.ReadLine() == "1") ? true : false;
+                m_bAcceptIncomingChat = (sr.ReadLine() == "1") ? true : false;
+                m_strDownloadFolderPath = sr.ReadLine();
+                m_strBrowsePort = sr.ReadLine();
                 // Only the last three values get defaults. A file that stops after its 14th line
                 // still ends up with the startup download folder, port 8090 and the default CDDB
                 // server.
@@ -469,12 +468,12 @@ namespace partydj.myclass
                     m_strBrowsePort = "8090";
                 // The ReadLine calls must stay in file order; the null checks between them do not
                 // consume lines.
-                m_strFreedb = w.ReadLine();
+                m_strFreedb = sr.ReadLine();
                 if (m_strFreedb == null)
                     m_strFreedb = "freedb.freedb.org";
                
-                w.Close();
-                w.Dispose();
+                sr.Close();
+                sr.Dispose();
             }
             catch
             {
