@@ -108,38 +108,37 @@ namespace partydj
                 //copy from windows explorer 
                 if (drgevent.Data.GetDataPresent(DataFormats.FileDrop))
                 {
-                    foreach (string ss in (string[])drgevent.Data.GetData(DataFormats.FileDrop))
+                    foreach (string strPath in (string[])drgevent.Data.GetData(DataFormats.FileDrop))
                     {
                         myclass.media m = new myclass.media();
 
                         try
                         {
-                            System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(ss);
+                            System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(strPath);
                             // Folders are handed to the playlist three parents up, which imports
                             // them. Nothing is added here, so VirtualListSize is left unchanged
                             // for them.
                             if (di.Exists)
                             {
-                                ((mycontrol.playlist)this.Parent.Parent.Parent).importFolder(ss);
+                                ((mycontrol.playlist)this.Parent.Parent.Parent).importFolder(strPath);
                                 continue;
                             }
                         }
-                        catch (Exception ex)
+                        catch
                         {
-                            string mm = ex.Message;
                         }
-                        System.IO.FileInfo fi = new System.IO.FileInfo(ss);
+                        System.IO.FileInfo fi = new System.IO.FileInfo(strPath);
                         // Playlist files are imported by the same parent playlist. Every other
                         // path becomes one media entry at the hovered row, or at the end when no
                         // row is under the cursor.
                         if ((fi.Extension.ToLower() == ".m3u") || (fi.Extension.ToLower() == ".pls"))
                         {
-                            ((mycontrol.playlist)this.Parent.Parent.Parent).importWinAmpList(ss);
+                            ((mycontrol.playlist)this.Parent.Parent.Parent).importWinAmpList(strPath);
 
                         }
                         else
                         {
-                            m.m_strPath = ss;
+                            m.m_strPath = strPath;
                             m.populateFromPath();
                             if (item != null)
                                 m_Medias.Insert(item.Index, m);
@@ -342,12 +341,12 @@ namespace partydj
 
             for (int i = 0; i < itemData.DragItems.Count; i++)
             {
-                int iii = (int)itemData.DragItems[i];
+                int nIndex = (int)itemData.DragItems[i];
                 // Copies are inserted at the target, and the originals are kept here by reference
                 // so they can be removed afterwards. Removing first would shift the indices that
                 // item.Index and DragItems refer to.
-                draggedObjects.Add(((myclass.media)(itemData.ListView.m_Medias[iii])).clone());
-                draggedOldPositions.Add(itemData.ListView.m_Medias[iii]);
+                draggedObjects.Add(((myclass.media)(itemData.ListView.m_Medias[nIndex])).clone());
+                draggedOldPositions.Add(itemData.ListView.m_Medias[nIndex]);
             }
 
             if (item == null)
