@@ -165,10 +165,10 @@ namespace partydj.mycontrol
             // shorter order.
             ArrayList arr = arrFilter.Clone() as ArrayList;
 
-            string strFile = arr[0].ToString();
+            string strField = arr[0].ToString();
             arr.RemoveAt(0);
 
-            ArrayList arrDistinct = m_Medias.getDistinct(strFilter, strFile);
+            ArrayList arrDistinct = m_Medias.getDistinct(strFilter, strField);
             foreach (string s in arrDistinct)
             {
                 TreeNode n = null;
@@ -181,7 +181,7 @@ namespace partydj.mycontrol
                     n = ParentNode.Nodes.Add(s.ToLower());
                 }
 
-                switch (strFile.ToLower())
+                switch (strField.ToLower())
                 {
                     case "genre" :
                         n.ImageIndex = 0;
@@ -200,7 +200,7 @@ namespace partydj.mycontrol
                 // Builds one filter clause per tree level. Single quotes are doubled so the value
                 // stays inside its quotes, so O'Brien gives artist='O''Brien'. Deeper levels join
                 // their clause onto the parent's with " and ".
-                string sNewFilter = strFile + "='" + s.Replace("'","''") + "'";
+                string sNewFilter = strField + "='" + s.Replace("'","''") + "'";
                 if (strFilter != "")
                 {
                     sNewFilter = strFilter + " and " + sNewFilter;
@@ -288,9 +288,8 @@ namespace partydj.mycontrol
                         invalidateListView();
                     }
                 }
-                catch (Exception ex)
+                catch
                 {
-                    string s = ex.Message;
                 }
                 Thread.Sleep(5);
             }
@@ -592,9 +591,8 @@ namespace partydj.mycontrol
                 item.SubItems.Add(m.m_strDisplay);
                 e.Item = item;
             }
-            catch(Exception ex)
+            catch
             {
-                string s = ex.Message;
             }
         }
 
@@ -794,7 +792,7 @@ namespace partydj.mycontrol
             {
                 removeSelectedMedia();
             }
-            return sel; ;
+            return sel;
         }
 
         public void rescan()
@@ -906,7 +904,7 @@ namespace partydj.mycontrol
                         }
                     }
 
-                    listView.m_Medias.Add((object)ms[i]);
+                    listView.m_Medias.Add(ms[i]);
                 }
             }
             else
@@ -1260,7 +1258,6 @@ namespace partydj.mycontrol
                     bRestorePlaylist = true;
                     listView.m_Medias = m_Medias;
                     setVirtualListSize(listView.m_Medias.Count);
-                    bRestorePlaylist = true;
                 }
 
                 Vista_Api.OpenFileDialog ofd = new Vista_Api.OpenFileDialog();
@@ -1325,7 +1322,6 @@ namespace partydj.mycontrol
                     bRestorePlaylist = true;
                     listView.m_Medias = m_Medias;
                     setVirtualListSize(listView.m_Medias.Count);
-                    bRestorePlaylist = true;
                 }
 
                 Vista_Api.FolderBrowserDialog fd = new Vista_Api.FolderBrowserDialog();
@@ -1515,17 +1511,17 @@ namespace partydj.mycontrol
                 try
                 {
                     string[] arrFiles = System.IO.Directory.GetFiles(strFolderPath, s);
-                    foreach (string s2 in arrFiles)
+                    foreach (string strFile in arrFiles)
                     {
-                        System.IO.FileInfo fi = new System.IO.FileInfo(s2);
+                        System.IO.FileInfo fi = new System.IO.FileInfo(strFile);
                         if (fi.Extension.ToLower() == ".cue")
                         {
-                            processCue(s2, bSkipDuplicates);
+                            processCue(strFile, bSkipDuplicates);
                             continue;
                         }
 
                         partydj.myclass.media m = new partydj.myclass.media();
-                        m.m_strPath = s2;
+                        m.m_strPath = strFile;
                         m.populateFromPath();
                         listView.m_Medias.m_PlaylistControl = this;
                         if (add(m, main.m_Options.WarnIfDuplicate, bSkipDuplicates, true) == DialogResult.Cancel)
@@ -1773,7 +1769,7 @@ namespace partydj.mycontrol
 
             if (m != null)
             {
-                f.StartPosition = FormStartPosition.Manual; ;
+                f.StartPosition = FormStartPosition.Manual;
 
                 // The art form is placed above and to the left of the given status bar bounds,
                 // converted to screen coordinates.
@@ -2391,10 +2387,10 @@ namespace partydj.mycontrol
 
                     if (l.ToLower().IndexOf("http:") >= 0)
                     {
-                        string strPath2 = l.Substring(l.ToLower().IndexOf("http://"));
+                        string strUrl = l.Substring(l.ToLower().IndexOf("http://"));
                         m.m_bIsRadioStation = true;
                         m.m_strRadioStation = "Internet radio station";
-                        m.m_strPath = strPath2;
+                        m.m_strPath = strUrl;
                         m.m_strDuration = "internet";
                         m.m_strQuality = "radio";
                     }
@@ -2403,12 +2399,12 @@ namespace partydj.mycontrol
                         System.IO.FileInfo fi = new System.IO.FileInfo(l.Trim());
                         if (!fi.Exists)
                         {
-                            System.IO.FileInfo fi2 = new System.IO.FileInfo(strPath);
-                            string strDirPath2 = fi2.DirectoryName;
+                            System.IO.FileInfo fiList = new System.IO.FileInfo(strPath);
+                            string strListFolder = fiList.DirectoryName;
 
-                            l = strDirPath2 + "\\" + l.Trim();
-                            System.IO.FileInfo fi3 = new System.IO.FileInfo(l);
-                            if (!fi3.Exists)
+                            l = strListFolder + "\\" + l.Trim();
+                            System.IO.FileInfo fiRelative = new System.IO.FileInfo(l);
+                            if (!fiRelative.Exists)
                             {
                                 continue;
                             }
@@ -2706,12 +2702,12 @@ namespace partydj.mycontrol
             for (int i = nStart; i < listView.m_Medias.Count; i++)
             {
                 partydj.myclass.media m = (listView.m_Medias[i] as partydj.myclass.media);
-                string s1 = e.Text;
-                string s2 = m.m_strDisplay;
+                string strText = e.Text;
+                string strDisplay = m.m_strDisplay;
                 // Compares only the first e.Text.Length characters of the display text,
                 // case-insensitively, so typing "beat" matches "Beatles - Help".
-                s2 = s2.Substring(0, (s1.Length > s2.Length ? s2.Length : s1.Length));
-                if (s2.ToLower() == s1.ToLower())
+                strDisplay = strDisplay.Substring(0, (strText.Length > strDisplay.Length ? strDisplay.Length : strText.Length));
+                if (strDisplay.ToLower() == strText.ToLower())
                 {
                     e.Index = i;
                     return;
@@ -2721,10 +2717,10 @@ namespace partydj.mycontrol
             for (int i = 0; i < nStart; i++)
             {
                 partydj.myclass.media m = (listView.m_Medias[i] as partydj.myclass.media);
-                string s1 = e.Text;
-                string s2 = m.m_strDisplay;
-                s2 = s2.Substring(0, (s1.Length > s2.Length ? s2.Length : s1.Length));
-                if (s2.ToLower() == s1.ToLower())
+                string strText = e.Text;
+                string strDisplay = m.m_strDisplay;
+                strDisplay = strDisplay.Substring(0, (strText.Length > strDisplay.Length ? strDisplay.Length : strText.Length));
+                if (strDisplay.ToLower() == strText.ToLower())
                 {
                     e.Index = i;
                     return;
