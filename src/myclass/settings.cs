@@ -1,5 +1,4 @@
 using System;
-using SharePodLib;
 using System.IO;
 using System.Collections;
 using System.Windows.Forms;
@@ -175,9 +174,9 @@ namespace partydj.myclass
             {
                 StreamWriter sw = new StreamWriter(Application.StartupPath + "\\partydj.playlists");
 
-                foreach (string i in m_arrPlayListPath)
+                foreach (string strPath in m_arrPlayListPath)
                 {
-                    sw.WriteLine(i);
+                    sw.WriteLine(strPath);
                 }
 
                 sw.Close(); sw.Dispose();
@@ -320,11 +319,11 @@ namespace partydj.myclass
         {
             // Removes only the first match. The break is required because removing from an
             // ArrayList while a foreach is enumerating it throws on the next step.
-            foreach (string i in m_arrPlayListPath)
+            foreach (string strNext in m_arrPlayListPath)
             {
-                if (i == strPath)
+                if (strNext == strPath)
                 {
-                    m_arrPlayListPath.Remove(i);
+                    m_arrPlayListPath.Remove(strNext);
                     break;
                 }
             }
