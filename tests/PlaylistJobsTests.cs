@@ -10,8 +10,9 @@ using Xunit;
 namespace partydj.tests
 {
     /// <summary>
-    /// The playlist jobs (J02-J06, J11-J13) run through the main form's menus and the playlist
-    /// control, on files the tests make.
+    /// The playlist jobs (playlists, adding media, import and export, editing, finding, the
+    /// library, the scheduler and the media tools) run through the main form's menus and the
+    /// playlist control, on files the tests make.
     /// </summary>
     public class PlaylistJobsTests
     {
